@@ -1,0 +1,50 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class ElementalistShield : MonoBehaviour
+{
+    public ParticleSystem ShieldParticles;
+    public ParticleSystem CenterParticles;
+    public Renderer Mesh;
+    public Collider Col;
+    private float Health;
+
+    public ElementalistShield()
+    {
+        Health = 300f;
+    }
+
+    public virtual void Update()
+    {
+        if (!(transform.parent == null))
+        {
+            EnemyHealth healthScript = (EnemyHealth)(transform.parent).GetComponent(typeof(EnemyHealth));
+            Health = healthScript.currentHealth;
+        }
+        // Once detached, Health keeps its last value, so this branch runs every frame until
+        // destruction and keeps fading the alpha.
+        if (!(Health > 150))
+        {
+            transform.parent = null;
+            ShieldParticles.emissionRate = ((float)(0));
+            CenterParticles.emissionRate = ((float)(0));
+            float new_alpha = Mathf.Lerp(Mesh.material.color.a, ((float)(0)), Time.deltaTime * 3);
+            Color shield_color = Mesh.material.color;
+            shield_color.a = new_alpha;
+            Mesh.material.color = shield_color;
+            Destroy(Col);
+            Kill();
+        }
+    }
+
+    public virtual void Kill()
+    {
+        Destroy(gameObject, 3f);
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,17 @@
+// Shortcut for setting the text colour.
+using System;
+using UnityEngine;
+
+[Serializable]
+public class TextColor : MonoBehaviour
+{
+	public Color Colour;
+
+	/// <summary>
+	/// Applied once at start; later changes to Colour are not picked up.
+	/// </summary>
+	public virtual void Start()
+	{
+		((Component)this).gameObject.renderer.material.color = Colour;
+	}
+}
