@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class VexelForceField : MonoBehaviour
+public class VexelForceField : ForceField
 {
 	public ParticleSystem Particles;
 
