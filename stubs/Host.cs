@@ -155,6 +155,9 @@ namespace UnityEngine
             return go;
         }
 
+        /// <summary>The active objects in the scene, for the host to look at.</summary>
+        public static GameObject[] Objects { get { return Live().ToArray(); } }
+
         internal static IEnumerable<GameObject> Live()
         {
             return objects.Where(g => g.inScene && g.activeInHierarchy).ToArray();

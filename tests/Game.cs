@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -13,22 +15,32 @@ using Xunit;
 public abstract class Game : IDisposable
 {
     readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
+    static readonly Dictionary<FieldInfo, object> firstValues = new Dictionary<FieldInfo, object>();
+
+    static Game()
+    {
+        foreach (Type t in typeof(MainMenu).Assembly.GetTypes())
+        {
+            RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                if (!f.IsLiteral && !f.IsInitOnly) firstValues[f] = f.GetValue(null);
+        }
+    }
 
     protected Game()
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
-        foreach (Type t in typeof(MainMenu).Assembly.GetTypes())
-        {
-            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
-        }
+        foreach (KeyValuePair<FieldInfo, object> f in firstValues)
+            f.Key.SetValue(null, f.Value is Array ? ((Array)f.Value).Clone() : f.Value);
         Host.Reset();
     }
 
+    /// <summary>Every test ends with nothing in the console's errors: no script threw and no
+    /// message went without its required receiver.</summary>
     public void Dispose()
     {
         File.Delete(prefs);
+        Assert.Equal(string.Empty, string.Join("\n", Host.Errors));
     }
 
     /// <summary>Frames of 1/50 s for this many seconds.</summary>

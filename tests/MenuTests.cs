@@ -20,6 +20,5 @@ public class MenuTests : Game
         Assert.Empty(Host.Levels);
         Run(10);
         Assert.Equal(new[] { "0. Cutscenes" }, Host.Levels);
-        Assert.Empty(Host.Errors);
     }
 }

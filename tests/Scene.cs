@@ -1,0 +1,133 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// Builds what the game's scenes hold, the way the editor would have set them up. The art a
+/// script only shows or clones (meshes, lights, effects, sounds) is a plain object of its own.
+/// </summary>
+public static class Scene
+{
+    /// <summary>Gives every unset public reference field of the script a plain object: a
+    /// GameObject with a Renderer (and the component the field asks for), a sound, a skin.</summary>
+    public static T Fill<T>(T script) where T : Component
+    {
+        foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            if (f.GetValue(script) != null && !(f.GetValue(script) is Array && ((Array)f.GetValue(script)).Length == 0)) continue;
+            object value = Make(f.FieldType, f.Name);
+            if (value != null) f.SetValue(script, value);
+        }
+        return script;
+    }
+
+    static object Make(Type type, string name)
+    {
+        if (type.IsArray)
+        {
+            Type element = type.GetElementType();
+            if (Make(element, name) == null) return null;
+            Array a = Array.CreateInstance(element, 2);
+            for (int i = 0; i < 2; i++) a.SetValue(Make(element, name + i), i);
+            return a;
+        }
+        if (type == typeof(AudioClip) || type == typeof(Texture2D) || type == typeof(Texture) || type == typeof(Material)
+            || type == typeof(Mesh) || type == typeof(Shader) || type == typeof(GUISkin))
+            return Activator.CreateInstance(type);
+        if (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type)) return null;
+        GameObject go = new GameObject(name);
+        go.AddComponent<Renderer>();
+        if (type == typeof(GameObject) || type == typeof(Transform) || type == typeof(Renderer))
+        {
+            go.AddComponent<Rigidbody>().useGravity = false;
+            return type == typeof(GameObject) ? (object)go : go.GetComponent(type);
+        }
+        MethodInfo add = typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type);
+        return add.Invoke(go, null);
+    }
+
+    public static GameObject Object(string name, Vector3 position, string tag = null, int layer = 0)
+    {
+        GameObject go = new GameObject(name) { tag = tag, layer = layer };
+        go.transform.position = position;
+        return go;
+    }
+
+    public static GameObject Child(GameObject parent, string name, Vector3 localPosition, string tag = null, int layer = 0)
+    {
+        GameObject go = Object(name, Vector3.zero, tag, layer);
+        go.transform.parent = parent.transform;
+        go.transform.localPosition = localPosition;
+        return go;
+    }
+
+    public static BoxCollider Box(GameObject go, Vector3 size, bool trigger = false)
+    {
+        BoxCollider box = go.AddComponent<BoxCollider>();
+        box.size = size;
+        box.isTrigger = trigger;
+        return box;
+    }
+
+    /// <summary>A wide floor whose top is at y = 0.</summary>
+    public static GameObject Ground()
+    {
+        GameObject ground = Object("Ground", new Vector3(0, -0.5f, 0));
+        Box(ground, new Vector3(200, 1, 200));
+        return ground;
+    }
+
+    /// <summary>The main camera, 10 up and 10 back, looking at the origin, with its shake.</summary>
+    public static GameObject MainCamera()
+    {
+        GameObject camera = Object("Main Camera", new Vector3(0, 10, -10), "MainCamera");
+        camera.AddComponent<Camera>();
+        camera.AddComponent<AudioSource>();
+        camera.AddComponent<CameraShake>();
+        camera.transform.LookAt(Vector3.zero);
+        return camera;
+    }
+
+    /// <summary>A rigidbody with a trigger box, for bullets and bombs.</summary>
+    public static GameObject Projectile(string name)
+    {
+        GameObject go = new GameObject(name);
+        go.AddComponent<Rigidbody>().useGravity = false;
+        Box(go, new Vector3(0.2f, 0.2f, 0.2f), true);
+        go.AddComponent<AudioSource>();
+        return Host.Prefab(go);
+    }
+
+    /// <summary>The player as the stages hold it: tagged Player on layer 8, with its controller,
+    /// animation, skills, health, gun (a child) and radial menu, the head and chest that enemies
+    /// aim at, and the reticle tagged Target.</summary>
+    public static GameObject Player(Vector3 position)
+    {
+        GameObject target = Object("Target", Vector3.zero, "Target");
+        target.AddComponent<Renderer>();
+        GameObject player = Object("Player", position, "Player", 8);
+        CharacterController character = player.AddComponent<CharacterController>();
+        character.center = new Vector3(0, 1, 0);
+        player.AddComponent<Animation>();
+        player.AddComponent<AudioSource>();
+        player.AddComponent<PlayerController>();
+        player.AddComponent<PlayerAnimation>();
+        Fill(player.AddComponent<PlayerSkills>()).Target = target.transform;
+        Fill(player.AddComponent<PlayerHealth>());
+        player.AddComponent<PlayerPushBodies>();
+        Fill(player.AddComponent<RadialSkill>());
+        Child(player, "Head", new Vector3(0, 1.8f, 0), "PlayerHead", 8);
+        Child(player, "Chest", new Vector3(0, 1.3f, 0), "PlayerChest", 8);
+        GameObject gun = Child(player, "Gun", new Vector3(0.3f, 1.3f, 0.5f));
+        gun.AddComponent<AudioSource>();
+        PlayerGun playerGun = gun.AddComponent<PlayerGun>();
+        playerGun.target = target.transform;
+        playerGun.bullet = Projectile("bullet").transform;
+        Fill(playerGun.bullet.gameObject.AddComponent<Bullet>());
+        playerGun.bulletLocation1 = Child(gun, "BulletLocation1", new Vector3(0, 0, 0.5f)).transform;
+        playerGun.bulletLocation2 = Child(gun, "BulletLocation2", new Vector3(-0.1f, 0, 0.5f)).transform;
+        playerGun.bulletLocation3 = Child(gun, "BulletLocation3", new Vector3(0.1f, 0, 0.5f)).transform;
+        Fill(playerGun);
+        return player;
+    }
+}
