@@ -27,4 +27,29 @@ public static class Enemies
         Model(enemy).AddComponent<SharpshooterAnimation>();
         return controller;
     }
+
+    public static MercenaryController Mercenary(Vector3 position)
+    {
+        GameObject enemy = Root("Mercenary", position);
+        MercenaryController controller = Scene.Fill(enemy.AddComponent<MercenaryController>());
+        Model(enemy).AddComponent<MercenaryAnimation>();
+        return controller;
+    }
+
+    public static ElementalistController Elementalist(Vector3 position)
+    {
+        GameObject enemy = Root("Elementalist", position);
+        ElementalistController controller = Scene.Fill(enemy.AddComponent<ElementalistController>());
+        Model(enemy).AddComponent<ElementalistAnimation>();
+        return controller;
+    }
+
+    /// <summary>The Commander prefab that WaveManager spawns, with its body's collider.</summary>
+    public static GameObject Commander()
+    {
+        GameObject enemy = Root("Commander", Vector3.zero);
+        enemy.AddComponent<CommanderController>();
+        Scene.Box(enemy, new Vector3(1, 2, 1));
+        return Host.Prefab(enemy);
+    }
 }
