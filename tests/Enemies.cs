@@ -20,29 +20,20 @@ public static class Enemies
         return model;
     }
 
-    public static SharpshooterController Sharpshooter(Vector3 position)
+    /// <summary>An enemy with its controller on the root and its animation script on a child.</summary>
+    static C Soldier<C, A>(string name, Vector3 position) where C : MonoBehaviour, new() where A : MonoBehaviour, new()
     {
-        GameObject enemy = Root("Sharpshooter", position);
-        SharpshooterController controller = Scene.Fill(enemy.AddComponent<SharpshooterController>());
-        Model(enemy).AddComponent<SharpshooterAnimation>();
+        GameObject enemy = Root(name, position);
+        C controller = Scene.Fill(enemy.AddComponent<C>());
+        Model(enemy).AddComponent<A>();
         return controller;
     }
 
-    public static MercenaryController Mercenary(Vector3 position)
-    {
-        GameObject enemy = Root("Mercenary", position);
-        MercenaryController controller = Scene.Fill(enemy.AddComponent<MercenaryController>());
-        Model(enemy).AddComponent<MercenaryAnimation>();
-        return controller;
-    }
+    public static SharpshooterController Sharpshooter(Vector3 position) { return Soldier<SharpshooterController, SharpshooterAnimation>("Sharpshooter", position); }
 
-    public static ElementalistController Elementalist(Vector3 position)
-    {
-        GameObject enemy = Root("Elementalist", position);
-        ElementalistController controller = Scene.Fill(enemy.AddComponent<ElementalistController>());
-        Model(enemy).AddComponent<ElementalistAnimation>();
-        return controller;
-    }
+    public static MercenaryController Mercenary(Vector3 position) { return Soldier<MercenaryController, MercenaryAnimation>("Mercenary", position); }
+
+    public static ElementalistController Elementalist(Vector3 position) { return Soldier<ElementalistController, ElementalistAnimation>("Elementalist", position); }
 
     /// <summary>The Commander prefab that WaveManager spawns, with its body's collider.</summary>
     public static GameObject Commander()
