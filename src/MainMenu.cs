@@ -69,6 +69,10 @@ public class MainMenu : UnityEngine.MonoBehaviour
         UnityEngine.Screen.showCursor = true;
         SavingManager manager = ((SavingManager)((UnityEngine.GameObject)UnityEngine.GameObject.FindWithTag("SavingManager")).GetComponent(typeof(SavingManager)));
         manager.LoadOptions();
+        // The Video panel starts from the saved resolution, once one has been saved.
+        if (UnityEngine.PlayerPrefs.HasKey("CurrentResolution")) {
+            this.currentResolution = SavingManager.tempCurrentResolution;
+        }
     }
     /// <summary>
     /// Picks font and widget sizes from screen height bands: at least 1080, 768, 600 or 480. Below
@@ -589,9 +593,10 @@ public class MainMenu : UnityEngine.MonoBehaviour
             SavingManager.tempFullScreen = UnityEngine.GUI.Toggle(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 2)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 4), 25, 25), SavingManager.tempFullScreen, string.Empty);
             if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 5), this.TextOffset * 2f, this.TextOffset), "[<]")) {
                 this.Panel = "Options";
-                // The resolution is applied only when leaving the Video panel. It always requests
-                // fullscreen, whatever the tempFullScreen toggle shows.
-                UnityEngine.Screen.SetResolution(((UnityEngine.Resolution[])this.Res)[this.currentResolution].width, ((UnityEngine.Resolution[])this.Res)[this.currentResolution].height, true);
+                // The resolution is applied only when leaving the Video panel, full screen as the
+                // tempFullScreen toggle shows, and saved with the options below.
+                SavingManager.tempCurrentResolution = this.currentResolution;
+                UnityEngine.Screen.SetResolution(((UnityEngine.Resolution[])this.Res)[this.currentResolution].width, ((UnityEngine.Resolution[])this.Res)[this.currentResolution].height, SavingManager.tempFullScreen);
                 this.PlayClickSound();
                 this.savingManager.SaveOptions();
             }
@@ -672,6 +677,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
         SavingManager.tempExplosiveShot = false;
         SavingManager.tempChargedCore = 0;
         SavingManager.tempLandmineShot = false;
+        SavingManager.tempSmokeShot = false;
         SavingManager.tempThermogenesis = false;
         SavingManager.tempReaction = false;
         SavingManager.tempInfernoPit = false;
@@ -683,6 +689,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
         SavingManager.tempFocus = 0;
         SavingManager.tempConstitution = 0;
         SavingManager.tempUnstoppable = 0;
+        SavingManager.tempRejuvenation = 0;
         SavingManager.tempReinforcement = 0;
         SavingManager.tempShielding = 0;
         SavingManager.tempCatalyster = 0;
@@ -692,8 +699,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
         SavingManager.tempBatteryStimPacks = 0;
     }
     /// <summary>
-    /// Clears the live StoreManager skill and stim-pack values for a survival run. It covers
-    /// SmokeShot and Rejuvenation, which ResetSaveSlot has no fields for.
+    /// Clears the live StoreManager skill and stim-pack values for a survival run.
     /// </summary>
     public virtual void ResetSkills()
     {

@@ -91,6 +91,7 @@ public class SavingManager : MonoBehaviour {
         // Brightness goes back to 1 on every scene start, even after LoadOptions has read a saved
         // value.
         tempBrightness = 1f;
+        ApplyOptions();
 
         // Survival scenes skip this copy, so the shop there keeps whatever StoreManager already
         // holds.
@@ -154,6 +155,27 @@ public class SavingManager : MonoBehaviour {
         // used elsewhere.
         if (!Survival)
         PlayerPrefs.SetInt("Difficulty", tempDifficulty);
+        ApplyOptions();
+    }
+
+    /// <summary>
+    /// Hands the options to the engine: volume (none when muted), antialiasing, the resolution and
+    /// full screen, and, unless dontAffectCamera, brightness as the scene's ambient light and
+    /// post-processing as the main camera's HDR.
+    /// </summary>
+    public void ApplyOptions()
+    {
+        AudioListener.volume = tempMuteVolume ? 0 : tempVolume;
+        QualitySettings.antiAliasing = tempAA ? 4 : 0;
+        Resolution[] resolutions = Screen.resolutions;
+        // The saved index means nothing on a screen with fewer resolutions.
+        if (tempCurrentResolution < resolutions.Length)
+            Screen.SetResolution(resolutions[tempCurrentResolution].width, resolutions[tempCurrentResolution].height, tempFullScreen);
+        if (!dontAffectCamera)
+        {
+            RenderSettings.ambientLight = new Color(tempBrightness, tempBrightness, tempBrightness, 1);
+            Cam.camera.hdr = tempPPEffect;
+        }
     }
 
     /// <summary>

@@ -96,6 +96,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60;
+        public bool hdr;
 
         /// <summary>The first enabled camera tagged MainCamera.</summary>
         public static Camera main

@@ -143,6 +143,7 @@ namespace UnityEngine
             AudioListener.pause = false;
             AudioListener.volume = 1;
             QualitySettings.antiAliasing = 0;
+            RenderSettings.ambientLight = new Color(0.2f, 0.2f, 0.2f, 1);
             Random.rng = new System.Random(1);
             Physics.contacts.Clear();
             PlayerPrefs.Reload();

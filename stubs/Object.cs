@@ -74,6 +74,7 @@ namespace UnityEngine
         public Transform transform { get { return owner.transform; } }
         public Animation animation { get { return GetComponent<Animation>(); } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+        public Camera camera { get { return GetComponent<Camera>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
         public GUIText guiText { get { return GetComponent<GUIText>(); } }
         public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
@@ -130,7 +131,9 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool activeSelf = true;
+        bool isActive = true;
+
+        public bool activeSelf { get { return isActive; } internal set { isActive = value; } }
         /// <summary>A prefab: outside the scene, found by no search, given no callbacks.</summary>
         internal bool isAsset;
         int layerIndex;
@@ -223,7 +226,7 @@ namespace UnityEngine
             return received;
         }
 
-        public void SetActive(bool value) { activeSelf = value; }
+        public void SetActive(bool value) { isActive = value; }
 
         public static GameObject Find(string name)
         {

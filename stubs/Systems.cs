@@ -217,6 +217,11 @@ namespace UnityEngine
         public static int antiAliasing { get; set; }
     }
 
+    public static class RenderSettings
+    {
+        public static Color ambientLight { get; set; }
+    }
+
     /// <summary>Editor-only drawing: nothing to do outside the editor.</summary>
     public static class Gizmos
     {
