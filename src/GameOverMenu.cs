@@ -100,6 +100,60 @@ public class GameOverMenu : MonoBehaviour
 		GameOverText.guiText.fontSize = (int)(GameOverText.guiText.fontSize * 1.5f);
 	}
 	
+	/// <summary>
+	/// While isGameOver: the heading over the background, a retry of the stage and a way back to
+	/// the main menu, each loading through the CameraFader. The campaign retries the saved level,
+	/// as JournalHUD loads it; a survival map starts again from its A scene, as SurvivalStats'
+	/// ReplayMap does, and leaving a survival run resets it, as QuitToMenu does.
+	/// </summary>
+	public virtual void OnGUI()
+	{
+		GUI.skin = Skin;
+		GameOverText.enabled = isGameOver;
+		BackgroundGUI.enabled = isGameOver;
+		if (isGameOver)
+		{
+			BackgroundGUI.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
+			GameOverText.pixelOffset = new Vector2(Screen.width / 4, Screen.height / 2 + TextOffset * 2);
+			string level = null;
+			if (GUI.Button(new Rect(Screen.width / 4, Screen.height / 2 - TextOffset, TextOffset * 4, TextOffset), "[Retry]"))
+			{
+				if (!Survival)
+				{
+					string[] levels = { "1. VT_TrainingFacilityA", "2. VT_Cells_A", "2. VT_Cells_B", "3. VT_Labs_A", "3. VT_Labs_B", "4. VT_CentralServers_A", "4. VT_CentralServers_B", "5. VT_Rooftops", "6. City_Slums" };
+					level = levels[Prologue ? 0 : SavingManager.tempCurrentLevel - 1];
+				}
+				else if (VTCells)
+					level = "2. VT_Cells_A_Survival";
+				else if (VTLabs)
+					level = "3. VT_Labs_A_Survival";
+				else if (VTCentralServers)
+					level = "4. VT_CentralServers_A_Survival";
+				else if (VTRooftops)
+					level = "5. VT_Rooftops_Survival";
+			}
+			if (GUI.Button(new Rect(Screen.width / 4, Screen.height / 2, TextOffset * 5, TextOffset), "[Main Menu]"))
+				level = "0. Main_Menu";
+			if (level != null && !CameraFader.loadNextLevel)
+			{
+				if (Survival)
+				{
+					// The wave manager's SurvivalStats holds the run; a replay starts with fresh
+					// upgrades and 3000 synthetics
+					SurvivalStats stats = (SurvivalStats)waveManager.GetComponent(typeof(SurvivalStats));
+					stats.ResetSkills();
+					stats.ResetStats();
+					HUD.Synthetics = 3000;
+				}
+				// Time runs again so the fader can fade out
+				isGameOver = false;
+				CameraFader.loadNextLevel = true;
+				((CameraFader)GameObject.FindWithTag("CameraFader").GetComponent(typeof(CameraFader))).CallLoadLevel(level);
+				PlayClickSound();
+			}
+		}
+	}
+
 	public virtual void PlayClickSound()
 	{
 		// Random.Range with ints excludes the upper bound, so every clip index is reachable; an

@@ -352,6 +352,201 @@ public class PauseMenu : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Draws the pause menu while the game is paused, panel by panel as the main menu does: Main
+	/// (resume, options, controls, quit), Options (video, audio and, outside survival, the
+	/// difficulty), Video, Audio, Difficulty, Controls and Quit. Each pass clears the labels of the
+	/// panels not shown.
+	/// </summary>
+	public virtual void OnGUI()
+	{
+		// Set before any GUI call so the resized skin takes effect
+		GUI.skin = Skin;
+
+		// The background and heading show only while paused
+		BackgroundGUI.enabled = isPaused;
+		BackgroundGUI.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
+		PausedText.text = isPaused && Panel == "Main" ? "[Paused]" : string.Empty;
+		PausedText.pixelOffset = new Vector2(Screen.width / 4, Screen.height / 2 + TextOffset * 3);
+		QuitText.pixelOffset = new Vector2(Screen.width / 4, Screen.height / 2 + TextOffset * 2);
+		VolumeText.pixelOffset = new Vector2(Screen.width / 4, Screen.height / 2 + TextOffset * 2);
+		ResolutionText.pixelOffset = new Vector2(Screen.width / 4, Screen.height / 2 + TextOffset * 2);
+		BrightnessText.pixelOffset = new Vector2(Screen.width / 4, Screen.height / 2);
+		AAText.pixelOffset = new Vector2(Screen.width / 4, Screen.height / 2 - TextOffset * 2);
+		PPEffectText.pixelOffset = new Vector2(Screen.width / 4, Screen.height / 2 - TextOffset * 3);
+		FullScreenText.pixelOffset = new Vector2(Screen.width / 4, Screen.height / 2 - TextOffset * 4);
+		DifficultyText.pixelOffset = new Vector2(Screen.width / 4, Screen.height / 2 + TextOffset * 2);
+		ControlsText.pixelOffset = new Vector2(Screen.width / 4, Screen.height / 2 + TextOffset * 3);
+		string panel = isPaused ? Panel : string.Empty;
+
+		// The paused panel
+		if (panel == "Main")
+		{
+			if (GUI.Button(new Rect(Screen.width / 4, Screen.height / 2 - TextOffset * 2, TextOffset * 4, TextOffset), "[Resume]"))
+			{
+				// Leaving the pause menu saves the options, as the Pause button does
+				savingManager.SaveOptions();
+				isPaused = false;
+				PlayClickSound();
+			}
+			if (GUI.Button(new Rect(Screen.width / 4, Screen.height / 2 - TextOffset, TextOffset * 4, TextOffset), "[Options]"))
+			{
+				Panel = "Options";
+				PlayClickSound();
+			}
+			if (GUI.Button(new Rect(Screen.width / 4, Screen.height / 2, TextOffset * 5, TextOffset), "[Controls]"))
+			{
+				Panel = "Controls";
+				PlayClickSound();
+			}
+			if (GUI.Button(new Rect(Screen.width / 4, Screen.height / 2 + TextOffset, TextOffset * 3, TextOffset), "[Quit]"))
+			{
+				Panel = "Quit";
+				PlayClickSound();
+			}
+		}
+
+		if (panel == "Options")
+		{
+			if (GUI.Button(new Rect(Screen.width / 4, Screen.height / 2 - TextOffset * 2, TextOffset * 4, TextOffset), "[Video]"))
+			{
+				// The video panel starts from the resolution in use
+				currentResolution = SavingManager.tempCurrentResolution;
+				Panel = "Video";
+				PlayClickSound();
+			}
+			if (GUI.Button(new Rect(Screen.width / 4, Screen.height / 2 - TextOffset, TextOffset * 4, TextOffset), "[Audio]"))
+			{
+				Panel = "Audio";
+				PlayClickSound();
+			}
+			// Survival difficulty may not be changed in game
+			if (!Survival && GUI.Button(new Rect(Screen.width / 4, Screen.height / 2, TextOffset * 5, TextOffset), "[Difficulty]"))
+			{
+				Panel = "Difficulty";
+				PlayClickSound();
+			}
+			if (GUI.Button(new Rect(Screen.width / 4, Screen.height / 2 + TextOffset, TextOffset * 2, TextOffset), "[<]"))
+			{
+				Panel = "Main";
+				PlayClickSound();
+			}
+		}
+
+		// Labels show the values before this pass's changes, as on the main menu
+		if (panel == "Video")
+		{
+			Resolution[] resolutions = (Resolution[])Res;
+			ResolutionText.text = "[Resolution] : " + resolutions[currentResolution].width + " x " + resolutions[currentResolution].height;
+			BrightnessText.text = "[Screen Brightness] : " + SavingManager.tempBrightness.ToString("f2");
+			AAText.text = SavingManager.tempAA ? "[Anti Aliasing] : On" : "[Anti Aliasing] : Off";
+			PPEffectText.text = SavingManager.tempPPEffect ? "[Post Processing] : On" : "[Post Processing] : Off";
+			FullScreenText.text = SavingManager.tempFullScreen ? "[Full Screen] : On" : "[Full Screen] : Off";
+			currentResolution = (int)GUI.HorizontalScrollbar(new Rect(Screen.width / 4, Screen.height / 2 - TextOffset, TextOffset * 8, Skin.horizontalScrollbar.fixedHeight), currentResolution, 1.5f, 0, numOfResolutions - 1 + 1.5f);
+			SavingManager.tempBrightness = GUI.HorizontalScrollbar(new Rect(Screen.width / 4, Screen.height / 2 + TextOffset, TextOffset * 8, Skin.horizontalScrollbar.fixedHeight), SavingManager.tempBrightness, 0.05f, 0.75f, 1.3f);
+			SavingManager.tempAA = GUI.Toggle(new Rect(Screen.width / 2, Screen.height / 2 + TextOffset * 2, 25, 25), SavingManager.tempAA, string.Empty);
+			SavingManager.tempPPEffect = GUI.Toggle(new Rect(Screen.width / 2, Screen.height / 2 + TextOffset * 3, 25, 25), SavingManager.tempPPEffect, string.Empty);
+			SavingManager.tempFullScreen = GUI.Toggle(new Rect(Screen.width / 2, Screen.height / 2 + TextOffset * 4, 25, 25), SavingManager.tempFullScreen, string.Empty);
+			if (GUI.Button(new Rect(Screen.width / 4, Screen.height / 2 + TextOffset * 5, TextOffset * 2, TextOffset), "[<]"))
+			{
+				Panel = "Options";
+				// Saving applies the resolution, full screen and the rest
+				SavingManager.tempCurrentResolution = currentResolution;
+				savingManager.SaveOptions();
+				PlayClickSound();
+			}
+		}
+		else
+		{
+			ResolutionText.text = string.Empty;
+			BrightnessText.text = string.Empty;
+			AAText.text = string.Empty;
+			PPEffectText.text = string.Empty;
+			FullScreenText.text = string.Empty;
+		}
+
+		if (panel == "Audio")
+		{
+			SavingManager.tempVolumePercent = (int)(SavingManager.tempVolume * 100);
+			VolumeText.text = "[Background Volume] : " + SavingManager.tempVolumePercent + "%";
+			SavingManager.tempVolume = GUI.HorizontalScrollbar(new Rect(Screen.width / 4, Screen.height / 2 - TextOffset, TextOffset * 8, Skin.horizontalScrollbar.fixedHeight), SavingManager.tempVolume, 0.1f, 0, 1.1f);
+			if (GUI.Button(new Rect(Screen.width / 4, Screen.height / 2, TextOffset * 2, TextOffset), "[<]"))
+			{
+				Panel = "Options";
+				savingManager.SaveOptions();
+				PlayClickSound();
+			}
+		}
+		else
+		{
+			VolumeText.text = string.Empty;
+			MuteVolumeText.text = string.Empty;
+		}
+
+		// Difficulty 1, 2 or 3, as a new game sets it
+		if (panel == "Difficulty")
+		{
+			string[] names = { string.Empty, "Easy", "Normal", "Hard" };
+			DifficultyText.text = "[Difficulty] : " + names[SavingManager.tempDifficulty];
+			for (int i = 1; i <= 3; i++)
+			{
+				if (GUI.Button(new Rect(Screen.width / 4, Screen.height / 2 + TextOffset * (i - 2), TextOffset * 4, TextOffset), "[" + names[i] + "]"))
+				{
+					SavingManager.tempDifficulty = i;
+					PlayClickSound();
+				}
+			}
+			if (GUI.Button(new Rect(Screen.width / 4, Screen.height / 2 + TextOffset * 2, TextOffset * 2, TextOffset), "[<]"))
+			{
+				Panel = "Options";
+				savingManager.SaveOptions();
+				PlayClickSound();
+			}
+		}
+		else
+		{
+			DifficultyText.text = string.Empty;
+		}
+
+		if (panel == "Controls")
+		{
+			ControlsText.text = "[The following are default controls, they are changable in the Configuration Input]: \n\n[WASD] - Move\n\n[Left Mouse Button] - Cast Element\n\n[Right + Left Mouse Button] -  Aim & Shoot\n\n[Shift] - Dash\n\n[Spacebar] - Skill Swapper\n\n[Q] - Skill Switcher\n\n[E] - Hack/Use\n\n[1] - Health Stim Pack\n\n[2] - Catalyst Stim Pack\n\n[3] - Battery Stim Pack";
+			if (GUI.Button(new Rect(Screen.width / 4, Screen.height / 2 + TextOffset * 7, TextOffset * 2, TextOffset), "[<]"))
+			{
+				Panel = "Main";
+				PlayClickSound();
+			}
+		}
+		else
+		{
+			ControlsText.text = string.Empty;
+		}
+
+		if (panel == "Quit")
+		{
+			QuitText.text = "Are you sure you want to quit?";
+			if (GUI.Button(new Rect(Screen.width / 4, Screen.height / 2 - TextOffset, TextOffset * 2, TextOffset), "[ + ]") && !CameraFader.loadNextLevel)
+			{
+				// Time runs again so the fader can fade out to the main menu
+				savingManager.SaveOptions();
+				isPaused = false;
+				Panel = "Main";
+				CameraFader.loadNextLevel = true;
+				((CameraFader)GameObject.FindWithTag("CameraFader").GetComponent(typeof(CameraFader))).CallLoadLevel("0. Main_Menu");
+				PlayClickSound();
+			}
+			if (GUI.Button(new Rect(Screen.width / 4, Screen.height / 2, TextOffset * 2, TextOffset), "[ - ]"))
+			{
+				Panel = "Main";
+				PlayClickSound();
+			}
+		}
+		else
+		{
+			QuitText.text = string.Empty;
+		}
+	}
+
 	/* All functions on option menu start */
 
 	// Plays audio clip
