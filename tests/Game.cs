@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine;
@@ -30,6 +31,12 @@ public abstract class Game : IDisposable
     protected Game()
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
+        NewRun();
+    }
+
+    /// <summary>Starts the game again, as a new process would, with the same PlayerPrefs file.</summary>
+    protected static void NewRun()
+    {
         foreach (KeyValuePair<FieldInfo, object> f in firstValues)
             f.Key.SetValue(null, f.Value is Array ? ((Array)f.Value).Clone() : f.Value);
         Host.Reset();
@@ -54,5 +61,29 @@ public abstract class Game : IDisposable
     {
         Assert.True(Host.ClickButton(label), label + " is not drawn");
         Run(0.04f);
+    }
+
+    /// <summary>Clicks the n-th drawn control of a kind at a fraction of its width.</summary>
+    protected static void Click(string kind, int n, float fraction = 0.5f)
+    {
+        Rect r = Host.Drawn.Where(d => d.kind == kind).ElementAt(n).rect;
+        Host.Click(r.x + r.width * fraction, r.y + r.height / 2);
+        Run(0.04f);
+    }
+
+    /// <summary>A click of the Shoot button with the mouse at a screen point.</summary>
+    protected static void Shoot(float x, float y)
+    {
+        Host.MoveMouse(x, y);
+        Host.Press("Shoot");
+        Run(0.02f);
+        Host.Release("Shoot");
+        Run(0.02f);
+    }
+
+    /// <summary>Runs frames until the condition holds, for at most the given seconds.</summary>
+    protected static void RunUntil(Func<bool> condition, float seconds)
+    {
+        for (int i = 0; i < seconds * 50 && !condition(); i++) Host.Frame(0.02f);
     }
 }

@@ -88,6 +88,27 @@ public static class Scene
         return camera;
     }
 
+    /// <summary>What every scene holds besides its own parts: the main camera with its music and
+    /// shake, the fader on the object named GUI, and the saving manager.</summary>
+    public static CameraFader Common()
+    {
+        MainCamera();
+        GameObject gui = Object("GUI", Vector3.zero, "CameraFader");
+        gui.AddComponent<GUITexture>();
+        CameraFader fader = gui.AddComponent<CameraFader>();
+        Object("SavingManager", Vector3.zero, "SavingManager").AddComponent<SavingManager>();
+        return fader;
+    }
+
+    /// <summary>A stage's menus: the pause menu and the game over screen, with their sounds.</summary>
+    public static PauseMenu Menus()
+    {
+        GameObject menus = Object("Menus", Vector3.zero);
+        menus.AddComponent<AudioSource>();
+        Fill(menus.AddComponent<GameOverMenu>());
+        return Fill(menus.AddComponent<PauseMenu>());
+    }
+
     /// <summary>A rigidbody with a trigger box, for bullets and bombs.</summary>
     public static GameObject Projectile(string name)
     {
