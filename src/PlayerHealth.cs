@@ -50,22 +50,7 @@ public class PlayerHealth : MonoBehaviour
 		scale.x = scaleBar;
 		healthBar.transform.localScale = scale;
 
-		if(StoreManager.Constitution == 0)
-		{
-			totalHealth = 500;
-		}
-		else if(StoreManager.Constitution == 1)
-		{
-			totalHealth = 575;
-		}
-		else if(StoreManager.Constitution == 2)
-		{
-			totalHealth = 625;
-		}
-		else if(StoreManager.Constitution == 3)
-		{
-			totalHealth = 750;
-		}
+		ApplyConstitution();
 
 		// Regeneration starts 2 seconds after the last hit, because DamagePlayer resets the timer.
 		// It never revives a dead player. It adds 15 health per second while health is at or below
@@ -123,6 +108,30 @@ public class PlayerHealth : MonoBehaviour
 		{
 			healthText.renderer.material.color = new Color(0.78f, 0.4f, 0.4f, 1);
 			healthBarMesh.renderer.material.color = new Color(0.78f, 0.4f, 0.4f, 0.5f);
+		}
+	}
+
+	/// <summary>
+	/// Sets totalHealth from the Constitution level; the store calls it too, to refill health to
+	/// the new maximum.
+	/// </summary>
+	public static void ApplyConstitution()
+	{
+		if(StoreManager.Constitution == 0)
+		{
+			totalHealth = 500;
+		}
+		else if(StoreManager.Constitution == 1)
+		{
+			totalHealth = 575;
+		}
+		else if(StoreManager.Constitution == 2)
+		{
+			totalHealth = 625;
+		}
+		else if(StoreManager.Constitution == 3)
+		{
+			totalHealth = 750;
 		}
 	}
 

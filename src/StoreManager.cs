@@ -658,6 +658,7 @@ public class StoreManager : MonoBehaviour
                     ConstitutionText.text = "Constitution: 1000s\nIncreases base health\nat a percent of 25%.";
                     // Health is refilled to totalHealth after the level goes up, so a new maximum
                     // takes effect at full health.
+                    PlayerHealth.ApplyConstitution();
                     PlayerHealth.currentHealth = PlayerHealth.totalHealth;
                     SurvivalStats.totalUpgradesPurchased++;
                     audio.PlayOneShot(PurchaseSound);
@@ -667,6 +668,7 @@ public class StoreManager : MonoBehaviour
                     HUD.Synthetics -= 1000;
                     Constitution++;
                     ConstitutionText.text = "Constitution: 2000s\nIncreases base health\nat a percent of 50%.";
+                    PlayerHealth.ApplyConstitution();
                     PlayerHealth.currentHealth = PlayerHealth.totalHealth;
                     audio.PlayOneShot(PurchaseSound);
                 }
@@ -674,6 +676,7 @@ public class StoreManager : MonoBehaviour
                 {
                     HUD.Synthetics -= 2000;
                     Constitution++;
+                    PlayerHealth.ApplyConstitution();
                     PlayerHealth.currentHealth = PlayerHealth.totalHealth;
                     audio.PlayOneShot(PurchaseSound);
                 }
@@ -899,6 +902,11 @@ public class StoreManager : MonoBehaviour
             }
             // The pack price depends on the mode: 600 in survival and 300 otherwise. The count is
             // capped at 5 in both modes.
+            // Refused at this mode's price, tested before the purchase below.
+            if ((hitInfo.collider.gameObject.name == "HealthStimPacksIcon" && HUD.Synthetics < (Survival ? 600 : 300)) || (hitInfo.collider.gameObject.name == "HealthStimPacksIcon" && HealthStimPacks >= 5))
+            {
+                audio.PlayOneShot(FalseSound);
+            }
             if (hitInfo.collider.gameObject.name == "HealthStimPacksIcon" && HealthStimPacks < 5)
             {
                 if (Survival)
@@ -917,11 +925,12 @@ public class StoreManager : MonoBehaviour
                     audio.PlayOneShot(PurchaseSound);
                 }
             }
-            if ((hitInfo.collider.gameObject.name == "HealthStimPacksIcon" && HUD.Synthetics < 600) || (hitInfo.collider.gameObject.name == "HealthStimPacksIcon" && HealthStimPacks >= 5))
+            // Catalyst packs cost 300 in survival and 150 otherwise, up to 5 packs.
+            // Refused at this mode's price, tested before the purchase below.
+            if ((hitInfo.collider.gameObject.name == "CatalystStimPacksIcon" && HUD.Synthetics < (Survival ? 300 : 150)) || (hitInfo.collider.gameObject.name == "CatalystStimPacksIcon" && CatalystStimPacks >= 5))
             {
                 audio.PlayOneShot(FalseSound);
             }
-            // Catalyst packs cost 300 in survival and 150 otherwise, up to 5 packs.
             if (hitInfo.collider.gameObject.name == "CatalystStimPacksIcon" && CatalystStimPacks < 5)
             {
                 if (Survival)
@@ -940,11 +949,12 @@ public class StoreManager : MonoBehaviour
                     audio.PlayOneShot(PurchaseSound);
                 }
             }
-            if ((hitInfo.collider.gameObject.name == "CatalystStimPacksIcon" && HUD.Synthetics < 300) || (hitInfo.collider.gameObject.name == "CatalystStimPacksIcon" && CatalystStimPacks >= 5))
+            // Battery packs cost 300 in survival and 150 otherwise, up to 5 packs.
+            // Refused at this mode's price, tested before the purchase below.
+            if ((hitInfo.collider.gameObject.name == "BatteryStimPacksIcon" && HUD.Synthetics < (Survival ? 300 : 150)) || (hitInfo.collider.gameObject.name == "BatteryStimPacksIcon" && BatteryStimPacks >= 5))
             {
                 audio.PlayOneShot(FalseSound);
             }
-            // Battery packs cost 300 in survival and 150 otherwise, up to 5 packs.
             if (hitInfo.collider.gameObject.name == "BatteryStimPacksIcon" && BatteryStimPacks < 5)
             {
                 if (Survival)
@@ -962,10 +972,6 @@ public class StoreManager : MonoBehaviour
                     BatteryStimPacks++;
                     audio.PlayOneShot(PurchaseSound);
                 }
-            }
-            if ((hitInfo.collider.gameObject.name == "BatteryStimPacksIcon" && HUD.Synthetics < 300) || (hitInfo.collider.gameObject.name == "BatteryStimPacksIcon" && BatteryStimPacks >= 5))
-            {
-                audio.PlayOneShot(FalseSound);
             }
             // Any click that hits a collider within 100 units raises the flag, whether or not
             // something was bought. The next Update then rebuilds every text and icon colour once

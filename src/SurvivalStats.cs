@@ -228,7 +228,7 @@ public class SurvivalStats : MonoBehaviour
             }
 
             // These three checks run in order, so a later true check overwrites the earlier text:
-            // with minutes at 0 only seconds show, even when hours are above 0.
+            // seconds alone show only under a minute.
             if (hours > 0)
             {
                 totalTimeText.text = " " + hours.ToString("f0") + " Hour " + minutes.ToString("f0") + " Minutes " + seconds.ToString("f0") + " Seconds]";
@@ -239,7 +239,7 @@ public class SurvivalStats : MonoBehaviour
                 totalTimeText.text = " " + minutes.ToString("f0") + " Minutes " + seconds.ToString("f0") + " Seconds]";
             }
 
-            if (minutes == 0)
+            if (hours == 0 && minutes == 0)
             {
                 totalTimeText.text = " " + seconds.ToString("f0") + " Seconds]";
             }
