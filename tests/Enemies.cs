@@ -4,13 +4,36 @@ using UnityEngine;
 /// and a sound source on the root, which is on layer 14, and the animation script on a child.</summary>
 public static class Enemies
 {
+    /// <summary>The body's box up to 1.5 and the neck (C_Neck) above it, both on layer 14, and
+    /// the ragdoll that takes the enemy's place when it dies.</summary>
     static GameObject Root(string name, Vector3 position)
     {
-        GameObject enemy = Scene.Object(name, position, "Enemy", 14);
+        GameObject enemy = Scene.Object(name, position, name, 14);
         enemy.AddComponent<AudioSource>();
         enemy.AddComponent<NavMeshAgent>();
+        Scene.Box(enemy, new Vector3(1, 1.5f, 1)).center = new Vector3(0, 0.75f, 0);
+        Scene.Box(Scene.Child(enemy, "C_Neck", new Vector3(0, 1.7f, 0), null, 14), new Vector3(0.3f, 0.3f, 0.3f));
         Scene.Fill(enemy.AddComponent<EnemyHealth>());
+        EnemyRagdoll ragdoll = enemy.AddComponent<EnemyRagdoll>();
+        ragdoll.ragdollDefault = ragdoll.ragdollFire = ragdoll.ragdollIce = ragdoll.ragdollElectricity = ragdoll.ragdollCSElectricity = Ragdoll();
         return enemy;
+    }
+
+    static Transform Ragdoll()
+    {
+        GameObject ragdoll = new GameObject("Ragdoll");
+        ragdoll.AddComponent<Rigidbody>().useGravity = false;
+        ragdoll.AddComponent<Ragdoll>();
+        GameObject head = Scene.Child(ragdoll, "Head", new Vector3(0, 1.7f, 0));
+        head.AddComponent<Rigidbody>().useGravity = false;
+        head.AddComponent<AddForce>();
+        return Host.Prefab(ragdoll).transform;
+    }
+
+    /// <summary>An enemy the spawners can clone: its prefab, tagged with its name.</summary>
+    public static Transform Prefab(string name)
+    {
+        return Host.Prefab(Root(name, Vector3.zero)).transform;
     }
 
     static GameObject Model(GameObject enemy)
@@ -40,7 +63,6 @@ public static class Enemies
     {
         GameObject enemy = Root("Commander", Vector3.zero);
         enemy.AddComponent<CommanderController>();
-        Scene.Box(enemy, new Vector3(1, 2, 1));
         return Host.Prefab(enemy);
     }
 }

@@ -81,6 +81,13 @@ public abstract class Game : IDisposable
         Run(0.02f);
     }
 
+    /// <summary>A click of the Shoot button on an object of Scene.Buttons.</summary>
+    protected static void Shoot(string button)
+    {
+        Vector2 p = Scene.ScreenPoint(GameObject.Find(button).transform.position);
+        Shoot(p.x, p.y);
+    }
+
     /// <summary>Runs frames until the condition holds, for at most the given seconds.</summary>
     protected static void RunUntil(Func<bool> condition, float seconds)
     {

@@ -109,6 +109,27 @@ public static class Scene
         return Fill(menus.AddComponent<PauseMenu>());
     }
 
+    /// <summary>The stage's heads-up display.</summary>
+    public static HUD Hud()
+    {
+        return Fill(new GameObject("HUD").AddComponent<HUD>());
+    }
+
+    /// <summary>Where a point in front of a camera at the origin looking along z shows on screen.</summary>
+    public static Vector2 ScreenPoint(Vector3 p)
+    {
+        float t = 0.57735f;
+        return new Vector2((p.x / p.z / (t * Screen.width / Screen.height) + 1) / 2 * Screen.width, (p.y / p.z / t + 1) / 2 * Screen.height);
+    }
+
+    /// <summary>Clickable boxes named as the scripts test, side by side 10 units in front of a
+    /// camera at the origin looking along z.</summary>
+    public static void Buttons(params string[] names)
+    {
+        for (int i = 0; i < names.Length; i++)
+            Box(Object(names[i], new Vector3((i % 8) * 1.2f - 4.2f, (i / 8) * 1.2f - 2, 10)), new Vector3(1, 1, 0.2f));
+    }
+
     /// <summary>A rigidbody with a trigger box, for bullets and bombs.</summary>
     public static GameObject Projectile(string name)
     {
