@@ -122,10 +122,12 @@ public static class Scene
         return new Vector2((p.x / p.z / (t * Screen.width / Screen.height) + 1) / 2 * Screen.width, (p.y / p.z / t + 1) / 2 * Screen.height);
     }
 
-    /// <summary>Clickable boxes named as the scripts test, side by side 10 units in front of a
-    /// camera at the origin looking along z.</summary>
+    /// <summary>Clickable boxes named as the scripts test, side by side 10 units in front of the
+    /// main camera, which is put at the origin looking along z.</summary>
     public static void Buttons(params string[] names)
     {
+        Camera.main.transform.position = Vector3.zero;
+        Camera.main.transform.rotation = Quaternion.identity;
         for (int i = 0; i < names.Length; i++)
             Box(Object(names[i], new Vector3((i % 8) * 1.2f - 4.2f, (i / 8) * 1.2f - 2, 10)), new Vector3(1, 1, 0.2f));
     }

@@ -10,8 +10,6 @@ public class StoreTests : Game
     void OpenStore(bool survival, int synthetics)
     {
         Scene.Common();
-        Camera.main.transform.position = Vector3.zero;
-        Camera.main.transform.rotation = Quaternion.identity;
         GameObject player = Scene.Player(new Vector3(0, 0, -5));
         GameObject storeObject = Scene.Child(player, "Store", Vector3.zero);
         storeObject.AddComponent<AudioSource>();
@@ -91,8 +89,6 @@ public class StoreTests : Game
     public void ThePromptAfterTheFirstWaveOpensTheStore()
     {
         Scene.Common();
-        Camera.main.transform.position = Vector3.zero;
-        Camera.main.transform.rotation = Quaternion.identity;
         PauseMenu pause = Scene.Menus();
         StoreController prompt = Scene.Fill(new GameObject("StoreController").AddComponent<StoreController>());
         Scene.Buttons("ControllerYes", "ControllerNo");

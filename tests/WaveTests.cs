@@ -153,8 +153,6 @@ public class WaveTests : Game
             SurvivalStats.hours = 1;
             SurvivalStats.seconds = 30;
             Scene.Common();
-            Camera.main.transform.position = Vector3.zero;
-            Camera.main.transform.rotation = Quaternion.identity;
             Scene.Buttons("ReplayMap", "QuitToMenu");
             SurvivalStats stats = Scene.Fill(new GameObject("Results").AddComponent<SurvivalStats>());
             stats.showStats = true;
