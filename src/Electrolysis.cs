@@ -103,7 +103,7 @@ public class Electrolysis : MonoBehaviour
         if (!firstPosSet)
         {
             // Picks a random glow texture once, on the first frame.
-            lightningGlowObject.material.mainTexture = glowTextures[(int)(Random.value * glowTextures.Length - 1)];
+            lightningGlowObject.material.mainTexture = glowTextures[Random.Range(0, glowTextures.Length)];
             lightningGlowObject.SetWidth(w, w);
         }
         var lineRenderer = GetComponent<LineRenderer>();

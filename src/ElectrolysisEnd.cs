@@ -34,7 +34,7 @@ public class ElectrolysisEnd : MonoBehaviour
                 {
                     enemyHealth = Touched.transform.root.GetComponent(typeof(EnemyHealth)) as EnemyHealth;
                     enemyHealth.DamageEnemy(Damage);
-                    enemyHealth.TypeOfDeath("electricity");
+                    enemyHealth.TypeOfDeath("Electricity");
                     enemyHealth.Electrocute();
                 }
             }

@@ -87,7 +87,6 @@ public class ExplosionDamage : MonoBehaviour
                     if (deathBy == "Fire" || catchFire == true)
                     {
                         enemyHealth.SetFire();
-                        hit.rigidbody.SendMessageUpwards("SetFire", SendMessageOptions.DontRequireReceiver);
                     }
                 }
             }

@@ -31,14 +31,14 @@ private Transform Cam;
 
 	public void OnTriggerEnter ( Collider Touched ){
 
-		// Only the first contact acts. Listed layers detonate at once, and any other layer pins
-		// the mine in place.
+		// Only the first contact acts. Listed layers detonate at once, counting a second use so
+		// that Update does not explode the mine again, and any other layer pins the mine in place.
 		use++;
 
 		if( use == 1 ){
 
 		if( Touched.gameObject.layer == 11 || Touched.gameObject.layer == 14 || Touched.gameObject.layer == 17 || Touched.gameObject.layer == 19  )	
-			Explode();
+			{ use++; Explode(); }
 		else {
 			rigidbody.isKinematic = true;
 		}
