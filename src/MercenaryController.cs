@@ -184,7 +184,7 @@ public class MercenaryController : MonoBehaviour {
 				// The 0.5 unit margin above closestDistance keeps the flag from flipping every
 				// frame at the boundary.
 				if (!(Distance > closestDistance + 0.5f)) reachedClosestDistance = true;
-				else if (Distance < seekingDistance) reachedClosestDistance = false;
+				else if (Distance >= seekingDistance) reachedClosestDistance = false;
 				if (closestDistance > Distance || !reachedClosestDistance && Distance < seekingDistance && (canSeePlayer || !(closestDistance > Distance) && reachedClosestDistance)) {
 					// The player must qualify for a full 0.25 seconds before the chase starts,
 					// which filters out brief glimpses.
