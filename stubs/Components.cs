@@ -76,7 +76,7 @@ namespace UnityEngine
 
     public class LineRenderer : Renderer
     {
-        public Vector3[] positions = new Vector3[0];
+        public Vector3[] positions = new Vector3[2];
         public float startWidth;
         public float endWidth;
 

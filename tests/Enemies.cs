@@ -11,6 +11,7 @@ public static class Enemies
         GameObject enemy = Scene.Object(name, position, name, 14);
         enemy.AddComponent<AudioSource>();
         enemy.AddComponent<NavMeshAgent>();
+        enemy.AddComponent<Rigidbody>().isKinematic = true;
         Scene.Box(enemy, new Vector3(1, 1.5f, 1)).center = new Vector3(0, 0.75f, 0);
         Scene.Box(Scene.Child(enemy, "C_Neck", new Vector3(0, 1.7f, 0), null, 14), new Vector3(0.3f, 0.3f, 0.3f));
         Scene.Fill(enemy.AddComponent<EnemyHealth>());

@@ -47,7 +47,7 @@ public abstract class Game : IDisposable
     public void Dispose()
     {
         File.Delete(prefs);
-        Assert.Equal(string.Empty, string.Join("\n", Host.Errors));
+        if (Host.Errors.Count > 0) Assert.Fail(string.Join("\n", Host.Errors));
     }
 
     /// <summary>Frames of 1/50 s for this many seconds.</summary>

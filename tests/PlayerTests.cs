@@ -96,6 +96,101 @@ public class PlayerTests : Game
         Assert.True(crate.transform.position.x > 2);
     }
 
+    [Fact]
+    public void ShotsCostBatteryAndFireOneTwoOrThreeBulletsAsBoughtButNoneOnAnEmptyBattery()
+    {
+        Host.Press("Aim");
+        Run(0.6f);
+        int[] bullets = new int[3];
+        for (int upgrade = 0; upgrade < 3; upgrade++)
+        {
+            StoreManager.DualShot = upgrade > 0;
+            StoreManager.TriShot = upgrade > 1;
+            PlayerGun.battery = 100;
+            SurvivalStats.totalBulletsShot = 0;
+            Host.Press("Shoot");
+            Run(0.04f);
+            Assert.InRange(PlayerGun.battery, 96, 96.5f);
+            bullets[upgrade] = SurvivalStats.totalBulletsShot;
+            Run(0.96f);
+            Host.Release("Shoot");
+            Run(0.04f);
+            Assert.Equal(4 * (upgrade + 1), SurvivalStats.totalBulletsShot);
+        }
+        Assert.Equal(new[] { 1, 2, 3 }, bullets);
+        PlayerGun.battery = 0;
+        Host.Press("Shoot");
+        Run(0.7f);
+        Assert.Equal(12, SurvivalStats.totalBulletsShot);
+        Run(0.3f);
+        Assert.True(SurvivalStats.totalBulletsShot > 12);
+    }
+
+    [Fact]
+    public void ABulletInTheNeckDoesDoubleDamageAndInTheBodySingle()
+    {
+        EnemyHealth enemy = ((Transform)Object.Instantiate(Enemies.Prefab("Mercenary"), new Vector3(0, 0, 10), Quaternion.identity)).GetComponent<EnemyHealth>();
+        GameObject shot = Scene.Projectile("Bullet");
+        Scene.Fill(shot.AddComponent<Bullet>());
+        Run(0.1f);
+        foreach (float height in new[] { 1.7f, 1f })
+        {
+            ((Transform)Object.Instantiate(shot.transform, new Vector3(0, height, 8), Quaternion.identity)).rigidbody.velocity = new Vector3(0, 0, 20);
+            Run(0.3f);
+        }
+        Assert.Equal(70, enemy.currentHealth);
+    }
+
+    /// <summary>A landmine as the gun fires it: a body with a trigger, falling until it lands.</summary>
+    static GameObject Landmine()
+    {
+        GameObject mine = Scene.Projectile("Landmine");
+        mine.rigidbody.useGravity = true;
+        LandmineBullet landmine = Scene.Fill(mine.AddComponent<LandmineBullet>());
+        landmine.Explosion = Host.Prefab(new GameObject("MineBlast"));
+        return mine;
+    }
+
+    [Fact]
+    public void ALandmineExplodesOnceOnAnEnemyThatComesNearOrThatItHits()
+    {
+        Transform mine = (Transform)Object.Instantiate(Landmine().transform, new Vector3(5, 0.3f, 0), Quaternion.identity);
+        Run(0.5f);
+        Assert.True(mine.rigidbody.isKinematic);
+        Transform enemy = (Transform)Object.Instantiate(Enemies.Prefab("Mercenary"), new Vector3(5, 0, 8), Quaternion.identity);
+        Run(0.5f);
+        Assert.Equal(0, Host.Objects.Count(g => g.name == "MineBlast(Clone)"));
+        enemy.position = new Vector3(5, 0, 2);
+        Run(0.1f);
+        Assert.True(mine == null);
+        Assert.Equal(1, Host.Objects.Count(g => g.name == "MineBlast(Clone)"));
+
+        Transform flying = (Transform)Object.Instantiate(Landmine().transform, new Vector3(5, 1, -2), Quaternion.identity);
+        flying.rigidbody.useGravity = false;
+        flying.rigidbody.velocity = new Vector3(0, 0, 20);
+        Run(0.5f);
+        Assert.Equal(2, Host.Objects.Count(g => g.name == "MineBlast(Clone)"));
+    }
+
+    [Fact]
+    public void ThePlayerRegeneratesTwoSecondsAfterAHitAndDiesIntoTheGameOver()
+    {
+        PlayerHealth health = player.GetComponent<PlayerHealth>();
+        health.DamagePlayer(400);
+        Run(1.9f);
+        Assert.Equal(100, PlayerHealth.currentHealth);
+        Run(1);
+        Assert.InRange(PlayerHealth.currentHealth, 110, 120);
+        health.DamagePlayer(200);
+        Run(0.1f);
+        Assert.Equal(0, PlayerHealth.currentHealth);
+        Assert.Equal("[0.0%]", health.healthText.text);
+        Run(3.5f);
+        Assert.False(GameOverMenu.isGameOver);
+        Run(1);
+        Assert.True(GameOverMenu.isGameOver);
+    }
+
     static GameObject[] Bullets()
     {
         return Host.Objects.Where(g => g.name == "bullet(Clone)").ToArray();

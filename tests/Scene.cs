@@ -115,21 +115,22 @@ public static class Scene
         return Fill(new GameObject("HUD").AddComponent<HUD>());
     }
 
-    /// <summary>Where a point in front of a camera at the origin looking along z shows on screen.</summary>
+    /// <summary>Where a point shows on screen, seen by the main camera looking along z.</summary>
     public static Vector2 ScreenPoint(Vector3 p)
     {
         float t = 0.57735f;
+        p = p - Camera.main.transform.position;
         return new Vector2((p.x / p.z / (t * Screen.width / Screen.height) + 1) / 2 * Screen.width, (p.y / p.z / t + 1) / 2 * Screen.height);
     }
 
-    /// <summary>Clickable boxes named as the scripts test, side by side 10 units in front of the
-    /// main camera, which is put at the origin looking along z.</summary>
+    /// <summary>Clickable boxes named as the scripts test, in rows 10 units in front of the main
+    /// camera, which is put 1.5 above the origin looking along z.</summary>
     public static void Buttons(params string[] names)
     {
-        Camera.main.transform.position = Vector3.zero;
+        Camera.main.transform.position = new Vector3(0, 1.5f, 0);
         Camera.main.transform.rotation = Quaternion.identity;
         for (int i = 0; i < names.Length; i++)
-            Box(Object(names[i], new Vector3((i % 8) * 1.2f - 4.2f, (i / 8) * 1.2f - 2, 10)), new Vector3(1, 1, 0.2f));
+            Box(Object(names[i], new Vector3((i % 8) * 1.2f - 4.2f, (i / 8) * 1.2f + 2.5f, 10)), new Vector3(1, 1, 0.2f));
     }
 
     /// <summary>A rigidbody with a trigger box, for bullets and bombs.</summary>
