@@ -3,20 +3,11 @@ using System;
 
 /// <summary>
 /// Tutorial variant. It has fire only, with no difficulty scaling, currency or stats. It always
-/// heals the player on death.
+/// heals the player on death. It is an EnemyHealth, sharing its health, fire and particle fields,
+/// so the weapons and the animation that look up EnemyHealth reach these rules.
 /// </summary>
 [Serializable]
-public class EnemyHealthPrologue : MonoBehaviour {
-	
-	public float totalHealth = 100;
-	[NonSerialized] public float currentHealth = 100;
-	public int healthGiven = 20;
-
-	public Transform FireParticles;
-	
-	public Transform RootNode;
-	
-	[NonSerialized] public bool onFire;
+public class EnemyHealthPrologue : EnemyHealth {
 	
 	private bool DeathByBodyShot;
 	
@@ -26,13 +17,13 @@ public class EnemyHealthPrologue : MonoBehaviour {
 	
 	private Transform FireParticles1;
 	
-	public virtual void Start() 
+	public override void Start() 
 	{			
 		//Set Health
 		currentHealth = totalHealth;
 	}
 	
-	public virtual void Update() 
+	public override void Update() 
 	{
 		if (onFire)
 		{
@@ -52,12 +43,12 @@ public class EnemyHealthPrologue : MonoBehaviour {
 			Die();
 	}
 	
-	public virtual void DamageEnemy(int damage) 
+	public override void DamageEnemy(int damage) 
 	{
 		currentHealth -= damage;		
 	}
 	
-	public virtual void SetFire()
+	public override void SetFire()
 	{
 		// The previous fire instance is released before it is replaced.
 		if (onFire)
@@ -69,20 +60,20 @@ public class EnemyHealthPrologue : MonoBehaviour {
 		onFire = true;
 	}
 	
-	public virtual void TypeOfDeath(string deathBy) 
+	public override void TypeOfDeath(string deathBy) 
 	{
 		if (currentHealth <= 0)
 			DeathBy = deathBy;		
 	}
 	
-	public virtual void bodyShot() 
+	public override void bodyShot() 
 	{
 		if (currentHealth <= 0) {
 			DeathByBodyShot = true;
 		}
 	}
 	
-	public virtual void Die() 
+	public override void Die() 
 	{
 		EnemyRagdoll Ragdoll = (EnemyRagdoll) GetComponentInChildren(typeof(EnemyRagdoll));
 		HUD hud = (HUD) FindObjectOfType(typeof(HUD));
