@@ -1,8 +1,8 @@
 // Stand-in for Unity 4's physics and navigation (UnityEngine.Collider, BoxCollider,
 // CharacterController, Rigidbody, Collision, ControllerColliderHit, RaycastHit, Physics,
 // NavMeshAgent). Unity is not on this machine: this plain replacement gives each collider
-// axis-aligned world bounds, answers queries against them, moves bodies by their velocity and
-// sends the trigger and collision messages. There is no collision response.
+// axis-aligned world bounds, answers queries against them, moves bodies by their velocity, keeps
+// their solid colliders out of static solid ones, and sends the trigger and collision messages.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -290,6 +290,7 @@ namespace UnityEngine
             foreach (NavMeshAgent a in Host.Live().SelectMany(g => g.components.OfType<NavMeshAgent>()).ToArray()) a.Step(dt);
 
             Collider[] all = All().ToArray();
+            foreach (Collider c in all) if (!c.isTrigger && c.attachedRigidbody != null && !c.attachedRigidbody.isKinematic) PushOut(c, all);
             HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
             for (int i = 0; i < all.Length; i++)
             {
@@ -308,6 +309,26 @@ namespace UnityEngine
                 if (pair.Item1.Usable && pair.Item2.Usable) Send(pair, "Exit");
             contacts.Clear();
             contacts.UnionWith(now);
+        }
+
+        /// <summary>Moves a body's solid collider out of the static solid colliders it entered,
+        /// the shortest way, and stops its velocity along that axis.</summary>
+        static void PushOut(Collider c, Collider[] all)
+        {
+            Rigidbody r = c.attachedRigidbody;
+            foreach (Collider s in all)
+            {
+                if (s.isTrigger || s.attachedRigidbody != null || s is CharacterController) continue;
+                Bounds a = c.bounds, b = s.bounds;
+                if (!a.Intersects(b)) continue;
+                float[] push = { b.max.x - a.min.x, a.max.x - b.min.x, b.max.y - a.min.y, a.max.y - b.min.y, b.max.z - a.min.z, a.max.z - b.min.z };
+                int k = Array.IndexOf(push, push.Min());
+                Vector3 axis = k < 2 ? new Vector3(1, 0, 0) : k < 4 ? Vector3.up : Vector3.forward;
+                float sign = k % 2 == 0 ? 1 : -1;
+                r.transform.position = r.transform.position + axis * (sign * push[k]);
+                float along = Vector3.Dot(r.velocity, axis);
+                if (along * sign < 0) r.velocity = r.velocity - axis * along;
+            }
         }
 
         static void Send(Tuple<Collider, Collider> pair, string phase)
