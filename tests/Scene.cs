@@ -151,6 +151,7 @@ public static class Scene
         GameObject target = Object("Target", Vector3.zero, "Target");
         target.AddComponent<Renderer>();
         GameObject player = Object("Player", position, "Player", 8);
+        player.AddComponent<Rigidbody>().isKinematic = true;
         CharacterController character = player.AddComponent<CharacterController>();
         character.center = new Vector3(0, 1, 0);
         player.AddComponent<Animation>();
