@@ -72,6 +72,12 @@ public class SkillTests : Game
         skills.electrolysisTrail = Prefab("Trail");
         Scene.Fill(skills.electrolysisTrail.AddComponent<ElectrolysisTrail>());
         skills.ElectrolysisLocation.gameObject.tag = "ElectrolysisLocation";
+        skills.AftershockEnd = Prefab("AftershockEnd", 0.6f).transform;
+        AftershockEnd aftershock = skills.AftershockEnd.gameObject.AddComponent<AftershockEnd>();
+        aftershock.ElectrolysisPrefab = Bolt();
+        aftershock.ElectrolysisPrefabEnd = skills.ElectrolysisEnd;
+        Scene.Fill(aftershock);
+        skills.ReactionPrefab = Prefab("Reaction");
         skills.ImperialCryPrefab = Prefab("ImperialCry");
         ImperialCry cry = skills.ImperialCryPrefab.AddComponent<ImperialCry>();
         cry.ElectrolysisPrefab = cry.ImperialCryElectricity = Bolt();
@@ -216,6 +222,31 @@ public class SkillTests : Game
             used.Add(arc.lightningGlowObject.material.mainTexture);
         }
         Assert.Equal(arc.glowTextures.Length, used.Count);
+    }
+
+    [Fact]
+    public void AftershockChainsTheArcToTheEnemiesAroundTheHit()
+    {
+        EnemyHealth second = ((Transform)Object.Instantiate(Enemies.Prefab("Mercenary"), new Vector3(3, 0, 6), Quaternion.identity)).GetComponent<EnemyHealth>();
+        StoreManager.Electrolysis = StoreManager.Aftershock = true;
+        skills.electrolysisAreaMask = 1 << 14;
+        Select("F");
+        Cast(1);
+        Run(0.2f);
+        Assert.True(enemy.isElectrocuted);
+        Assert.True(second.isElectrocuted);
+        Assert.True(second.currentHealth < 30);
+    }
+
+    [Fact]
+    public void ReactionTakesThermogenesissPlaceOnceBought()
+    {
+        StoreManager.Thermogenesis = StoreManager.Reaction = true;
+        Select("D");
+        Cast();
+        Run(0.1f);
+        Assert.Equal(1, Count("Reaction(Clone)"));
+        Assert.Equal(0, Count("ThermogenesisBlast(Clone)"));
     }
 
     [Fact]
