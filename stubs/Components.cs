@@ -56,7 +56,7 @@ namespace UnityEngine
 
         /// <summary>What the scene assigned; `material` gives this renderer its own copy on first
         /// use, as Unity does.</summary>
-        public Material[] sharedMaterials = { new Material() };
+        internal Material[] sharedMaterials = { new Material() };
 
         public bool enabled { get; set; } = true;
 
@@ -95,7 +95,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60;
+        internal float fieldOfView = 60;
         public bool hdr;
 
         /// <summary>The first enabled camera tagged MainCamera.</summary>

@@ -154,7 +154,7 @@ namespace UnityEngine
     /// forces change the velocity.</summary>
     public class Rigidbody : Component
     {
-        public float mass = 1;
+        internal float mass = 1;
 
         public Vector3 velocity { get; set; }
         public bool isKinematic { get; set; }
