@@ -227,5 +227,22 @@ public class MenuTests : Game
         Click("[Retry]");
         RunUntil(() => Host.Levels.Count > 0, 10);
         Assert.Equal(new[] { "3. VT_Labs_A" }, Host.Levels);
+
+        NewRun();
+        WaveManager.CurrentWave = 14;
+        Scene.Common();
+        gameOver = Scene.Menus().GetComponent<GameOverMenu>();
+        gameOver.Survival = gameOver.VTCells = true;
+        gameOver.waveManager.AddComponent<SurvivalStats>();
+        Run(4);
+        StoreManager.DualShot = true;
+        GameOverMenu.isGameOver = true;
+        Run(0.04f);
+        Click("[Retry]");
+        RunUntil(() => Host.Levels.Count > 0, 10);
+        Assert.Equal(new[] { "2. VT_Cells_A_Survival" }, Host.Levels);
+        Assert.Equal(0, WaveManager.CurrentWave);
+        Assert.False(StoreManager.DualShot);
+        Assert.Equal(3000, HUD.Synthetics);
     }
 }
