@@ -157,9 +157,9 @@ namespace UnityEngine
         }
 
         /// <summary>The active objects in the scene, for the host to look at.</summary>
-        public static GameObject[] Objects { get { return Live().ToArray(); } }
+        public static GameObject[] Objects { get { return Live(); } }
 
-        internal static IEnumerable<GameObject> Live()
+        internal static GameObject[] Live()
         {
             return objects.Where(g => g.inScene && g.activeInHierarchy).ToArray();
         }

@@ -291,16 +291,18 @@ namespace UnityEngine
 
             Collider[] all = All().ToArray();
             foreach (Collider c in all) if (!c.isTrigger && c.attachedRigidbody != null && !c.attachedRigidbody.isKinematic) PushOut(c, all);
+            // The contacts are read from the state after the move, once for each collider.
+            Component[] bodies = all.Select(Body).ToArray();
+            Bounds[] boxes = all.Select(c => c.bounds).ToArray();
             HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
             for (int i = 0; i < all.Length; i++)
             {
                 for (int j = i + 1; j < all.Length; j++)
                 {
-                    Collider a = all[i], b = all[j];
-                    Component ba = Body(a), bb = Body(b);
+                    Component ba = bodies[i], bb = bodies[j];
                     if ((ba == null && bb == null) || (ba != null && ba == bb)) continue;
-                    if (!a.bounds.Intersects(b.bounds)) continue;
-                    Tuple<Collider, Collider> pair = Tuple.Create(a, b);
+                    if (!boxes[i].Intersects(boxes[j])) continue;
+                    Tuple<Collider, Collider> pair = Tuple.Create(all[i], all[j]);
                     now.Add(pair);
                     Send(pair, contacts.Contains(pair) ? "Stay" : "Enter");
                 }
