@@ -24,8 +24,14 @@ namespace UnityEngine
 
         public Color color { get; set; }
         public Texture mainTexture { get; set; }
-        public Vector2 mainTextureOffset { get; set; }
-        public Vector2 mainTextureScale { get; set; }
+        public Vector2 mainTextureOffset { get { return MainTex("_Offset", Vector2.zero); } set { SetTextureOffset("_MainTex", value); } }
+        public Vector2 mainTextureScale { get { return MainTex("_Scale", new Vector2(1, 1)); } set { SetTextureScale("_MainTex", value); } }
+
+        Vector2 MainTex(string suffix, Vector2 unset)
+        {
+            object v = Get("_MainTex" + suffix);
+            return v == null ? unset : (Vector2)v;
+        }
 
         public Material() { color = Color.white; }
 

@@ -88,7 +88,7 @@ public class EffectTests : Game
         Run(0.6f);
         Assert.True(fadeLight.intensity < 2);
         Assert.InRange(faded.renderer.material.color.a, 0.01f, 0.03f);
-        Assert.Equal(new Vector2(0.5f, 0), (Vector2)GameObject.Find("Scroll").renderer.material.Get("_MainTex_Offset"));
+        Assert.Equal(new Vector2(0.5f, 0), GameObject.Find("Scroll").renderer.material.mainTextureOffset);
         Assert.Equal(Color.red, GameObject.Find("Coloured").renderer.material.color);
         Assert.InRange(crystal.GetComponent<TrailRenderer>().startWidth, 1.25f, 1.3f);
         Assert.Null(GameObject.Find("Particles"));
