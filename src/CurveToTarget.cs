@@ -42,6 +42,15 @@ public class CurveToTarget : MonoBehaviour
 
     public virtual void Start()
     {
+        // Picked at launch: a high lob over the player's force field while one stands.
+        if (TargetPlayer && ForceField.On)
+        {
+            firingAngle = 85;
+        }
+        else
+        {
+            firingAngle = 45;
+        }
         // Solves launch speed for range R = v²·sin(2θ)/g; Vz holds v². Example: distance 20, angle
         // 45°, gravity 40 gives v² = 800, v ≈ 28.3, and Vx = Vy ≈ 20.
         float target_Distance = Vector3.Distance(transform.position, Target.position + randomAdd);
@@ -60,16 +69,6 @@ public class CurveToTarget : MonoBehaviour
         {
             // Moves in local space after facing the target, so z is forward and y is vertical.
             transform.Translate(0, (float)((Vy - gravity*elapse_time)*Time.deltaTime), (float)(Vx*Time.deltaTime));
-        }
-
-        // The angle changes only after Start, so it affects later launches, not this projectile.
-        if (TargetPlayer && ForceField.On)
-        {
-            firingAngle = 85;
-        }
-        else
-        {
-            firingAngle = 45;
         }
     }
 

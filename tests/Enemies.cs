@@ -77,6 +77,7 @@ public static class Enemies
         Scene.Fill(blast.AddComponent<ExplosionDamage>()).hurtPlayer = true;
         Scene.Fill(bomb.AddComponent<TimedExplosives>()).Explosion = Host.Prefab(blast);
         technician.Explosive = technician.TimedExplosive = Host.Prefab(bomb).transform;
+        technician.explosiveLocation = Scene.Child(technician.gameObject, "ExplosiveLocation", new Vector3(0, 2.4f, 0.5f)).transform;
         return technician;
     }
 

@@ -116,12 +116,12 @@ public class EnemyTests : Game
     }
 
     [Fact]
-    public void TheTechniciansBombLandsAtThePlayerAndExplodes()
+    public void TheTechniciansBombLandsAtThePlayerAndExplodesAndLobsHighOverAForceField()
     {
         ExplosivesTechnicianController technician = Enemies.Technician(new Vector3(0, 0, 15));
         Scene.Object("Checkpoint", new Vector3(3, 0, 12), "Checkpoint");
         Scene.Object("Cover", new Vector3(8, 0, 12), "Cover");
-        RunUntil(() => Count("Bomb(Clone)") > 0, 10);
+        Assert.InRange(LaunchAngle(), 42, 45);
         Run(1.5f);
         Transform bomb = GameObject.Find("Bomb(Clone)").transform;
         Assert.True(Vector3.Distance(bomb.position, Vector3.zero) < 2);
@@ -129,6 +129,23 @@ public class EnemyTests : Game
         Assert.True(bomb == null);
         Assert.Equal(1, Count("BombBlast(Clone)"));
         Assert.InRange(PlayerHealth.currentHealth, 400, 499);
+
+        Scene.Fill(Scene.Object("VexelForceField", new Vector3(0, 0, 3)).AddComponent<VexelForceField>());
+        Assert.InRange(LaunchAngle(), 84, 85);
+    }
+
+    /// <summary>Waits for the next bomb thrown and measures, over its first frame of flight, how
+    /// many degrees above the line to its target it rises.</summary>
+    static float LaunchAngle()
+    {
+        GameObject[] thrown = Host.Objects.Where(g => g.name == "Bomb(Clone)").ToArray();
+        RunUntil(() => Host.Objects.Any(g => g.name == "Bomb(Clone)" && !thrown.Contains(g)), 10);
+        Transform bomb = Host.Objects.First(g => g.name == "Bomb(Clone)" && !thrown.Contains(g)).transform;
+        Vector3 from = bomb.position;
+        Run(0.02f);
+        Vector3 moved = bomb.position - from;
+        Vector3 up = bomb.up, forward = bomb.forward;
+        return (float)(System.Math.Atan2(moved.x * up.x + moved.y * up.y + moved.z * up.z, moved.x * forward.x + moved.y * forward.y + moved.z * forward.z) * 180 / System.Math.PI);
     }
 
     [Fact]
