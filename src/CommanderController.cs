@@ -11,6 +11,12 @@ public class CommanderController : MonoBehaviour
 	public float Accuracy;
 	private float BlindShootTimer;
 
+	public virtual void Update()
+	{
+		// Cleared each frame, as the soldiers do, so the spread lasts only while BlindShoot is called.
+		Accuracy = 0;
+	}
+
 	public virtual void BlindShoot()
 	{
 		Accuracy = 2.5f;

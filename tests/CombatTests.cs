@@ -111,7 +111,7 @@ public class CombatTests : Game
     }
 
     [Fact]
-    public void ASmokeGrenadeBlindsACommander()
+    public void ASmokeGrenadeBlindsACommanderOnlyWhileItStandsInTheCloud()
     {
         Transform commander = (Transform)Object.Instantiate(Enemies.Commander().transform, new Vector3(0, 1, 0), Quaternion.identity);
         GameObject smoke = Scene.Object("SmokeBullet", new Vector3(1, 0, 0));
@@ -119,5 +119,8 @@ public class CombatTests : Game
         Scene.Fill(smoke.AddComponent<SmokeBullet>());
         Run(0.1f);
         Assert.Equal(2.5f, commander.GetComponent<CommanderController>().Accuracy);
+        commander.position = new Vector3(0, 1, 20);
+        Run(0.02f);
+        Assert.Equal(0, commander.GetComponent<CommanderController>().Accuracy);
     }
 }
