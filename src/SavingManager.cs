@@ -119,6 +119,8 @@ public class SavingManager : MonoBehaviour {
 
             StoreManager.Focus = tempFocus;
             StoreManager.Constitution = tempConstitution;
+            PlayerHealth.ApplyConstitution();
+            PlayerHealth.currentHealth = PlayerHealth.totalHealth;
             StoreManager.Unstoppable = tempUnstoppable;
             StoreManager.Rejuvenation = tempRejuvenation;
             StoreManager.Reinforcement = tempReinforcement;

@@ -173,10 +173,20 @@ public class PlayerTests : Game
     }
 
     [Fact]
-    public void ThePlayerRegeneratesTwoSecondsAfterAHitAndDiesIntoTheGameOver()
+    public void ThePlayerStartsFullForItsConstitutionRegeneratesTwoSecondsAfterAHitAndDiesIntoTheGameOver()
     {
+        PlayerPrefsX.SetBool("DualShot", false);
+        PlayerPrefs.SetInt("Constitution", 2);
+        NewRun();
+        Scene.Ground();
+        Scene.MainCamera();
+        player = Scene.Player(Vector3.zero);
+        // As a story stage's WaveManager does on Awake, before any Start.
+        Scene.Object("SavingManager", Vector3.zero, "SavingManager").AddComponent<SavingManager>().LoadPlayerSkills();
+        Run(0.1f);
+        Assert.Equal(625, PlayerHealth.currentHealth);
         PlayerHealth health = player.GetComponent<PlayerHealth>();
-        health.DamagePlayer(400);
+        health.DamagePlayer(525);
         Run(1.9f);
         Assert.Equal(100, PlayerHealth.currentHealth);
         Run(1);
