@@ -527,8 +527,11 @@ public class PauseMenu : MonoBehaviour
 			QuitText.text = "Are you sure you want to quit?";
 			if (GUI.Button(new Rect(Screen.width / 4, Screen.height / 2 - TextOffset, TextOffset * 2, TextOffset), "[ + ]") && !CameraFader.loadNextLevel)
 			{
-				// Time runs again so the fader can fade out to the main menu
+				// Time runs again so the fader can fade out to the main menu; leaving a survival run
+				// resets it, as SurvivalStats' QuitToMenu does
 				savingManager.SaveOptions();
+				if (Survival)
+					((SurvivalStats)FindObjectOfType(typeof(SurvivalStats))).ResetStats();
 				isPaused = false;
 				Panel = "Main";
 				CameraFader.loadNextLevel = true;

@@ -180,6 +180,7 @@ public class MenuTests : Game
     [Fact]
     public void PauseShowsThePauseMenuWhoseOptionsSaveAndResumeOrQuit()
     {
+        WaveManager.CurrentWave = 3;
         Scene.Common();
         PauseMenu pause = Scene.Menus();
         Run(4);
@@ -207,6 +208,25 @@ public class MenuTests : Game
         Click("[ + ]");
         RunUntil(() => Host.Levels.Count > 0, 10);
         Assert.Equal(new[] { "0. Main_Menu" }, Host.Levels);
+        Assert.Equal(3, WaveManager.CurrentWave);
+
+        NewRun();
+        WaveManager.CurrentWave = 6;
+        SurvivalStats.totalKilled = 25;
+        SurvivalStats.minutes = 4;
+        Scene.Common();
+        Scene.Menus().Survival = true;
+        new GameObject("WaveManager").AddComponent<SurvivalStats>();
+        Run(4);
+        Host.Press("Pause");
+        Run(0.04f);
+        Click("[Quit]");
+        Click("[ + ]");
+        RunUntil(() => Host.Levels.Count > 0, 10);
+        Assert.Equal(new[] { "0. Main_Menu" }, Host.Levels);
+        Assert.Equal(0, WaveManager.CurrentWave);
+        Assert.Equal(0, SurvivalStats.totalKilled);
+        Assert.Equal(0, SurvivalStats.minutes);
     }
 
     [Fact]
