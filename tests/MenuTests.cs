@@ -202,12 +202,7 @@ public class MenuTests : Game
         Assert.False(pause.BackgroundGUI.enabled);
         Host.Release("Pause");
         Run(0.04f);
-        Host.Press("Pause");
-        Run(0.04f);
-        Click("[Quit]");
-        Click("[ + ]");
-        RunUntil(() => Host.Levels.Count > 0, 10);
-        Assert.Equal(new[] { "0. Main_Menu" }, Host.Levels);
+        QuitFromThePauseMenu();
         Assert.Equal(3, WaveManager.CurrentWave);
 
         NewRun();
@@ -218,15 +213,20 @@ public class MenuTests : Game
         Scene.Menus().Survival = true;
         new GameObject("WaveManager").AddComponent<SurvivalStats>();
         Run(4);
+        QuitFromThePauseMenu();
+        Assert.Equal(0, WaveManager.CurrentWave);
+        Assert.Equal(0, SurvivalStats.totalKilled);
+        Assert.Equal(0, SurvivalStats.minutes);
+    }
+
+    static void QuitFromThePauseMenu()
+    {
         Host.Press("Pause");
         Run(0.04f);
         Click("[Quit]");
         Click("[ + ]");
         RunUntil(() => Host.Levels.Count > 0, 10);
         Assert.Equal(new[] { "0. Main_Menu" }, Host.Levels);
-        Assert.Equal(0, WaveManager.CurrentWave);
-        Assert.Equal(0, SurvivalStats.totalKilled);
-        Assert.Equal(0, SurvivalStats.minutes);
     }
 
     [Fact]
