@@ -69,9 +69,12 @@ public class MainMenu : UnityEngine.MonoBehaviour
         UnityEngine.Screen.showCursor = true;
         SavingManager manager = ((SavingManager)((UnityEngine.GameObject)UnityEngine.GameObject.FindWithTag("SavingManager")).GetComponent(typeof(SavingManager)));
         manager.LoadOptions();
-        // The Video panel starts from the saved resolution, once one has been saved.
+        // The Video panel starts from the saved resolution, once one has been saved; until then
+        // the options hold the one in use, the last, as TermsOfUse set it.
         if (UnityEngine.PlayerPrefs.HasKey("CurrentResolution")) {
             this.currentResolution = SavingManager.tempCurrentResolution;
+        } else {
+            SavingManager.tempCurrentResolution = this.currentResolution;
         }
     }
     /// <summary>

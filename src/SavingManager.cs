@@ -88,9 +88,6 @@ public class SavingManager : MonoBehaviour {
         // Throws at start if no object carries the MainCamera tag.
         Cam = GameObject.FindWithTag("MainCamera").transform;
 
-        // Brightness goes back to 1 on every scene start, even after LoadOptions has read a saved
-        // value.
-        tempBrightness = 1f;
         ApplyOptions();
 
         // Survival scenes skip this copy, so the shop there keeps whatever StoreManager already

@@ -107,16 +107,26 @@ public class MenuTests : Game
     [Fact]
     public void OptionsChangedAndLeftAreSavedThenLoadedAndAppliedOnTheNextRun()
     {
+        // A first start: the terms pick the screen's resolution, then the main menu loads.
+        Scene.Object("Main Camera", Vector3.zero, "MainCamera").AddComponent<Camera>();
+        new GameObject("Terms").AddComponent<TermsOfUse>();
+        Run(0.02f);
+        foreach (GameObject go in Host.Objects) Object.Destroy(go);
         OpenMenu();
+        Assert.Equal(1920, Screen.width);
         Click("[Options]");
+        Click("[Audio]");
+        Click("HorizontalScrollbar", 0, 0.5f);
+        Click("[<]");
+        Assert.Equal(10, PlayerPrefs.GetInt("CurrentResolution"));
+        Assert.Equal(1920, Screen.width);
         Click("[Video]");
+        Assert.Equal("[Resolution] : 1920 x 1080", menu.ResolutionText.text);
         Click("HorizontalScrollbar", 0, 0.1f);
+        Click("HorizontalScrollbar", 1, 0.2f);
         Click("Toggle", 0);
         Click("Toggle", 1);
         Click("Toggle", 2);
-        Click("[<]");
-        Click("[Audio]");
-        Click("HorizontalScrollbar", 0, 0.5f);
         Click("[<]");
         Assert.Equal(1, PlayerPrefs.GetInt("CurrentResolution"));
         Assert.False(PlayerPrefsX.GetBool("FullScreen"));
@@ -127,6 +137,7 @@ public class MenuTests : Game
         OpenMenu();
         Assert.Equal(1, SavingManager.tempCurrentResolution);
         Assert.Equal(600, Screen.height);
+        Assert.Equal(0.86f, RenderSettings.ambientLight.r, 2);
         Assert.False(Screen.fullScreen);
         Assert.Equal(0, QualitySettings.antiAliasing);
         Assert.False(Camera.main.hdr);
