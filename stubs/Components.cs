@@ -167,8 +167,8 @@ namespace UnityEngine
     {
         public float volume { get; set; } = 1;
         public AudioClip clip { get; set; }
-        /// <summary>For the host: the clip this source last played.</summary>
-        public AudioClip lastPlayed { get; private set; }
+        /// <summary>For the host: the clip this source last played, until the host clears it.</summary>
+        public AudioClip lastPlayed { get; set; }
 
         public void Play() { lastPlayed = clip; }
         public void PlayOneShot(AudioClip clip) { lastPlayed = clip; }
