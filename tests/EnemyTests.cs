@@ -139,8 +139,9 @@ public class EnemyTests : Game
     static float LaunchAngle()
     {
         GameObject[] thrown = Host.Objects.Where(g => g.name == "Bomb(Clone)").ToArray();
-        RunUntil(() => Host.Objects.Any(g => g.name == "Bomb(Clone)" && !thrown.Contains(g)), 10);
-        Transform bomb = Host.Objects.First(g => g.name == "Bomb(Clone)" && !thrown.Contains(g)).transform;
+        GameObject next = null;
+        RunUntil(() => (next = Host.Objects.FirstOrDefault(g => g.name == "Bomb(Clone)" && !thrown.Contains(g))) != null, 10);
+        Transform bomb = next.transform;
         Vector3 from = bomb.position;
         Run(0.02f);
         Vector3 moved = bomb.position - from;
