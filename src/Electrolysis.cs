@@ -58,7 +58,7 @@ public class Electrolysis : MonoBehaviour
                 {
                     // When nothing is hit and the end point is ray-driven, the end sits
                     // noHitLightningDistance units along the arc's forward direction.
-                    endPoint.localPosition = transform.TransformDirection(new Vector3(0, 0, noHitLightningDistance));
+                    endPoint.localPosition = transform.position + transform.TransformDirection(new Vector3(0, 0, noHitLightningDistance));
                 }
             }
         }

@@ -29,7 +29,7 @@ public bool Triggered;
 
 	public void Update () {
 
-		if( !Triggered ){
+		if( Triggered ){
 
 			Timer+=Time.deltaTime;
 
@@ -48,7 +48,7 @@ public bool Triggered;
 
 	public void Dissolve(){
 
-		Triggered = false;
+		Triggered = true;
 
 	}
 }

@@ -59,11 +59,15 @@ public class Siphon : MonoBehaviour
 				enemyHealth.Freeze();
 				enemyHealth.DamageEnemy(damage);
 				enemyHealth.TypeOfDeath("Ice");
+				// Disarmed at the first target, since the frame's later callbacks still come
+				// before the Destroy below takes effect.
+				initateDamage = false;
 			}
 			if ((((Component)Touched).gameObject.layer == 17 || ((Component)Touched).gameObject.layer == 19) && ((Component)Touched).gameObject.tag == "DynamicProp")
 			{
 				ExplosiveProp explosiveProp = (ExplosiveProp)((Component)Touched).GetComponent(typeof(ExplosiveProp));
 				explosiveProp.DamageProp(damage);
+				initateDamage = false;
 			}
 			// Destroyed after the first stay callback once armed, even if the touched object was
 			// neither enemy nor prop.

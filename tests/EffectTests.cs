@@ -79,7 +79,11 @@ public class EffectTests : Game
         particles.AddComponent<ParticleEmitter>();
         particles.AddComponent<FadeParticles>();
         GameObject dissolving = Thing("Dissolve");
-        dissolving.AddComponent<MeshDissolve>().EdgeWidth = 0.2f;
+        MeshDissolve dissolve = dissolving.AddComponent<MeshDissolve>();
+        dissolve.EdgeWidth = 0.2f;
+        dissolve.Dissolve();
+        GameObject kept = Thing("Kept");
+        kept.AddComponent<MeshDissolve>();
 
         Run(0.4f);
         Assert.Equal(4, fadeLight.intensity);
@@ -95,6 +99,7 @@ public class EffectTests : Game
         Assert.Equal(0.2f, dissolving.renderer.material.Get("_EdgeWidth"));
         Run(0.5f);
         Assert.InRange(dissolving.renderer.material.color.a, 0.4f, 0.6f);
+        Assert.Equal(1, kept.renderer.material.color.a);
         flickering.GetComponent<LightFlicker>().TurnOff();
         float last = flickerLight.intensity;
         Run(0.5f);
@@ -116,8 +121,14 @@ public class EffectTests : Game
         Scene.Object("ElectrolysisLocation", new Vector3(0, 1, 0), "ElectrolysisLocation");
         GameObject beam = Thing("Beam");
         ElectrolysisTrail trail = Scene.Fill(beam.AddComponent<ElectrolysisTrail>());
+        GameObject arc = Scene.Object("Arc", new Vector3(50, 1, 0));
+        arc.AddComponent<LineRenderer>();
+        Electrolysis electrolysis = Scene.Fill(arc.AddComponent<Electrolysis>());
+        electrolysis.lightObjects = new Transform[0];
+        electrolysis.rayCastEndPoint = true;
         Run(0.02f);
         trail.GetHitPosition(new Vector3(0, 1, 28));
+        Assert.Equal(new Vector3(50, 1, 200), electrolysis.endPoint.position);
 
         Run(0.4f);
         Assert.Equal(-10, thermogenesis.ThermogenesisBall.localPosition.y, 0);
