@@ -114,13 +114,15 @@ public class ElementalistController : MonoBehaviour
     {
         GameObject[] gos = null;
         gos = GameObject.FindGameObjectsWithTag("Checkpoint");
+        // With no checkpoint the enemy stays where it is.
+        if (gos.Length == 0) return;
         int checkpointRandom = Extensions.get_length((System.Array)gos);
         checkpointRandom = UnityEngine.Random.Range(0, checkpointRandom);
         closestCheckpoint = gos[checkpointRandom];
         float distance = Vector3.Distance(transform.position, closestCheckpoint.transform.position);
-        // Retries with a fresh random pick; this recursion ends only once some Checkpoint lies
-        // within 30 units.
-        if (!(distance < 30)) FindCheckpoint();
+        // Retries with a fresh random pick while some Checkpoint lies within 30 units; else the
+        // nearest is kept.
+        if (!(distance < 30) && Vector3.Distance(transform.position, FindClosestCheckpoint().transform.position) < 30) FindCheckpoint();
         else GoToCheckpoint = true;
     }
 
@@ -128,12 +130,13 @@ public class ElementalistController : MonoBehaviour
     {
         GameObject[] gos = null;
         gos = GameObject.FindGameObjectsWithTag("Cover");
+        if (gos.Length == 0) { closestCover = null; return; }
         int coverRandom = Extensions.get_length((System.Array)gos);
         coverRandom = UnityEngine.Random.Range(0, coverRandom);
         closestCover = gos[coverRandom];
         float coverDistance = Vector3.Distance(transform.position, closestCover.transform.position);
         // Same as FindCheckpoint, with a 20-unit limit.
-        if (!(coverDistance < 20)) FindCover();
+        if (!(coverDistance < 20) && Vector3.Distance(transform.position, FindClosestCover().transform.position) < 20) FindCover();
     }
 
     public virtual void Update()
@@ -177,11 +180,14 @@ public class ElementalistController : MonoBehaviour
                     blindTimer = 0;
                     seekPlayer = false;
                 }
+                // A missing or destroyed cover gives way to the nearest one, or ends covering if
+                // none is left.
+                if (isCovering && closestCover == null && FindClosestCover() == null) isCovering = false;
                 if (isCovering && !animationScript.animationBusy)
                 {
                     // Untagging the chosen cover hides it from other enemies' tag searches;
                     // EnemyCover restores the tag once nothing is inside it.
-                    closestCover.gameObject.tag = null;
+                    closestCover.gameObject.tag = "Untagged";
                     NavComponent.destination = closestCover.transform.position;
                     float coverDistance = Vector3.Distance(transform.position, closestCover.transform.position);
                     if (coverDistance <= 0.5f) isCovering = false;
@@ -249,7 +255,7 @@ public class ElementalistController : MonoBehaviour
                 // Claiming a checkpoint removes its tag so other enemies skip it; the object named
                 // CheckpointMaster stays shared and EnemyCheckpointMaster retags itself every
                 // frame.
-                if (closestCheckpoint && closestCheckpoint.gameObject.name != "CheckpointMaster") closestCheckpoint.gameObject.tag = null;
+                if (closestCheckpoint && closestCheckpoint.gameObject.name != "CheckpointMaster") closestCheckpoint.gameObject.tag = "Untagged";
                 NavComponent.destination = closestCheckpoint.transform.position;
                 float checkpointDistance = Vector3.Distance(transform.position, closestCheckpoint.transform.position);
                 if (!(checkpointDistance > 0.5f))

@@ -41,7 +41,7 @@ public class EnemyCover : MonoBehaviour
                 gameObject.tag = Tag;
                 isUsed = false;
             }
-            else gameObject.tag = null;
+            else gameObject.tag = "Untagged";
             UpdateTimer = 0;
         }
     }

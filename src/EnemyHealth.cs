@@ -126,7 +126,7 @@ public class EnemyHealth : MonoBehaviour {
 			if (ParticleTimer >= 3)
 				isFreezing = false;
 			
-			if (currentHealth <= 0)
+			if (currentHealth <= 0 && DeathBy != "Explosives")
 				TypeOfDeath("Ice");
 		}
 		
@@ -138,7 +138,7 @@ public class EnemyHealth : MonoBehaviour {
 			if (ParticleTimer >= 3)
 				isElectrocuted = false;
 			
-			if (currentHealth <= 0)
+			if (currentHealth <= 0 && DeathBy != "Explosives")
 				TypeOfDeath("Electricity");
 		}
 		
@@ -150,7 +150,7 @@ public class EnemyHealth : MonoBehaviour {
 			if (ParticleTimer >= 3)
 				isCSElectrocuted = false;
 			
-			if (currentHealth <= 0)
+			if (currentHealth <= 0 && DeathBy != "Explosives")
 				TypeOfDeath("CSElectricity");
 		}
 		

@@ -133,15 +133,17 @@ public class ExplosivesTechnicianController : MonoBehaviour {
 		// Find all the game objects with the title "Checkpoint"
 		GameObject[] gameObjectsList = null;
 		gameObjectsList = GameObject.FindGameObjectsWithTag("Checkpoint");
-		
+		// With no checkpoint the enemy stays where it is.
+		if (gameObjectsList.Length == 0)
+			return;
 		// Find a random number in the list
 		int randomNumber = Random.Range (0, gameObjectsList.Length);
 		// Find a random checkpoint in the list, it becomes the closest Checkpoint
 		closestCheckpoint = gameObjectsList[randomNumber];
 		float Distance = Vector3.Distance (transform.position, closestCheckpoint.transform.position);
-		// Retries with a new random pick until one lies under 30 units away. If none does, the
-		// recursion never ends and overflows the stack.
-		if (Distance >= 30)
+		// Retries with a new random pick until one lies under 30 units away, which ends once the
+		// nearest is that close; if none is, the nearest is kept.
+		if (Distance >= 30 && Vector3.Distance (transform.position, FindClosestCheckpoint().transform.position) < 30)
 		FindCheckpoint();
 		else
 		GoToCheckpoint = true;
@@ -150,15 +152,17 @@ public class ExplosivesTechnicianController : MonoBehaviour {
 		// Find all the game objects with the title "Cover"
 		GameObject[] gameObjectsList = null;
 		gameObjectsList = GameObject.FindGameObjectsWithTag("Cover");
-		
+		if (gameObjectsList.Length == 0) {
+			closestCover = null;
+			return;
+		}
 		// Find a random number in the list
 		int randomNumber = Random.Range (0, gameObjectsList.Length);
 		// Find a random cover in the list, it becomes the closest Cover
 		closestCover = gameObjectsList[randomNumber];
 		float Distance = Vector3.Distance (transform.position, closestCover.transform.position);
-		// Same retry as FindCheckpoint with a 20 unit limit; with no cover within 20 units it
-		// recurses without end.
-		if (Distance >= 20)
+		// Same retry as FindCheckpoint with a 20 unit limit.
+		if (Distance >= 20 && Vector3.Distance (transform.position, FindClosestCover().transform.position) < 20)
 		FindCover();
 	}
 	
@@ -241,10 +245,13 @@ public class ExplosivesTechnicianController : MonoBehaviour {
 					if (ForceField.On)
 						seekPlayer = false;
 				}
+				// A missing or destroyed cover gives way to the nearest one, or ends covering if none is left.
+				if (isCovering && closestCover == null && FindClosestCover() == null)
+					isCovering = false;
 				// If the enemy has a cover in mind then go to the cover.
 				if (isCovering && !Animation.animationBusy && !Suicide) {
 					// Remove the cover tag, so the enemy does not try to go there
-					closestCover.gameObject.tag = null;
+					closestCover.gameObject.tag = "Untagged";
 					// Set the destination to the cover
 					NavComponent.destination = closestCover.transform.position;
 						
@@ -302,7 +309,7 @@ public class ExplosivesTechnicianController : MonoBehaviour {
 				// The checkpoint named "CheckpointMaster" keeps its tag so it stays findable;
 				// others are untagged as taken.
 				if(closestCheckpoint && closestCheckpoint.gameObject.name != "CheckpointMaster")
-					closestCheckpoint.gameObject.tag = null;
+					closestCheckpoint.gameObject.tag = "Untagged";
 				// Set the destination to the gameobject
 				NavComponent.destination = closestCheckpoint.transform.position;
 					

@@ -140,23 +140,25 @@ public class MercenaryController : MonoBehaviour {
 	public void FindCover() {
 		var covers  =  new GameObject[0];
 		covers = GameObject.FindGameObjectsWithTag("Cover");
-		// Picks covers at random and recurses until one lies within 20 units; with no cover in
-		// range this never returns, and with no "Cover" objects the index throws.
+		// Picks covers at random and recurses until one lies within 20 units, which ends once the
+		// nearest is that close; else the nearest is kept. With no "Cover" objects there is none.
+		if (covers.Length == 0) { closestCover = null; return; }
 		var num  =  Random.Range(0,covers.Length);
 		closestCover = covers[num];
 		var dist  =  Vector3.Distance(transform.position, closestCover.transform.position);
-		if (!(dist < 20)) FindCover();
+		if (!(dist < 20) && Vector3.Distance(transform.position, FindClosestCover().transform.position) < 20) FindCover();
 	}
 	
 	public void FindCheckpoint() {
 		var gos  =  new GameObject[0];
 		gos = GameObject.FindGameObjectsWithTag("Checkpoint");
-		// Same retry as FindCover with a 30 unit limit; an empty "Checkpoint" list makes gos[num]
-		// throw.
+		// Same retry as FindCover with a 30 unit limit; with no "Checkpoint" objects the soldier
+		// stays where it is.
+		if (gos.Length == 0) return;
 		var num  =  Random.Range(0,gos.Length);
 		closestCheckpoint = gos[num];
 		var dist  =  Vector3.Distance(transform.position, closestCheckpoint.transform.position);
-		if (!(dist < 30)) FindCheckpoint();
+		if (!(dist < 30) && Vector3.Distance(transform.position, FindClosestCheckpoint().transform.position) < 30) FindCheckpoint();
 		else GoToCheckpoint = true;
 	}
 	
@@ -185,7 +187,7 @@ public class MercenaryController : MonoBehaviour {
 				// frame at the boundary.
 				if (!(Distance > closestDistance + 0.5f)) reachedClosestDistance = true;
 				else if (Distance >= seekingDistance) reachedClosestDistance = false;
-				if (closestDistance > Distance || !reachedClosestDistance && Distance < seekingDistance && (canSeePlayer || !(closestDistance > Distance) && reachedClosestDistance)) {
+				if (Distance >= closestDistance && !reachedClosestDistance || Distance >= seekingDistance || !canSeePlayer && Distance >= closestDistance && reachedClosestDistance) {
 					// The player must qualify for a full 0.25 seconds before the chase starts,
 					// which filters out brief glimpses.
 					blindTimer += Time.deltaTime;
@@ -196,11 +198,13 @@ public class MercenaryController : MonoBehaviour {
 					seekPlayer = false;
 				}
 				if (ForceField.On) seekPlayer = false;
+				// A missing or destroyed cover gives way to the nearest one, or ends covering if none is left.
+				if (isCovering && closestCover == null && FindClosestCover() == null) isCovering = false;
 				if (isCovering &&  !Anim.animationBusy) {
 					findCoverTimer += Time.deltaTime;
 					// Clearing the tag takes this cover out of later FindGameObjectsWithTag
 					// searches, so other soldiers will not choose it.
-					closestCover.gameObject.tag = null;
+					closestCover.gameObject.tag = "Untagged";
 					NavComponent.destination = closestCover.transform.position;
 					var distance  =  Vector3.Distance(transform.position, closestCover.transform.position);
 					if (distance <= 0.5f) isCovering = false;
@@ -274,7 +278,7 @@ public class MercenaryController : MonoBehaviour {
 			else if (GoToCheckpoint && !reachCheckpoint) {
 				// The object named CheckpointMaster keeps its tag so it can be chosen again; all
 				// others are claimed by clearing the tag.
-				if (closestCheckpoint && closestCheckpoint.gameObject.name != "CheckpointMaster") closestCheckpoint.gameObject.tag = null;
+				if (closestCheckpoint && closestCheckpoint.gameObject.name != "CheckpointMaster") closestCheckpoint.gameObject.tag = "Untagged";
 				NavComponent.stoppingDistance = 0;
 				NavComponent.destination = closestCheckpoint.transform.position;
 				var dist  =  Vector3.Distance(transform.position, closestCheckpoint.transform.position);

@@ -131,18 +131,18 @@ using System.Collections;
     }
 
     /// <summary>
-    /// Picks random covers, recursing until one lies under 20 units away. If none is that close,
-    /// the recursion never ends. Random.Range with a 0 upper bound returns 0, so an empty tag list
-    /// fails on the index.
+    /// Picks random covers, recursing until one lies under 20 units away, which ends once the
+    /// nearest is that close; else the nearest is kept. With an empty tag list there is none.
     /// </summary>
     public virtual void FindCover()
     {
         UnityEngine.GameObject[] gos = null;
         gos = UnityEngine.GameObject.FindGameObjectsWithTag("Cover");
+        if (gos.Length == 0) { closestCover = null; return; }
         int randomCover = UnityEngine.Random.Range(0, (((System.Array) gos).Length));
         closestCover = gos[randomCover];
         float dist = UnityEngine.Vector3.Distance(transform.position, closestCover.transform.position);
-        if (!(dist < 20))
+        if (!(dist < 20) && UnityEngine.Vector3.Distance(transform.position, FindClosestCover().transform.position) < 20)
         {
             FindCover();
         }
@@ -150,16 +150,17 @@ using System.Collections;
     
     /// <summary>
     /// Same random retry as FindCover with a 30 unit limit. GoToCheckpoint is set only on the call
-    /// that succeeds.
+    /// that succeeds; with no checkpoint the enemy stays where it is.
     /// </summary>
     public virtual void FindCheckpoint()
     {
         UnityEngine.GameObject[] gos = null;
         gos = UnityEngine.GameObject.FindGameObjectsWithTag("Checkpoint");
+        if (gos.Length == 0) return;
         int randomCheckpoint = UnityEngine.Random.Range(0, (((System.Array) gos).Length));
         closestCheckpoint = gos[randomCheckpoint];
         float dist = UnityEngine.Vector3.Distance(transform.position, closestCheckpoint.transform.position);
-        if (!(dist < 30))
+        if (!(dist < 30) && UnityEngine.Vector3.Distance(transform.position, FindClosestCheckpoint().transform.position) < 30)
         {
             FindCheckpoint();
         }
@@ -262,13 +263,16 @@ using System.Collections;
                     meleeTimer = ((float) 0);
                 }
 
-                // Handle sharpshooter cover logic
+                // Handle sharpshooter cover logic; a missing or destroyed cover gives way to the
+                // nearest one, or ends covering if none is left
+                if(isCovering && closestCover == null && FindClosestCover() == null)
+                    isCovering = false;
                 if(isCovering && !(SharpAnim.animationBusy))
                 {
                     findCoverTimer += UnityEngine.Time.deltaTime;
                     // Clearing the tag removes this cover from later tag searches, so other
                     // enemies will not pick it.
-                    closestCover.gameObject.tag = null;
+                    closestCover.gameObject.tag = "Untagged";
                     NavComponent.destination = closestCover.transform.position;
                     float dist = UnityEngine.Vector3.Distance(transform.position, closestCover.transform.position);
                     if(dist <= 0.5f)
@@ -388,7 +392,7 @@ using System.Collections;
                 // Tagless checkpoints claim the spot so other enemies skip it. The object named
                 // "CheckpointMaster" keeps its tag and can be shared.
                 if(closestCheckpoint && (closestCheckpoint.gameObject.name != "CheckpointMaster"))
-                    closestCheckpoint.gameObject.tag = null;
+                    closestCheckpoint.gameObject.tag = "Untagged";
                 NavComponent.stoppingDistance = ((float) 0);
                 NavComponent.destination = closestCheckpoint.transform.position;
 

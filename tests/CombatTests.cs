@@ -78,18 +78,18 @@ public class CombatTests : Game
         Scene.Ground();
         Scene.MainCamera();
         Scene.Player(Vector3.zero);
-        MercenaryController mercenary = Enemies.Mercenary(new Vector3(0, 0, 10));
-        Scene.Object("Checkpoint", new Vector3(0, 0, 10), "Checkpoint");
+        MercenaryController mercenary = Enemies.Mercenary(new Vector3(0, 0, 30));
+        Scene.Object("Checkpoint", new Vector3(0, 0, 30), "Checkpoint");
         GameObject field = Scene.Object("VexelForceField", new Vector3(0, 0, 3));
         Scene.Fill(field.AddComponent<VexelForceField>());
         Run(6);
         Assert.True(ForceField.On);
-        Assert.InRange(mercenary.transform.position.z, 9.5f, 10.5f);
+        Assert.InRange(mercenary.transform.position.z, 29.5f, 30.5f);
         Assert.True(mercenary.isAiming);
         Run(5);
         Assert.True(field == null);
         Assert.False(ForceField.On);
-        Assert.True(mercenary.transform.position.z < 8);
+        Assert.True(mercenary.transform.position.z < 28);
     }
 
     [Fact]

@@ -90,7 +90,8 @@ public class EnemyTests : Game
         Assert.Equal(new[] { "CheckpointMaster" }, GameObject.FindGameObjectsWithTag("Checkpoint").Select(g => g.name));
     }
 
-    /// <summary>Runs until the soldier has reached its checkpoint, near (3, 0, z), and fired.</summary>
+    /// <summary>Runs until the soldier has reached its checkpoint, near (3, 0, z), the only one,
+    /// and fired.</summary>
     static void ReachCheckpointAndFire(Component soldier, float z)
     {
         Scene.Object("Checkpoint", new Vector3(3, 0, z), "Checkpoint");
@@ -100,12 +101,12 @@ public class EnemyTests : Game
     }
 
     [Fact]
-    public void AMercenaryAndASharpshooterHoldTheirCheckpointTwentyUnitsAwayAndFire()
+    public void AMercenaryWalksToAFarCheckpointAndASharpshooterToANearOneHoldThemAndFire()
     {
-        MercenaryController mercenary = Enemies.Mercenary(new Vector3(0, 0, 24));
-        ReachCheckpointAndFire(mercenary, 20);
+        MercenaryController mercenary = Enemies.Mercenary(new Vector3(3, 0, 45));
+        ReachCheckpointAndFire(mercenary, 10);
         Run(2);
-        Assert.True(Vector3.Distance(mercenary.transform.position, new Vector3(3, 0, 20)) < 1);
+        Assert.True(Vector3.Distance(mercenary.transform.position, new Vector3(3, 0, 10)) < 1);
 
         NewRun();
         Scene.Common();
@@ -120,7 +121,6 @@ public class EnemyTests : Game
     {
         ExplosivesTechnicianController technician = Enemies.Technician(new Vector3(0, 0, 15));
         Scene.Object("Checkpoint", new Vector3(3, 0, 12), "Checkpoint");
-        Scene.Object("Cover", new Vector3(8, 0, 12), "Cover");
         Assert.InRange(LaunchAngle(), 42, 45);
         Run(1.5f);
         Transform bomb = GameObject.Find("Bomb(Clone)").transform;

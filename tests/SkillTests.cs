@@ -167,6 +167,8 @@ public class SkillTests : Game
         RunUntil(() => ((SmokeBullet)Object.FindObjectOfType(typeof(SmokeBullet))).smoke.emissionRate > 0, 3);
         Assert.InRange(((Component)Object.FindObjectOfType(typeof(SmokeBullet))).transform.position.z, 15, 19);
         Assert.Equal(2.5f, mercenary.Accuracy);
+        Run(4);
+        Assert.False(mercenary.isCovering);
     }
 
     [Fact]
