@@ -70,8 +70,8 @@ public class HUD : MonoBehaviour
             colour.a = alpha;
             multiKillText.renderer.material.color = colour;
         }
-        // A streak ends 2 seconds after the first kill counted, not the last; both counters reset
-        // together.
+        // A streak ends 2 seconds after its last kill, since each kill sets the timer back to 0;
+        // both counters reset together.
         if (MultiKill > 0) // Multi-Kill Timer
         {
             MultiKillTimer += Time.deltaTime;

@@ -261,14 +261,13 @@ public class SurvivalStats : MonoBehaviour
             totalDistanceMovedText.text = " " + totalDistanceMoved.ToString("f2") + " Meters]";
         }
 
-        // Minutes roll over at 60 seconds, resetting to 0 and dropping the fractional overshoot,
-        // so the clock slowly runs behind real time.
+        // Minutes roll over at 60 seconds, keeping the fractional overshoot.
         if (gatherStats)
         {
             seconds += Time.deltaTime;
             if (seconds >= 60)
             {
-                seconds = 0;
+                seconds -= 60;
                 minutes += 1;
             }
 

@@ -93,9 +93,13 @@ public class WaveManager : MonoBehaviour
     public static float EIT = 10f;
     private SavingManager savingManager;
     /// <summary>
-    /// Guards the stage-end coroutine so it starts only once.
+    /// Guards the stage-end coroutine and a survival scene swap so each starts only once.
     /// </summary>
     private bool LoadedNextLevel;
+    /// <summary>
+    /// Set in Awake when a survival scene starts past wave 0, that is, after a scene swap.
+    /// </summary>
+    private bool RampAdvanced;
     /// <summary>
     /// A difficulty offset added to every spawn delay. It is recomputed each frame from the stored
     /// difficulty.
@@ -111,6 +115,7 @@ public class WaveManager : MonoBehaviour
         // Re-armed at scene load so the first Update applies the settings for the starting wave,
         // even though the flag is static and may have been left false by the previous scene.
         WaveManager.IncreaseStats = true;
+        RampAdvanced = CurrentWave > 0;
         if (VTCellsA || VTCellsB || VTLabsA || VTLabsB || VTCentralServersA || VTCentralServersB || VTRooftops)
         {
             // Story stages need an object tagged SavingManager in the scene. Survival stages never
@@ -1418,7 +1423,7 @@ public class WaveManager : MonoBehaviour
         // hands over to its B scene at waves 10, 30, 50, 70 and 90, and a B stage hands back to
         // its A scene at waves 20, 40, 60 and 80. The wave number itself is static, so the new
         // scene continues from the same wave. Rooftops survival never swaps.
-        if (!VTRooftopsSurvival && ((TotalOnScreen) == 0))
+        if (!VTRooftopsSurvival && ((TotalOnScreen) == 0) && !LoadedNextLevel)
             if (((((CurrentWave == 10) || CurrentWave == 30) || CurrentWave == 50) || CurrentWave == 70) || CurrentWave == 90)
             {
                 if (VTCellsASurvival)
@@ -1427,18 +1432,21 @@ public class WaveManager : MonoBehaviour
                     // 8-second wait. None of the story branches in that coroutine apply to a
                     // survival stage, and the scene itself is requested right away on the next
                     // line.
+                    LoadedNextLevel = true;
                     StartCoroutine_Auto(loadNextLevel());
                     CameraFader camfade = ((GameObject.FindWithTag("CameraFader").GetComponent<CameraFader>()) as CameraFader);
                     camfade.CallLoadLevel(("2. VT_Cells_B_Survival").ToString());
                 }
                 else if (VTLabsASurvival)
                 {
+                    LoadedNextLevel = true;
                     StartCoroutine_Auto(loadNextLevel());
                     CameraFader camfade = ((GameObject.FindWithTag("CameraFader").GetComponent<CameraFader>()) as CameraFader);
                     camfade.CallLoadLevel(("3. VT_Labs_B_Survival").ToString());
                 }
                 else if (VTCentralServersASurvival)
                 {
+                    LoadedNextLevel = true;
                     StartCoroutine_Auto(loadNextLevel());
                     CameraFader camfade = ((GameObject.FindWithTag("CameraFader").GetComponent<CameraFader>()) as CameraFader);
                     camfade.CallLoadLevel(("4. VT_CentralServers_B_Survival").ToString());
@@ -1447,18 +1455,21 @@ public class WaveManager : MonoBehaviour
             else if (((CurrentWave == 20 || CurrentWave == 40) || CurrentWave == 60) || CurrentWave == 80)
                 if (VTCellsBSurvival)
                 {
+                    LoadedNextLevel = true;
                     StartCoroutine_Auto(loadNextLevel());
                     CameraFader camfade = ((GameObject.FindWithTag("CameraFader").GetComponent<CameraFader>()) as CameraFader);
                     camfade.CallLoadLevel(("2. VT_Cells_A_Survival").ToString());
                 }
                 else if (VTLabsBSurvival)
                 {
+                    LoadedNextLevel = true;
                     StartCoroutine_Auto(loadNextLevel());
                     CameraFader camfade = ((GameObject.FindWithTag("CameraFader").GetComponent<CameraFader>()) as CameraFader);
                     camfade.CallLoadLevel(("3. VT_Labs_A_Survival").ToString());
                 }
                 else if (VTCentralServersBSurvival)
                 {
+                    LoadedNextLevel = true;
                     StartCoroutine_Auto(loadNextLevel());
                     CameraFader camfade = ((GameObject.FindWithTag("CameraFader").GetComponent<CameraFader>()) as CameraFader);
                     camfade.CallLoadLevel(("4. VT_CentralServers_A_Survival").ToString());
@@ -1474,6 +1485,13 @@ public class WaveManager : MonoBehaviour
     /// </summary>
     public virtual void UpdateWaveSettings ()
     {
+        // A scene that takes over a run mid-way applies its wave's values without advancing the
+        // ramp again: the scene before it already did for this wave.
+        if (RampAdvanced)
+        {
+            RampAdvanced = false;
+            return;
+        }
         WaveManager.CallEvery6++;
         WaveManager.CallEvery8++;
         WaveManager.CallEvery10++;

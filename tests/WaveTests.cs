@@ -68,21 +68,26 @@ public class WaveTests : Game
     }
 
     [Fact]
-    public void ASurvivalRunRampsUpSwapsToItsBSceneAtWaveTenAndEndsAtWave99()
+    public void ASurvivalRunRampsUpOnceAWaveSwapsOnceToItsBSceneAtWaveTenAndEndsAtWave99()
     {
         WaveManager.CurrentWave = 9;
         Stage(m => m.VTCellsASurvival = true, 99, true, 0);
         Run(0.1f);
         Assert.Equal(9, SurvivalStats.waveNumber);
-        Assert.Equal(9.8f, WaveManager.EIT, 3);
+        Assert.Equal(10, WaveManager.EIT, 3);
         RunUntil(() => WaveManager.AllSpawned == 4, 60);
         Run(0.1f);
         KillMercenaries();
         Assert.Equal(10, WaveManager.CurrentWave);
         Assert.Equal(10, SurvivalStats.waveNumber);
-        Assert.Equal(9.6f, WaveManager.EIT, 3);
+        Assert.Equal(9.8f, WaveManager.EIT, 3);
         RunUntil(() => Host.Levels.Count > 0, 15);
+        Run(0.1f);
         Assert.Equal(new[] { "2. VT_Cells_B_Survival" }, Host.Levels);
+        Host.Reset();
+        Stage(m => m.VTCellsBSurvival = true, 99, true, 0);
+        Run(0.1f);
+        Assert.Equal(9.8f, WaveManager.EIT, 3);
 
         NewRun();
         WaveManager.CurrentWave = 99;
