@@ -101,7 +101,7 @@ public class EnemyTests : Game
     }
 
     [Fact]
-    public void AMercenaryWalksToAFarCheckpointAndASharpshooterToANearOneHoldThemAndFire()
+    public void AMercenaryAndASharpshooterWalkToAFarCheckpointHoldItAndFireTheMercenaryUpClose()
     {
         MercenaryController mercenary = Enemies.Mercenary(new Vector3(3, 0, 45));
         ReachCheckpointAndFire(mercenary, 10);
@@ -113,13 +113,13 @@ public class EnemyTests : Game
         Scene.Hud();
         Scene.Ground();
         Scene.Player(Vector3.zero);
-        ReachCheckpointAndFire(Enemies.Sharpshooter(new Vector3(0, 0, 24)), 20);
+        ReachCheckpointAndFire(Enemies.Sharpshooter(new Vector3(3, 0, 55)), 20);
     }
 
     [Fact]
     public void TheTechniciansBombLandsAtThePlayerAndExplodesAndLobsHighOverAForceField()
     {
-        ExplosivesTechnicianController technician = Enemies.Technician(new Vector3(0, 0, 15));
+        ExplosivesTechnicianController technician = Enemies.Technician(new Vector3(3, 0, 45));
         Scene.Object("Checkpoint", new Vector3(3, 0, 12), "Checkpoint");
         Assert.InRange(LaunchAngle(), 42, 45);
         Run(1.5f);
@@ -152,14 +152,14 @@ public class EnemyTests : Game
     [Fact]
     public void TheElementalistsShieldBreaksAt150Health()
     {
-        ElementalistController elementalist = Enemies.Elementalist(new Vector3(0, 0, 12));
+        ElementalistController elementalist = Enemies.Elementalist(new Vector3(3, 0, 45));
         EnemyHealth health = elementalist.GetComponent<EnemyHealth>();
         health.totalHealth = 300;
         GameObject shield = new GameObject("Shield");
         Scene.Fill(shield.AddComponent<ElementalistShield>());
         elementalist.Shield = Host.Prefab(shield).transform;
         Scene.Object("Checkpoint", new Vector3(3, 0, 12), "Checkpoint");
-        RunUntil(() => Count("Shield(Clone)") > 0, 6);
+        RunUntil(() => Count("Shield(Clone)") > 0, 10);
         Transform placed = GameObject.Find("Shield(Clone)").transform;
         Assert.Same(elementalist.transform, placed.parent);
         health.DamageEnemy(140);
