@@ -169,6 +169,9 @@ public class SkillTests : Game
         Assert.Equal(2.5f, mercenary.Accuracy);
         Run(4);
         Assert.False(mercenary.isCovering);
+        Scene.Object("Cover", new Vector3(2, 0, 40), "Cover");
+        Run(4);
+        Assert.True(mercenary.transform.position.z > 20);
     }
 
     [Fact]
