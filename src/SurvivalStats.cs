@@ -281,7 +281,7 @@ public class SurvivalStats : MonoBehaviour
 
     /// <summary>
     /// Also zeroes WaveManager.CurrentWave, so the wave counter and the displayed wave stay in
-    /// step.
+    /// step, and its ramp, so the next run starts as easy as the first.
     /// </summary>
     public virtual void ResetStats()
     {
@@ -290,6 +290,10 @@ public class SurvivalStats : MonoBehaviour
         seconds = 0;
         waveNumber = 0;
         WaveManager.CurrentWave = 0;
+        WaveManager.EIT = 10f;
+        WaveManager.MOS1 = WaveManager.MOS2 = WaveManager.MOS3 = WaveManager.MOS4 = 0;
+        WaveManager.SC1 = WaveManager.SC2 = WaveManager.SC3 = WaveManager.SC4 = 0;
+        WaveManager.CallEvery6 = WaveManager.CallEvery8 = WaveManager.CallEvery10 = WaveManager.CallEvery12 = 0;
         totalKilled = 0;
         totalElementsCasted = 0;
         totalBulletsShot = 0;

@@ -157,6 +157,7 @@ public class WaveTests : Game
             SurvivalStats.waveNumber = 12;
             SurvivalStats.hours = 1;
             SurvivalStats.seconds = 30;
+            WaveManager.EIT = 7.6f;
             Scene.Common();
             Scene.Buttons("ReplayMap", "QuitToMenu");
             SurvivalStats stats = Scene.Fill(new GameObject("Results").AddComponent<SurvivalStats>());
@@ -172,6 +173,7 @@ public class WaveTests : Game
             Shoot(run == 0 ? "ReplayMap" : "QuitToMenu");
             Assert.False(stats.Stats.activeSelf);
             Assert.Equal(0, SurvivalStats.waveNumber);
+            Assert.Equal(10, WaveManager.EIT);
             RunUntil(() => Host.Levels.Count > 0, 10);
             Assert.Equal(run == 0 ? "2. VT_Cells_A_Survival" : "0. Main_Menu", Host.Levels.Single());
             Assert.Equal(run == 1, StoreManager.DualShot);
