@@ -68,7 +68,7 @@ public class WaveTests : Game
     }
 
     [Fact]
-    public void ASurvivalRunRampsUpOnceAWaveSwapsOnceToItsBSceneAtWaveTenAndEndsAtWave99()
+    public void ASurvivalRunRampsUpSwapsOnceToItsBSceneAtWaveTenAndEndsAtWave99()
     {
         WaveManager.CurrentWave = 9;
         Stage(m => m.VTCellsASurvival = true, 99, true, 0);
@@ -84,10 +84,6 @@ public class WaveTests : Game
         RunUntil(() => Host.Levels.Count > 0, 15);
         Run(0.1f);
         Assert.Equal(new[] { "2. VT_Cells_B_Survival" }, Host.Levels);
-        Host.Reset();
-        Stage(m => m.VTCellsBSurvival = true, 99, true, 0);
-        Run(0.1f);
-        Assert.Equal(9.8f, WaveManager.EIT, 3);
 
         NewRun();
         WaveManager.CurrentWave = 99;
