@@ -54,7 +54,7 @@ public class AftershockEnd : MonoBehaviour
                         // component, because the result of GetComponent is used without a check.
                         foreach (Transform eachBullet in SpawnElectrolysis)
                         {
-                            electrolysis = eachBullet.GetComponent(typeof(Electrolysis)) as Electrolysis;
+                            electrolysis = eachBullet.GetComponent<Electrolysis>();
                             electrolysis.GetTarget(SpawnEnd);
                         }
                         
@@ -66,7 +66,7 @@ public class AftershockEnd : MonoBehaviour
                         var SpawnElectrolysis = Instantiate(ElectrolysisPrefab, transform.position, transform.rotation) as Transform;
                         foreach (Transform eachBullet in SpawnElectrolysis)
                         {
-                            electrolysis = eachBullet.GetComponent(typeof(Electrolysis)) as Electrolysis;
+                            electrolysis = eachBullet.GetComponent<Electrolysis>();
                             electrolysis.GetTarget(SpawnEnd);
                         }
                         
@@ -79,7 +79,7 @@ public class AftershockEnd : MonoBehaviour
             {
                 if (Touched.gameObject.tag == "DynamicProp")
                 {
-                    ExplosiveProp Prop = Touched.GetComponent(typeof(ExplosiveProp)) as ExplosiveProp;
+                    ExplosiveProp Prop = Touched.GetComponent<ExplosiveProp>();
                     Prop.DamageProp(75);
                 }
             }

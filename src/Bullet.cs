@@ -58,7 +58,7 @@ public class Bullet : MonoBehaviour
             {
                 if (Touched.gameObject.tag == "DynamicProp")
                 {
-                    explosiveProp = (ExplosiveProp)Touched.GetComponent(typeof(ExplosiveProp));
+                    explosiveProp = Touched.GetComponent<ExplosiveProp>();
                     explosiveProp.DamageProp(damage);
                 }
             }
@@ -68,7 +68,7 @@ public class Bullet : MonoBehaviour
                 // Player colliders can be children, so health is read from the root.
                 if (Touched.gameObject.layer == 8)
                 {
-                    playerHealth = (PlayerHealth)Touched.transform.root.GetComponent(typeof(PlayerHealth));
+                    playerHealth = Touched.transform.root.GetComponent<PlayerHealth>();
                     playerHealth.DamagePlayer(damage);
                 }
             }
@@ -81,18 +81,18 @@ public class Bullet : MonoBehaviour
                     if (Touched.gameObject.name == "C_Neck" && ExplosionHead != null)
                     {
                         damage *= 2;
-                        enemyHealth = (EnemyHealth)Touched.transform.root.GetComponent(typeof(EnemyHealth));
+                        enemyHealth = Touched.transform.root.GetComponent<EnemyHealth>();
                     }
 
                     if (Touched.gameObject.name == "C_Neck" && ExplosionHead == null)
                     {
-                        enemyHealth = (EnemyHealth)Touched.transform.root.GetComponent(typeof(EnemyHealth));
+                        enemyHealth = Touched.transform.root.GetComponent<EnemyHealth>();
                     }
 
                     // Non-neck enemy colliders must carry EnemyHealth themselves.
                     if (Touched.gameObject.name != "C_Neck")
                     {
-                        enemyHealth = (EnemyHealth)Touched.GetComponent(typeof(EnemyHealth));
+                        enemyHealth = Touched.GetComponent<EnemyHealth>();
                     }
 
                     // Freeze runs before damage so a killing hit still finds the enemy frozen.
@@ -112,7 +112,7 @@ public class Bullet : MonoBehaviour
                 // Ice kills skip head and body shot reporting.
                 if (Touched.gameObject.layer == 14 && deathBy != "Ice")
                 {
-                    enemyHealth = (EnemyHealth)Touched.transform.root.GetComponent(typeof(EnemyHealth));
+                    enemyHealth = Touched.transform.root.GetComponent<EnemyHealth>();
                     enemyHealth.headShot();
                 }
             }
@@ -122,7 +122,7 @@ public class Bullet : MonoBehaviour
                 GameObject hit = (GameObject)Instantiate(Explosion, transform.position, transform.rotation);
                 if (Touched.gameObject.layer == 14 && deathBy != "Ice")
                 {
-                    enemyHealth = (EnemyHealth)Touched.transform.root.GetComponent(typeof(EnemyHealth));
+                    enemyHealth = Touched.transform.root.GetComponent<EnemyHealth>();
                     enemyHealth.headShot();
                 }
             }
@@ -132,7 +132,7 @@ public class Bullet : MonoBehaviour
                 GameObject hit = (GameObject)Instantiate(Explosion, transform.position, transform.rotation);
                 if (Touched.gameObject.layer == 14 && deathBy != "Ice")
                 {
-                    enemyHealth = (EnemyHealth)Touched.GetComponent(typeof(EnemyHealth));
+                    enemyHealth = Touched.GetComponent<EnemyHealth>();
                     enemyHealth.bodyShot();
                 }
             }

@@ -30,7 +30,7 @@ public class CameraFader : MonoBehaviour
 
 	public virtual void Start()
 	{
-		((Component)this).guiTexture.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
+		guiTexture.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
 		loadNextLevel = false;
 	}
 
@@ -44,13 +44,13 @@ public class CameraFader : MonoBehaviour
 			if (!(Alpha >= 0.01f))
 			{
 				beginLevel = false;
-				((Behaviour)((Component)this).guiTexture).enabled = false;
+				guiTexture.enabled = false;
 			}
 		}
 		// A load request is ignored until the opening fade-in has finished.
 		if (loadNextLevel && !beginLevel)
 		{
-			((Behaviour)((Component)this).guiTexture).enabled = true;
+			guiTexture.enabled = true;
 			if (!Epilogue)
 			{
 				Alpha = Mathf.Lerp(Alpha, 0.8f, Time.deltaTime / 2);
@@ -71,11 +71,11 @@ public class CameraFader : MonoBehaviour
 		{
 			// The camera is looked up each frame and its music faded by 0.2 per second.
 			Cam = GameObject.FindWithTag("MainCamera").transform;
-			((Component)Cam).audio.volume = ((Component)Cam).audio.volume - Time.deltaTime / 5;
+			Cam.audio.volume = Cam.audio.volume - Time.deltaTime / 5;
 		}
-		Color color = ((Component)this).guiTexture.color;
+		Color color = guiTexture.color;
 		color.a = Alpha;
-		((Component)this).guiTexture.color = color;
+		guiTexture.color = color;
 	}
 
 	/// <summary>
@@ -83,7 +83,7 @@ public class CameraFader : MonoBehaviour
 	/// </summary>
 	public virtual void CallLoadLevel(string LevelName)
 	{
-		((Component)this).guiTexture.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
+		guiTexture.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
 		nextLevelName = LevelName;
 	}
 }

@@ -32,7 +32,7 @@ public class ElectrolysisEnd : MonoBehaviour
                 // to the EnemyHealth on the root transform, which must exist.
                 if (Touched.gameObject.name != "C_Neck")
                 {
-                    enemyHealth = Touched.transform.root.GetComponent(typeof(EnemyHealth)) as EnemyHealth;
+                    enemyHealth = Touched.transform.root.GetComponent<EnemyHealth>();
                     enemyHealth.DamageEnemy(Damage);
                     enemyHealth.TypeOfDeath("Electricity");
                     enemyHealth.Electrocute();
@@ -44,7 +44,7 @@ public class ElectrolysisEnd : MonoBehaviour
                 {
                     if (Touched.gameObject.tag == "DynamicProp")
                     {
-                        explosiveProp = Touched.GetComponent(typeof(ExplosiveProp)) as ExplosiveProp;
+                        explosiveProp = Touched.GetComponent<ExplosiveProp>();
                         explosiveProp.DamageProp(Damage);
                     }
                 }
@@ -58,7 +58,7 @@ public class ElectrolysisEnd : MonoBehaviour
             {
                 if (Touched.gameObject.name != "C_Neck")
                 {
-                    enemyHealth = Touched.transform.root.GetComponent(typeof(EnemyHealth)) as EnemyHealth;
+                    enemyHealth = Touched.transform.root.GetComponent<EnemyHealth>();
                     enemyHealth.DamageEnemy(Damage);
                     enemyHealth.TypeOfDeath("CSElectricity");
                     enemyHealth.CentralServersElectrocute();

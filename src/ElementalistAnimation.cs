@@ -27,7 +27,7 @@ public class ElementalistAnimation : MonoBehaviour
 
 	public virtual void Update()
 	{
-		ElementalistController Enemy = (ElementalistController)transform.parent.GetComponent(typeof(ElementalistController));
+		ElementalistController Enemy = transform.parent.GetComponent<ElementalistController>();
 		if (Enemy.isCovering)
 			animation.CrossFade("cover");
 		else if (Enemy.isRunning)

@@ -58,7 +58,7 @@ public class ElementalistController : MonoBehaviour
         PlayerHead = GameObject.FindWithTag("PlayerHead").transform;
         PlayerChest = GameObject.FindWithTag("PlayerChest").transform;
         Player = GameObject.FindWithTag("Player").transform;
-        float randomWait = UnityEngine.Random.Range(((float)(0)), 3f);
+        float randomWait = UnityEngine.Random.Range(0f, 3f);
         yield return new WaitForSeconds(randomWait);
         FindCheckpoint();
     }
@@ -68,7 +68,7 @@ public class ElementalistController : MonoBehaviour
         GoToCheckpoint = true;
         GameObject[] gos = null;
         gos = GameObject.FindGameObjectsWithTag("Checkpoint");
-        var closestDistanceSqr = (float)(Mathf.Infinity);
+        var closestDistanceSqr = Mathf.Infinity;
         Vector3 currentPosition = transform.position;
         Vector3 diff = default(Vector3);
         float distanceSqr;
@@ -91,7 +91,7 @@ public class ElementalistController : MonoBehaviour
     {
         GameObject[] gos = null;
         gos = GameObject.FindGameObjectsWithTag("Cover");
-        var closestDistanceSqr = (float)(Mathf.Infinity);
+        var closestDistanceSqr = Mathf.Infinity;
         Vector3 currentPosition = transform.position;
         Vector3 diff = default(Vector3);
         float distanceSqr;
@@ -141,19 +141,19 @@ public class ElementalistController : MonoBehaviour
 
     public virtual void Update()
     {
-        ElementalistAnimation animationScript = (ElementalistAnimation)(GetComponentInChildren(typeof(ElementalistAnimation)));
-        EnemyHealth enemyHealthScript = (EnemyHealth)(GetComponent(typeof(EnemyHealth)));
-        NavComponent = (NavMeshAgent)(transform).GetComponent(typeof(NavMeshAgent));
+        ElementalistAnimation animationScript = GetComponentInChildren<ElementalistAnimation>();
+        EnemyHealth enemyHealthScript = GetComponent<EnemyHealth>();
+        NavComponent = transform.GetComponent<NavMeshAgent>();
         Distance = Vector3.Distance(transform.position, PlayerChest.position);
         shootTimer += Time.deltaTime;
         if (NavComponent.hasPath) isRunning = true;
         else isRunning = false;
-        if (animationScript.animationBusy) NavComponent.speed = ((float)(0));
+        if (animationScript.animationBusy) NavComponent.speed = 0f;
         else if (enemyHealthScript.isFreezing) NavComponent.speed = 3.5f;
         else NavComponent.speed = 7f;
         if (!enemyHealthScript.onFire && !enemyHealthScript.isElectrocuted)
         {
-            if (isCovering || GoToCheckpoint) NavComponent.stoppingDistance = ((float)(0));
+            if (isCovering || GoToCheckpoint) NavComponent.stoppingDistance = 0f;
             else NavComponent.stoppingDistance = ((float)(closestDistance));
             if (reachCheckpoint)
             {
@@ -218,7 +218,7 @@ public class ElementalistController : MonoBehaviour
                         // The offset is drawn after the LookAt above, so a new offset is aimed
                         // with on the next frame. With Accuracy 4, the aim point moves up to 4
                         // units in x and z.
-                        OffsetAccuracy = new Vector3(UnityEngine.Random.Range(-Accuracy, Accuracy), ((float)(0)), UnityEngine.Random.Range(-Accuracy, Accuracy));
+                        OffsetAccuracy = new Vector3(UnityEngine.Random.Range(-Accuracy, Accuracy), 0f, UnityEngine.Random.Range(-Accuracy, Accuracy));
                         if (random == 1)
                         {
                             if (canSeePlayer)

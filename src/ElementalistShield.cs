@@ -20,7 +20,7 @@ public class ElementalistShield : MonoBehaviour
     {
         if (!(transform.parent == null))
         {
-            EnemyHealth healthScript = (EnemyHealth)(transform.parent).GetComponent(typeof(EnemyHealth));
+            EnemyHealth healthScript = transform.parent.GetComponent<EnemyHealth>();
             Health = healthScript.currentHealth;
         }
         // Once detached, Health keeps its last value, so this branch runs every frame until
@@ -28,9 +28,9 @@ public class ElementalistShield : MonoBehaviour
         if (!(Health > 150))
         {
             transform.parent = null;
-            ShieldParticles.emissionRate = ((float)(0));
-            CenterParticles.emissionRate = ((float)(0));
-            float new_alpha = Mathf.Lerp(Mesh.material.color.a, ((float)(0)), Time.deltaTime * 3);
+            ShieldParticles.emissionRate = 0f;
+            CenterParticles.emissionRate = 0f;
+            float new_alpha = Mathf.Lerp(Mesh.material.color.a, 0f, Time.deltaTime * 3);
             Color shield_color = Mesh.material.color;
             shield_color.a = new_alpha;
             Mesh.material.color = shield_color;

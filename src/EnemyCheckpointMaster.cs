@@ -17,7 +17,7 @@ public class EnemyCheckpointMaster : MonoBehaviour
         new_gizmos_color.a = new_alpha;
         Gizmos.color = new_gizmos_color;
         // The 20-unit sphere is an editor guide only.
-        Gizmos.DrawSphere(transform.position, ((float)(20)));
+        Gizmos.DrawSphere(transform.position, 20f);
     }
 
     public virtual void Main()

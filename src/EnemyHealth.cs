@@ -312,7 +312,7 @@ public class EnemyHealth : MonoBehaviour {
 	/// </summary>
 	public virtual void Die() 
 	{
-		EnemyRagdoll Ragdoll = (EnemyRagdoll) GetComponentInChildren(typeof(EnemyRagdoll));
+		EnemyRagdoll Ragdoll = GetComponentInChildren<EnemyRagdoll>();
 			
 		HUD hud = (HUD) FindObjectOfType(typeof(HUD));
 			

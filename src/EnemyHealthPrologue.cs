@@ -75,7 +75,7 @@ public class EnemyHealthPrologue : EnemyHealth {
 	
 	public override void Die() 
 	{
-		EnemyRagdoll Ragdoll = (EnemyRagdoll) GetComponentInChildren(typeof(EnemyRagdoll));
+		EnemyRagdoll Ragdoll = GetComponentInChildren<EnemyRagdoll>();
 		HUD hud = (HUD) FindObjectOfType(typeof(HUD));
 			
 		if (DeathBy == "Fire")

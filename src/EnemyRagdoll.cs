@@ -25,7 +25,7 @@ public class EnemyRagdoll : MonoBehaviour {
 		Transform ragdoll = (Transform)Instantiate(ragdollDefault, transform.position, transform.rotation);
 		// The pose is copied right after spawning so the ragdoll starts where the enemy stood.
 		CopyTransformsRecurse(transform, ragdoll);
-		Ragdoll Source = (Ragdoll)ragdoll.GetComponentInChildren(typeof(Ragdoll));
+		Ragdoll Source = ragdoll.GetComponentInChildren<Ragdoll>();
 		
 		// MechSpider ragdolls get no shot reaction.
 		if (!MechSpider) {
@@ -41,7 +41,7 @@ public class EnemyRagdoll : MonoBehaviour {
 	{
 		Transform ragdoll = (Transform)Instantiate(ragdollFire, transform.position, transform.rotation);
 		CopyTransformsRecurse(transform, ragdoll);
-		Ragdoll Source = (Ragdoll)ragdoll.GetComponentInChildren(typeof(Ragdoll));
+		Ragdoll Source = ragdoll.GetComponentInChildren<Ragdoll>();
 		
 		if (!MechSpider) {
 			if (ShotType == 1) {
@@ -58,7 +58,7 @@ public class EnemyRagdoll : MonoBehaviour {
 	{		
 	Transform ragdoll = (Transform)Instantiate(ragdollIce, transform.position, transform.rotation);
 		CopyTransformsRecurse(transform, ragdoll);
-		Ragdoll Source = (Ragdoll)ragdoll.GetComponentInChildren(typeof(Ragdoll));
+		Ragdoll Source = ragdoll.GetComponentInChildren<Ragdoll>();
 		
 		if (!MechSpider) {
 			if (ShotType == 1) {
@@ -75,7 +75,7 @@ public class EnemyRagdoll : MonoBehaviour {
 	{
 		Transform ragdoll = (Transform)Instantiate(ragdollElectricity, transform.position, transform.rotation);
 		CopyTransformsRecurse(transform, ragdoll);
-		Ragdoll Source = (Ragdoll)ragdoll.GetComponentInChildren(typeof(Ragdoll));
+		Ragdoll Source = ragdoll.GetComponentInChildren<Ragdoll>();
 		
 		if (!MechSpider) {
 			if (ShotType == 1) {
@@ -92,7 +92,7 @@ public class EnemyRagdoll : MonoBehaviour {
 	{
 		Transform ragdoll = (Transform)Instantiate(ragdollCSElectricity, transform.position, transform.rotation);
 		CopyTransformsRecurse(transform, ragdoll);
-		Ragdoll Source = (Ragdoll)ragdoll.GetComponentInChildren(typeof(Ragdoll));
+		Ragdoll Source = ragdoll.GetComponentInChildren<Ragdoll>();
 		
 		if (!MechSpider) {
 			if (ShotType == 1) {

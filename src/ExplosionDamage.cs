@@ -58,7 +58,7 @@ public class ExplosionDamage : MonoBehaviour
                 {
                     if (hit.gameObject.tag == "DynamicProp")
                     {
-                        explosiveProp = hit.GetComponent(typeof(ExplosiveProp)) as ExplosiveProp;
+                        explosiveProp = hit.GetComponent<ExplosiveProp>();
                         explosiveProp.DamageProp((int)hitDamage);
                     }
                 }
@@ -69,14 +69,14 @@ public class ExplosionDamage : MonoBehaviour
                     {
                         if (hurtPlayer)
                         {
-                            playerHealth = hit.GetComponent(typeof(PlayerHealth)) as PlayerHealth;
+                            playerHealth = hit.GetComponent<PlayerHealth>();
                             playerHealth.DamagePlayer((int)hitDamage);
                         }
                     }
                 }
                 if (hit.rigidbody.gameObject.layer == 14)
                 {
-                    enemyHealth = hit.GetComponent(typeof(EnemyHealth)) as EnemyHealth;
+                    enemyHealth = hit.GetComponent<EnemyHealth>();
                     if (hurtEnemy)
                     {
                         enemyHealth.DamageEnemy((int)hitDamage);

@@ -46,8 +46,8 @@ public class ExplosivesTechnicianAnimation : MonoBehaviour {
 	
 	public virtual void Update() 
 	{
-		ExplosivesTechnicianController animScript = (ExplosivesTechnicianController )transform.parent.GetComponent(typeof(ExplosivesTechnicianController));	
-		EnemyHealth enemyHealth = (EnemyHealth )transform.parent.GetComponent(typeof(EnemyHealth));	
+		ExplosivesTechnicianController animScript = transform.parent.GetComponent<ExplosivesTechnicianController>();	
+		EnemyHealth enemyHealth = transform.parent.GetComponent<EnemyHealth>();	
 		
 		if (animScript.isRunning) {
 			animation.CrossFade("run");

@@ -37,8 +37,8 @@ public class GameOverMenu : MonoBehaviour
 	public virtual IEnumerator Resize()
 	{
 		// Truncated by the int casts below: 17.5 gives font size 17 and 12.5 gives 12.
-		float width = ((float)17.5);
-		float minWidth = ((float)12.5);
+		float width = 17.5f;
+		float minWidth = 12.5f;
 		// Runs a quarter second after Awake, so the sizes set here override whatever the child
 		// labels held at start.
 		yield return new WaitForSeconds(0.25f);
@@ -48,7 +48,7 @@ public class GameOverMenu : MonoBehaviour
 		// TextOffset, though labels are still recoloured and the heading still enlarged.
 		if (Screen.height >= 1080)
 		{
-			TextOffset = (float)60;
+			TextOffset = 60f;
 			Skin.button.fontSize = 20;
 			for (int i = 0; i < FontSizes.Length; i++)
 			{
@@ -59,7 +59,7 @@ public class GameOverMenu : MonoBehaviour
 		{
 			if (Screen.height >= 768)
 			{
-				TextOffset = (float)45;
+				TextOffset = 45f;
 				Skin.button.fontSize = (int)width;
 				for (int i = 0; i < FontSizes.Length; i++)
 				{
@@ -70,7 +70,7 @@ public class GameOverMenu : MonoBehaviour
 			{
 				if (Screen.height >= 600)
 				{
-					TextOffset = (float)35;
+					TextOffset = 35f;
 					Skin.button.fontSize = 15;
 					for (int i = 0; i < FontSizes.Length; i++)
 					{
@@ -81,7 +81,7 @@ public class GameOverMenu : MonoBehaviour
 				{
 					if (Screen.height >= 480)
 					{
-						TextOffset = (float)25;
+						TextOffset = 25f;
 						Skin.button.fontSize = (int)minWidth;
 						for (int i = 0; i < FontSizes.Length; i++)
 						{
@@ -140,7 +140,7 @@ public class GameOverMenu : MonoBehaviour
 				{
 					// The wave manager's SurvivalStats holds the run; a replay starts with fresh
 					// upgrades and 3000 synthetics
-					SurvivalStats stats = (SurvivalStats)waveManager.GetComponent(typeof(SurvivalStats));
+					SurvivalStats stats = waveManager.GetComponent<SurvivalStats>();
 					stats.ResetSkills();
 					stats.ResetStats();
 					HUD.Synthetics = 3000;
@@ -148,7 +148,7 @@ public class GameOverMenu : MonoBehaviour
 				// Time runs again so the fader can fade out
 				isGameOver = false;
 				CameraFader.loadNextLevel = true;
-				((CameraFader)GameObject.FindWithTag("CameraFader").GetComponent(typeof(CameraFader))).CallLoadLevel(level);
+				GameObject.FindWithTag("CameraFader").GetComponent<CameraFader>().CallLoadLevel(level);
 				PlayClickSound();
 			}
 		}

@@ -56,8 +56,8 @@ public class GravityPullObject : MonoBehaviour
                             {
                                 Player = GameObject.FindGameObjectWithTag("Player");
                                 Target = GameObject.FindWithTag("Target").transform;
-                                PlayerAnimation playerAnim = Player.GetComponent(typeof(PlayerAnimation)) as PlayerAnimation;
-                                PlayerSkills playerSkills = Player.GetComponent(typeof(PlayerSkills)) as PlayerSkills;
+                                PlayerAnimation playerAnim = Player.GetComponent<PlayerAnimation>();
+                                PlayerSkills playerSkills = Player.GetComponent<PlayerSkills>();
                                 playerAnim.GravityPull();
                                 playerSkills.GravityPull();
                                 // Each throw costs 30 catalyst. No lower bound is checked here.

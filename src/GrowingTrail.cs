@@ -18,8 +18,8 @@ private float timer;
 	    // about one second.
 	    if( width < maxWidth )		
 		width += Time.deltaTime * maxWidth;
-		((TrailRenderer)(GetComponent(typeof(TrailRenderer)))).endWidth = width;
-		((TrailRenderer)(GetComponent(typeof(TrailRenderer)))).startWidth = width;
+		GetComponent<TrailRenderer>().endWidth = width;
+		GetComponent<TrailRenderer>().startWidth = width;
 
 					
 		if( transform.parent == null ){

@@ -36,7 +36,7 @@ public class ImperialCry : MonoBehaviour
 	{
 		// Self-destruct is scheduled before the wait so the object is removed 4 seconds after
 		// spawning regardless of the burst.
-		UnityEngine.Object.Destroy(((Component)this).gameObject, 4);
+		UnityEngine.Object.Destroy(gameObject, 4);
 		yield return new WaitForSeconds(0.25f);
 		// Arms the burst for exactly one Update; it is cleared again at the end of that same
 		// frame.
@@ -47,20 +47,20 @@ public class ImperialCry : MonoBehaviour
 	{
 		Gizmos.color = Color.red;
 		// Radius 16 matches the OverlapSphere query in Update so the gizmo shows the real reach.
-		Gizmos.DrawWireSphere(((Component)this).transform.position, 16);
+		Gizmos.DrawWireSphere(transform.position, 16);
 	}
 
 	public virtual void Update()
 	{
 		if (Initalized)
 		{
-			((Component)this).audio.PlayOneShot(ExplosionAudio);
+			audio.PlayOneShot(ExplosionAudio);
 			CameraShake.decrease = 8;
 			CameraShake.magnitude = 0.5f;
 			CameraShake.shakeTime = 1;
 			PL.intensity = 4;
 			Particles.SetActive(true);
-			Collider[] hits = Physics.OverlapSphere(((Component)this).transform.position, 16);
+			Collider[] hits = Physics.OverlapSphere(transform.position, 16);
 			Collider[] targets = hits;
 			for (int i = 0; i < targets.Length; i++)
 			{
@@ -70,12 +70,12 @@ public class ImperialCry : MonoBehaviour
 				{
 					// Enemies are matched by a specific bone name on layer 14 so each enemy counts
 					// once rather than once per collider.
-					if (((Component)targets[i]).gameObject.name == "C_Neck" && ((Component)targets[i]).gameObject.layer == 14)
+					if (targets[i].gameObject.name == "C_Neck" && targets[i].gameObject.layer == 14)
 					{
 						EnemyLimitation++;
 						// The end point sits 1 unit below the neck so the bolt lands on the body.
-						Transform enemyEnd = (Transform)UnityEngine.Object.Instantiate(ElectrolysisPrefabEnd, new Vector3(((Component)targets[i]).transform.position.x, ((Component)targets[i]).transform.position.y - 1, ((Component)targets[i]).transform.position.z), Quaternion.identity);
-						Transform enemyBolt = (Transform)UnityEngine.Object.Instantiate(ElectrolysisPrefab, ((Component)this).transform.position, ((Component)this).transform.rotation);
+						Transform enemyEnd = (Transform)UnityEngine.Object.Instantiate(ElectrolysisPrefabEnd, new Vector3(targets[i].transform.position.x, targets[i].transform.position.y - 1, targets[i].transform.position.z), Quaternion.identity);
+						Transform enemyBolt = (Transform)UnityEngine.Object.Instantiate(ElectrolysisPrefab, transform.position, transform.rotation);
 						// Each child of the bolt is walked and told where to end; every child must
 						// carry Electrolysis or the call fails.
 						IEnumerator enemyParts = UnityRuntimeServices.GetEnumerator(enemyBolt);
@@ -87,13 +87,13 @@ public class ImperialCry : MonoBehaviour
 							electrolysis.GetTarget(enemyEnd);
 						}
 					}
-					if (((Component)targets[i]).gameObject.name == "MechSpider(Clone)" && ((Component)targets[i]).gameObject.layer == 14)
+					if (targets[i].gameObject.name == "MechSpider(Clone)" && targets[i].gameObject.layer == 14)
 					{
 						EnemyLimitation++;
 						// The spider end point is raised 0.5 units instead of lowered, since its
 						// origin is at the base.
-						Transform spiderEnd = (Transform)UnityEngine.Object.Instantiate(ElectrolysisPrefabEnd, new Vector3(((Component)targets[i]).transform.position.x, ((Component)targets[i]).transform.position.y + 0.5f, ((Component)targets[i]).transform.position.z), Quaternion.identity);
-						Transform spiderBolt = (Transform)UnityEngine.Object.Instantiate(ElectrolysisPrefab, ((Component)this).transform.position, ((Component)this).transform.rotation);
+						Transform spiderEnd = (Transform)UnityEngine.Object.Instantiate(ElectrolysisPrefabEnd, new Vector3(targets[i].transform.position.x, targets[i].transform.position.y + 0.5f, targets[i].transform.position.z), Quaternion.identity);
+						Transform spiderBolt = (Transform)UnityEngine.Object.Instantiate(ElectrolysisPrefab, transform.position, transform.rotation);
 						IEnumerator spiderParts = UnityRuntimeServices.GetEnumerator(spiderBolt);
 						while (spiderParts.MoveNext())
 						{
@@ -106,15 +106,15 @@ public class ImperialCry : MonoBehaviour
 				}
 				// Anything that is not one of the four barrel names ends processing of this
 				// collider here.
-				if (!(((Component)targets[i]).gameObject.name == "VTC_Barrel") && !(((Component)targets[i]).gameObject.name == "VTL_Barrel") && !(((Component)targets[i]).gameObject.name == "VTCS_Barrel") && !(((Component)targets[i]).gameObject.name == "VTR_Barrel"))
+				if (!(targets[i].gameObject.name == "VTC_Barrel") && !(targets[i].gameObject.name == "VTL_Barrel") && !(targets[i].gameObject.name == "VTCS_Barrel") && !(targets[i].gameObject.name == "VTR_Barrel"))
 				{
 					continue;
 				}
 				if (BarrelLimitation < 2)
 				{
 					BarrelLimitation++;
-					Transform barrelEnd = (Transform)UnityEngine.Object.Instantiate(ElectrolysisPrefabEnd, ((Component)targets[i]).transform.position, Quaternion.identity);
-					Transform barrelBolt = (Transform)UnityEngine.Object.Instantiate(ElectrolysisPrefab, ((Component)this).transform.position, ((Component)this).transform.rotation);
+					Transform barrelEnd = (Transform)UnityEngine.Object.Instantiate(ElectrolysisPrefabEnd, targets[i].transform.position, Quaternion.identity);
+					Transform barrelBolt = (Transform)UnityEngine.Object.Instantiate(ElectrolysisPrefab, transform.position, transform.rotation);
 					IEnumerator barrelParts = UnityRuntimeServices.GetEnumerator(barrelBolt);
 					while (barrelParts.MoveNext())
 					{
@@ -129,11 +129,11 @@ public class ImperialCry : MonoBehaviour
 			// −2 to +10 vertically of the burst.
 			for (int j = 0; j <= 10; j++)
 			{
-				float sparkX = UnityEngine.Random.Range(((Component)this).transform.position.x - 15, ((Component)this).transform.position.x + 15);
-				float sparkY = UnityEngine.Random.Range(((Component)this).transform.position.y - 2, ((Component)this).transform.position.y + 10);
-				float sparkZ = UnityEngine.Random.Range(((Component)this).transform.position.z - 15, ((Component)this).transform.position.z + 15);
+				float sparkX = UnityEngine.Random.Range(transform.position.x - 15, transform.position.x + 15);
+				float sparkY = UnityEngine.Random.Range(transform.position.y - 2, transform.position.y + 10);
+				float sparkZ = UnityEngine.Random.Range(transform.position.z - 15, transform.position.z + 15);
 				Transform sparkEnd = (Transform)UnityEngine.Object.Instantiate(ImperialCryEnd, new Vector3(sparkX, sparkY, sparkZ), Quaternion.identity);
-				Transform spark = (Transform)UnityEngine.Object.Instantiate(ImperialCryElectricity, ((Component)this).transform.position, ((Component)this).transform.rotation);
+				Transform spark = (Transform)UnityEngine.Object.Instantiate(ImperialCryElectricity, transform.position, transform.rotation);
 				IEnumerator sparkParts = UnityRuntimeServices.GetEnumerator(spark);
 				while (sparkParts.MoveNext())
 				{

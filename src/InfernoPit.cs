@@ -42,7 +42,7 @@ public class InfernoPit : MonoBehaviour
 		PitLight.intensity = 0;
 		CrackLight.intensity = 0;
 		// 7 seconds leaves 2 seconds after the 5 second burn for lights and particles to die down.
-		UnityEngine.Object.Destroy(((Component)this).gameObject, 7);
+		UnityEngine.Object.Destroy(gameObject, 7);
 	}
 
 	public virtual void Update()
@@ -85,15 +85,15 @@ public class InfernoPit : MonoBehaviour
 		PitTimer += Time.deltaTime;
 		if (!(PitTimer < 0.25f))
 		{
-			if ((((Component)Touched).gameObject.layer == 17 || ((Component)Touched).gameObject.layer == 19) && ((Component)Touched).gameObject.tag == "DynamicProp")
+			if ((Touched.gameObject.layer == 17 || Touched.gameObject.layer == 19) && Touched.gameObject.tag == "DynamicProp")
 			{
-				ExplosiveProp explosiveProp = (ExplosiveProp)((Component)Touched).GetComponent(typeof(ExplosiveProp));
+				ExplosiveProp explosiveProp = Touched.GetComponent<ExplosiveProp>();
 				explosiveProp.DamageProp((int)PitDamage);
 			}
-			if (((Component)Touched).gameObject.layer == 14)
+			if (Touched.gameObject.layer == 14)
 			{
 				// Health sits on the root, since the trigger may touch a child bone collider.
-				EnemyHealth enemyHealth = (EnemyHealth)((Component)((Component)Touched).transform.root).GetComponent(typeof(EnemyHealth));
+				EnemyHealth enemyHealth = Touched.transform.root.GetComponent<EnemyHealth>();
 				enemyHealth.DamageEnemy((int)PitDamage);
 				enemyHealth.TypeOfDeath(deathBy);
 			}
@@ -103,9 +103,9 @@ public class InfernoPit : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider Touched)
 	{
-		if (((Component)Touched).gameObject.layer == 14)
+		if (Touched.gameObject.layer == 14)
 		{
-			EnemyHealth enemyHealth = (EnemyHealth)((Component)((Component)Touched).transform.root).GetComponent(typeof(EnemyHealth));
+			EnemyHealth enemyHealth = Touched.transform.root.GetComponent<EnemyHealth>();
 			// Ignition happens once on entry; damage ticks come from OnTriggerStay.
 			enemyHealth.SetFire();
 		}

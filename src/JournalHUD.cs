@@ -44,7 +44,7 @@ public class JournalHUD : MonoBehaviour
     public virtual void Awake()
     {
         Screen.showCursor = true;
-        var savingManager = (SavingManager)GameObject.FindWithTag("SavingManager").GetComponent(typeof(SavingManager));
+        var savingManager = GameObject.FindWithTag("SavingManager").GetComponent<SavingManager>();
         savingManager.LoadLevel();
     }
 
@@ -96,7 +96,7 @@ public class JournalHUD : MonoBehaviour
         var ray = Camera.main.ScreenPointToRay(Input.mousePosition);
         RaycastHit hit = new RaycastHit();
         // Looked up every frame; a missing CameraFader tag throws before any input is handled.
-        var cameraFader = (CameraFader)GameObject.FindWithTag("CameraFader").GetComponent(typeof(CameraFader));
+        var cameraFader = GameObject.FindWithTag("CameraFader").GetComponent<CameraFader>();
 
         if (Input.GetButtonDown("Shoot"))
         {

@@ -67,7 +67,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
         this.Reresolution();
         this.StartCoroutine_Auto(this.Resize());
         UnityEngine.Screen.showCursor = true;
-        SavingManager manager = ((SavingManager)((UnityEngine.GameObject)UnityEngine.GameObject.FindWithTag("SavingManager")).GetComponent(typeof(SavingManager)));
+        SavingManager manager = UnityEngine.GameObject.FindWithTag("SavingManager").GetComponent<SavingManager>();
         manager.LoadOptions();
         // The Video panel starts from the saved resolution, once one has been saved; until then
         // the options hold the one in use, the last, as TermsOfUse set it.
@@ -211,8 +211,8 @@ public class MainMenu : UnityEngine.MonoBehaviour
         ((UnityEngine.GUIText)this.TipsText.guiText).pixelOffset = new UnityEngine.Vector2((((float)(UnityEngine.Screen.width / 4))), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 3));
         // Looked up again on every GUI event. The tagged CameraFader and SavingManager objects
         // must exist, or the casts and GetComponent calls fail.
-        Fader = ((CameraFader)((UnityEngine.GameObject)UnityEngine.GameObject.FindWithTag("CameraFader")).GetComponent(typeof(CameraFader)));
-        this.savingManager = ((SavingManager)((UnityEngine.GameObject)UnityEngine.GameObject.FindWithTag("SavingManager")).GetComponent(typeof(SavingManager)));
+        Fader = UnityEngine.GameObject.FindWithTag("CameraFader").GetComponent<CameraFader>();
+        this.savingManager = UnityEngine.GameObject.FindWithTag("SavingManager").GetComponent<SavingManager>();
         // Starts another Resize on each GUI event, so sizes follow later changes in screen height.
         this.StartCoroutine_Auto(this.Resize());
         if (this.Panel == "Main") {
@@ -230,11 +230,11 @@ public class MainMenu : UnityEngine.MonoBehaviour
                 this.Panel = "Options";
                 this.PlayClickSound();
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset), this.TextOffset * (float)5, this.TextOffset), "[High Scores]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset), this.TextOffset * 5f, this.TextOffset), "[High Scores]")) {
                 this.Panel = "Leaderboards";
                 this.PlayClickSound();
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 2), this.TextOffset * (float)5, this.TextOffset), "[Tips]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 2), this.TextOffset * 5f, this.TextOffset), "[Tips]")) {
                 this.Panel = "Tips";
                 this.PlayClickSound();
             }
@@ -482,7 +482,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
             this.QuitText.text = "Select a difficulty [this may not be changed in game]:";
             // Fetched on each pass while this panel is open. The value is not used further in this
             // block.
-            StoreManager storeManager = ((StoreManager)this.GetComponent(typeof(StoreManager)));
+            StoreManager storeManager = GetComponent<StoreManager>();
             if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) - (float)this.TextOffset), this.TextOffset * 5f, this.TextOffset), "[Easy]")) {
                 CameraFader.loadNextLevel = true;
                 // The map code is matched by exact string. A code outside VTC, VTL, VTCS and VTR

@@ -19,10 +19,10 @@ public class MechBotAnimation : MonoBehaviour
 		var color = VLight.renderer.material.color;
 		color.a = 0;
 		VLight.renderer.material.color = color;
-		PLight.intensity = ((float)0);
-		((Component)this).animation["spawned"].wrapMode = WrapMode.Once;
-		((Component)this).animation["idle"].wrapMode = WrapMode.Loop;
-		((Component)this).animation.Play("spawned");
+		PLight.intensity = 0f;
+		animation["spawned"].wrapMode = WrapMode.Once;
+		animation["idle"].wrapMode = WrapMode.Loop;
+		animation.Play("spawned");
 	}
 
 	public virtual void Update()
@@ -35,7 +35,7 @@ public class MechBotAnimation : MonoBehaviour
 		}
 		else
 		{
-			((Component)this).animation.Play("idle");
+			animation.Play("idle");
 			initiateFollow = true;
 		}
 
@@ -45,6 +45,6 @@ public class MechBotAnimation : MonoBehaviour
 		var color = VLight.renderer.material.color;
 		color.a = alpha;
 		VLight.renderer.material.color = color;
-		PLight.intensity = Mathf.Lerp(PLight.intensity, ((float)1), Time.deltaTime / 2);
+		PLight.intensity = Mathf.Lerp(PLight.intensity, 1f, Time.deltaTime / 2);
 	}
 }

@@ -16,16 +16,16 @@ public class MechBotBaseAnimation : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		((Component)this).animation["open"].wrapMode = WrapMode.ClampForever;
-		((Component)this).animation["close"].wrapMode = WrapMode.ClampForever;
-		((Component)this).animation.Stop();
+		animation["open"].wrapMode = WrapMode.ClampForever;
+		animation["close"].wrapMode = WrapMode.ClampForever;
+		animation.Stop();
 	}
 
 	public virtual void OnTriggerEnter(Collider collided)
 	{
 		if (((GameObject)collided.gameObject).layer == 23)
 		{
-			((Component)this).animation.CrossFade("open");
+			animation.CrossFade("open");
 		}
 	}
 
@@ -33,7 +33,7 @@ public class MechBotBaseAnimation : MonoBehaviour
 	{
 		if (((GameObject)collided.gameObject).layer == 23)
 		{
-			((Component)this).animation.CrossFade("close");
+			animation.CrossFade("close");
 		}
 	}
 
@@ -42,6 +42,6 @@ public class MechBotBaseAnimation : MonoBehaviour
 	/// </summary>
 	public virtual void SoundEffect()
 	{
-		((Component)this).audio.PlayOneShot(soundEffect);
+		audio.PlayOneShot(soundEffect);
 	}
 }

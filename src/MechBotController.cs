@@ -92,14 +92,14 @@ public class MechBotController : MonoBehaviour
 	public virtual void Update()
 	{
 		// Access the mechbotanimation.js script
-		var mechBotAnimation = ((MechBotAnimation)(((Component)this).GetComponentInChildren(typeof(MechBotAnimation))));
+		var mechBotAnimation = GetComponentInChildren<MechBotAnimation>();
 
 		// Access the navigation component of the MechBot
-		NavComponent = ((NavMeshAgent)(((NavMeshAgent)transform.GetComponent(typeof(NavMeshAgent)))));
+		NavComponent = transform.GetComponent<NavMeshAgent>();
 
 		// Under 8 units the follow speed eases toward 2, otherwise toward 10, closing deltaTime of
 		// the gap each frame.
-		distance = Vector3.Distance(transform.position, ((Component)Player).transform.position);
+		distance = Vector3.Distance(transform.position, Player.transform.position);
 
 		FindClosestEnemyTimer += Time.deltaTime;
 		shootTimer += Time.deltaTime;
@@ -114,7 +114,7 @@ public class MechBotController : MonoBehaviour
 		{
 			// The destination is refreshed every frame, so the bot keeps tracking the moving
 			// player.
-			NavComponent.destination = ((Component)Player).transform.position;
+			NavComponent.destination = Player.transform.position;
 		}
 
 		// Set the speed at which robot will follow the player based on the distance between the player and bot
@@ -152,20 +152,20 @@ public class MechBotController : MonoBehaviour
 				// nothing on ViewMask.
 				if (shootTimer >= .2f)
 				{
-					((Component)this).audio.clip = shootSounds[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(shootSounds))];
-					((Component)this).audio.Play();
+					audio.clip = shootSounds[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(shootSounds))];
+					audio.Play();
 
 					// The bullet leaves at 60 units per second. With integer Range(2, 4) the shell
 					// is ejected at 2 or 3.
 					var bullet = ((Transform)(((Transform)UnityEngine.Object.Instantiate(Bullet, bulletLocation.transform.position, bulletLocation.transform.rotation))));
-					((Component)bullet).rigidbody.velocity = (bulletLocation.transform.forward * 60);
+					bullet.rigidbody.velocity = (bulletLocation.transform.forward * 60);
 
 					var bulletShellObj = ((Transform)(((Transform)UnityEngine.Object.Instantiate(bulletShell, shellLocation.transform.position, shellLocation.transform.rotation))));
-					((Component)bulletShellObj).rigidbody.velocity = shellLocation.transform.up * UnityEngine.Random.Range(2, 4);
+					bulletShellObj.rigidbody.velocity = shellLocation.transform.up * UnityEngine.Random.Range(2, 4);
 
 					// Resetting effectTimer starts the flash: glow turns off after 0.025 s and the
 					// flash after 0.05 s.
-					shootLight.intensity = ((float)4);
+					shootLight.intensity = 4f;
 					muzzleFlash.enabled = true;
 					muzzleGlow.enabled = true;
 					shootTimer = 0;
@@ -187,13 +187,13 @@ public class MechBotController : MonoBehaviour
 		}
 
 		// Make the light fade when firing
-		shootLight.intensity = Mathf.Lerp(shootLight.intensity, ((float)0), Time.deltaTime * 10);
+		shootLight.intensity = Mathf.Lerp(shootLight.intensity, 0f, Time.deltaTime * 10);
 
 		// Set the float 'percent' to the current health percent
 		percent = ((currentBattery / totalBattery) * 100);
 
 		// Make the Number text face the player
-		((Component)TextPercent).transform.LookAt((((float)2) * transform.position) - Cam.position);
+		TextPercent.transform.LookAt((2f * transform.position) - Cam.position);
 
 		// Set the text to the number percent of the health - e.g. [99%]
 		TextPercent.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("[", percent.ToString("f0")), "%]");

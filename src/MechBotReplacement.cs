@@ -25,8 +25,8 @@ public class MechBotReplacement : MonoBehaviour
 				// Unparenting keeps the pieces alive after this object is destroyed, and enables
 				// gravity and physics on them.
 				Pieces[i].parent = null;
-				((Component)Pieces[i]).rigidbody.useGravity = true;
-				((Component)Pieces[i]).rigidbody.isKinematic = false;
+				Pieces[i].rigidbody.useGravity = true;
+				Pieces[i].rigidbody.isKinematic = false;
 			}
 
 			Transform explode = ((Transform)(UnityEngine.Object.Instantiate(Explosion, transform.position, transform.rotation)));

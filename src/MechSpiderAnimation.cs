@@ -32,9 +32,9 @@ public class MechSpiderAnimation : MonoBehaviour {
 	public virtual void Update () {
 		
 		// Get the AI Character to figure out if the enemy is running or not
-		MechSpiderController Enemy = (MechSpiderController)transform.parent.GetComponent(typeof(MechSpiderController));
+		MechSpiderController Enemy = transform.parent.GetComponent<MechSpiderController>();
 		// Get the EnemyHealth component to check what actions the AI should be using
-		EnemyHealth Health = (EnemyHealth)transform.parent.GetComponent(typeof(EnemyHealth));
+		EnemyHealth Health = transform.parent.GetComponent<EnemyHealth>();
 
 		// If the enemy is running then run
 		if (Enemy.isRunning)

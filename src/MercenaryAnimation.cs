@@ -44,9 +44,9 @@ public class MercenaryAnimation : MonoBehaviour {
 	public virtual void Update () {
 		
 		// Get the AI Character to figure out if the enemy is running or not
-		MercenaryController Enemy = (MercenaryController)transform.parent.GetComponent(typeof(MercenaryController));
+		MercenaryController Enemy = transform.parent.GetComponent<MercenaryController>();
 		// Get the EnemyHealth component to check what actions the AI should be using
-		EnemyHealth Health = (EnemyHealth)transform.parent.GetComponent(typeof(EnemyHealth));
+		EnemyHealth Health = transform.parent.GetComponent<EnemyHealth>();
 
 		// If the enemy is aiming then do the aim
 		if (Enemy.isAiming)

@@ -163,10 +163,10 @@ public class MercenaryController : MonoBehaviour {
 	}
 	
 	public void Update() {
-		var Anim = (MercenaryAnimation)GetComponentInChildren(typeof(MercenaryAnimation));
-		var Force = (ForceField)GetComponent(typeof(ForceField));
-		var Health = (EnemyHealth)GetComponent(typeof(EnemyHealth));
-		NavComponent = (NavMeshAgent)transform.GetComponent(typeof(NavMeshAgent));
+		var Anim = GetComponentInChildren<MercenaryAnimation>();
+		var Force = GetComponent<ForceField>();
+		var Health = GetComponent<EnemyHealth>();
+		NavComponent = transform.GetComponent<NavMeshAgent>();
 		Distance = Vector3.Distance(transform.position,PlayerHead.position);
 		shootTimer += Time.deltaTime;
 		effectTimer += Time.deltaTime;

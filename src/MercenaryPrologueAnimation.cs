@@ -23,8 +23,8 @@ public class MercenaryPrologueAnimation : MonoBehaviour {
 	}
 	
 	public void Update() {
-		var Mercenary  =  (MercenaryPrologueController)transform.parent.GetComponent(typeof(MercenaryPrologueController));
-		var Health  =  (EnemyHealth)transform.parent.GetComponent(typeof(EnemyHealth));
+		var Mercenary  =  transform.parent.GetComponent<MercenaryPrologueController>();
+		var Health  =  transform.parent.GetComponent<EnemyHealth>();
 		if (Mercenary.isAiming) animation.CrossFade("aim");
 		else animation.CrossFade("idle");
 		if (Mercenary.isShooting) {

@@ -47,7 +47,7 @@ public class MercenaryPrologueController : MonoBehaviour {
 	}
 	
 	public void Update() {
-		var Anim = (MercenaryPrologueAnimation)GetComponentInChildren(typeof(MercenaryPrologueAnimation));
+		var Anim = GetComponentInChildren<MercenaryPrologueAnimation>();
 		Distance = Vector3.Distance(transform.position,PlayerChest.position);
 		shootTimer += Time.deltaTime;
 		effectTimer += Time.deltaTime;

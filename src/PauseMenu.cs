@@ -104,7 +104,7 @@ public class PauseMenu : MonoBehaviour
 		Reresolution();
 
 		// Get the component from within objects with the tag SavingManager
-		savingManager = ((SavingManager)(((GameObject)GameObject.FindWithTag("SavingManager")).GetComponent(typeof(SavingManager))));
+		savingManager = GameObject.FindWithTag("SavingManager").GetComponent<SavingManager>();
 
 		// Load all game options saved in the prefs file
 		savingManager.LoadOptions();
@@ -166,10 +166,10 @@ public class PauseMenu : MonoBehaviour
 		{
 			this.TextOffset = 60;
 			Skin.button.fontSize = minHeight1080Font;
-			Skin.horizontalScrollbar.fixedHeight = ((float)15);
-			Skin.horizontalScrollbarThumb.fixedHeight = ((float)15);
-			Skin.toggle.fixedHeight = ((float)22);
-			Skin.toggle.fixedWidth = ((float)22);
+			Skin.horizontalScrollbar.fixedHeight = 15f;
+			Skin.horizontalScrollbarThumb.fixedHeight = 15f;
+			Skin.toggle.fixedHeight = 22f;
+			Skin.toggle.fixedWidth = 22f;
 
 			foreach (GUIText text in texts)
 			{
@@ -185,8 +185,8 @@ public class PauseMenu : MonoBehaviour
 			Skin.button.fontSize = ((int)minHeight768Font);
 			Skin.horizontalScrollbar.fixedHeight = 12.5f;
 			Skin.horizontalScrollbarThumb.fixedHeight = 12.5f;
-			Skin.toggle.fixedHeight = ((float)20);
-			Skin.toggle.fixedWidth = ((float)20);
+			Skin.toggle.fixedHeight = 20f;
+			Skin.toggle.fixedWidth = 20f;
 
 			foreach (GUIText text in texts)
 			{
@@ -199,8 +199,8 @@ public class PauseMenu : MonoBehaviour
 		{
 			this.TextOffset = 35;
 			Skin.button.fontSize = 15;
-			Skin.horizontalScrollbar.fixedHeight = ((float)10);
-			Skin.horizontalScrollbarThumb.fixedHeight = ((float)10);
+			Skin.horizontalScrollbar.fixedHeight = 10f;
+			Skin.horizontalScrollbarThumb.fixedHeight = 10f;
 			Skin.toggle.fixedHeight = 17.5f;
 			Skin.toggle.fixedWidth = 17.5f;
 
@@ -217,8 +217,8 @@ public class PauseMenu : MonoBehaviour
 			Skin.button.fontSize = ((int)minHeight480Font);
 			Skin.horizontalScrollbar.fixedHeight = 7.5f;
 			Skin.horizontalScrollbarThumb.fixedHeight = 7.5f;
-			Skin.toggle.fixedHeight = ((float)15);
-			Skin.toggle.fixedWidth = ((float)15);
+			Skin.toggle.fixedHeight = 15f;
+			Skin.toggle.fixedWidth = 15f;
 			foreach (GUIText text in texts)
 			{
 				text.fontSize = ((int)minHeight480Font);
@@ -535,7 +535,7 @@ public class PauseMenu : MonoBehaviour
 				isPaused = false;
 				Panel = "Main";
 				CameraFader.loadNextLevel = true;
-				((CameraFader)GameObject.FindWithTag("CameraFader").GetComponent(typeof(CameraFader))).CallLoadLevel("0. Main_Menu");
+				GameObject.FindWithTag("CameraFader").GetComponent<CameraFader>().CallLoadLevel("0. Main_Menu");
 				PlayClickSound();
 			}
 			if (GUI.Button(new Rect(Screen.width / 4, Screen.height / 2, TextOffset * 2, TextOffset), "[ - ]"))
@@ -555,8 +555,8 @@ public class PauseMenu : MonoBehaviour
 	// Plays audio clip
 	public virtual void PlayClickSound()
 	{
-		((Component)this).audio.clip = ClickingSounds[UnityEngine.Random.Range(0, ClickingSounds.Length)];
-		((Component)this).audio.Play();
+		audio.clip = ClickingSounds[UnityEngine.Random.Range(0, ClickingSounds.Length)];
+		audio.Play();
 	}
 
 }

@@ -29,7 +29,7 @@ public class PerLetterText : MonoBehaviour
         {
             if (currentPosition < (Text).Length)
             {
-                ((TextMesh)GetComponent(typeof(TextMesh))).text += Text[currentPosition];
+                GetComponent<TextMesh>().text += Text[currentPosition];
                 currentPosition++;
             }
             yield return new WaitForSeconds(Delay);
@@ -41,7 +41,7 @@ public class PerLetterText : MonoBehaviour
     /// </summary>
     public virtual void WriteText(string aText)
     {
-        ((TextMesh)GetComponent(typeof(TextMesh))).text = string.Empty;
+        GetComponent<TextMesh>().text = string.Empty;
         currentPosition = 0;
         Text = aText;
     }
@@ -57,22 +57,22 @@ public class PerLetterText : MonoBehaviour
         {
             if (Title)
             {
-                var alpha = ((TextMesh)GetComponent(typeof(TextMesh))).renderer.material.color.a - Time.deltaTime / 3;
-                var col = ((TextMesh)GetComponent(typeof(TextMesh))).renderer.material.color;
+                var alpha = GetComponent<TextMesh>().renderer.material.color.a - Time.deltaTime / 3;
+                var col = GetComponent<TextMesh>().renderer.material.color;
                 col.a = alpha;
-                ((TextMesh)GetComponent(typeof(TextMesh))).renderer.material.color = col; // Colour
+                GetComponent<TextMesh>().renderer.material.color = col; // Colour
             }
             else
             {
-                var alpha = ((TextMesh)GetComponent(typeof(TextMesh))).renderer.material.color.a - Time.deltaTime;
-                var col = ((TextMesh)GetComponent(typeof(TextMesh))).renderer.material.color;
+                var alpha = GetComponent<TextMesh>().renderer.material.color.a - Time.deltaTime;
+                var col = GetComponent<TextMesh>().renderer.material.color;
                 col.a = alpha;
-                ((TextMesh)GetComponent(typeof(TextMesh))).renderer.material.color = col; // Colour
+                GetComponent<TextMesh>().renderer.material.color = col; // Colour
             }
         }
         else
         {
-            ((TextMesh)GetComponent(typeof(TextMesh))).renderer.material.color = TextColor; // Colour
+            GetComponent<TextMesh>().renderer.material.color = TextColor; // Colour
         }
         if (Title && fadeOut && Timer >= fadeOutTime + 2)
             Destroy(gameObject);

@@ -44,7 +44,7 @@ public class PlayerAnimation : MonoBehaviour
 
 	public virtual void Update()
 	{
-		PlayerController controller = GetComponent(typeof(PlayerController)) as PlayerController;
+		PlayerController controller = GetComponent<PlayerController>();
 		if (PlayerGun.isAiming)
 			animation.CrossFade("aim");
 		else if (controller.GetSpeed() > 0)

@@ -25,7 +25,7 @@ public class PlayerController : MonoBehaviour
 
 	public virtual void Start()
 	{
-		character = GetComponent(typeof(CharacterController)) as CharacterController;
+		character = GetComponent<CharacterController>();
 		Dash = false;
 	}
 

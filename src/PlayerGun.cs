@@ -148,7 +148,7 @@ public class PlayerGun : MonoBehaviour
 			var matColor = vLight.renderer.material.color;
 			matColor.a = newAlpha;
 			vLight.renderer.material.color = matColor;
-			var anim = (transform.root.GetComponent(typeof(PlayerAnimation))as PlayerAnimation);
+			var anim = transform.root.GetComponent<PlayerAnimation>();
 			if ((PlayerAnimation.canShoot))
 			{
 				// At most one shot type fires per frame, checked in the order bullet, landmine,

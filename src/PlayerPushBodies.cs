@@ -15,7 +15,7 @@ public class PlayerPushBodies : MonoBehaviour
 	}
 	public virtual void Start()
 	{
-		controller = (GetComponent(typeof(PlayerController))as PlayerController)as PlayerController;
+		controller = GetComponent<PlayerController>();
 	}
 	public virtual void OnControllerColliderHit(ControllerColliderHit hit)
 	{

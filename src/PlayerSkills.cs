@@ -468,7 +468,7 @@ public class PlayerSkills : MonoBehaviour {
 		{
 			if (collider.gameObject.layer == 14)
 			{
-				EnemyHealth enemy = collider.GetComponent(typeof(EnemyHealth)) as EnemyHealth;
+				EnemyHealth enemy = collider.GetComponent<EnemyHealth>();
 				if (enemy != null)
 				{
 					enemy.DamageEnemy(100);

@@ -72,7 +72,7 @@ public class RadialSkill : MonoBehaviour
 	/// <summary>
 	/// Seconds since the menu last closed. The menu cannot reopen until this reaches 0.5.
 	/// </summary>
-	private float reuseTimer = ((float)0);
+	private float reuseTimer = 0f;
 	private float AddX;
 	private float AddY;
 	/// <summary>
@@ -96,17 +96,17 @@ public class RadialSkill : MonoBehaviour
 		ResetCursor = true;
 		Color _Color1 = Border.renderer.material.color;
 		//Turn off border GUI
-		_Color1.a = ((float)0);
+		_Color1.a = 0f;
 		Color _Color1b;
 		Border.renderer.material.color = _Color1b = _Color1;
 		Color _Color2 = SkillGlow.renderer.material.color;
 		//Turn off skill symbol GUI
-		_Color2.a = ((float)0);
+		_Color2.a = 0f;
 		Color _Color22;
 		SkillGlow.renderer.material.color = _Color22 = _Color2;
 		Color _Color3 = BulletGlow.renderer.material.color;
 		//Turn off bullet symbol GUI
-		_Color3.a = ((float)0);
+		_Color3.a = 0f;
 		Color _Color32;
 		BulletGlow.renderer.material.color = _Color32 = _Color3;
 		//Turn off Graphic
@@ -149,11 +149,11 @@ public class RadialSkill : MonoBehaviour
 		Color _Color72;
 		BulletGlow.renderer.material.color = _Color72 = _Color7;
 		Vector3 _Vector71 = BulletGlow.transform.localScale;
-		_Vector71.y = ((float)0);
+		_Vector71.y = 0f;
 		Vector3 _Vector72;
 		BulletGlow.transform.localScale = _Vector72 = _Vector71;
 		Color _Color8 = BulletIcon.renderer.material.color;
-		_Color8.a = ((float)0);
+		_Color8.a = 0f;
 		Color _Color82;
 		BulletIcon.renderer.material.color = _Color82 = _Color8;
 		Vector3 _Vector81 = BulletIcon.transform.localPosition;
@@ -162,7 +162,7 @@ public class RadialSkill : MonoBehaviour
 		BulletIcon.transform.localPosition = _Vector82 = _Vector81;
 		//Set proper bullet icon
 		BulletIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.5f, 0.5f));
-		BulletIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(((float)0), 0.5f));
+		BulletIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0.5f));
 		//Select default skills
 		AtomSmash = true;
 		GravityPull = false;
@@ -216,11 +216,11 @@ public class RadialSkill : MonoBehaviour
 		Color _Color182;
 		SkillGlow.renderer.material.color = _Color182 = _Color18;
 		Vector3 _Vector73 = SkillGlow.transform.localScale;
-		_Vector73.y = ((float)0);
+		_Vector73.y = 0f;
 		Vector3 _Vector74;
 		SkillGlow.transform.localScale = _Vector74 = _Vector73;
 		Color _Color19 = SkillIcon.renderer.material.color;
-		_Color19.a = ((float)0);
+		_Color19.a = 0f;
 		Color _Color192;
 		SkillIcon.renderer.material.color = _Color192 = _Color19;
 		Vector3 _Vector83 = SkillIcon.transform.localPosition;
@@ -229,7 +229,7 @@ public class RadialSkill : MonoBehaviour
 		SkillIcon.transform.localPosition = _Vector84 = _Vector83;
 		//Set proper skill icon
 		SkillIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.33f, 0.33f));
-		SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.67f, ((float)0)));
+		SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.67f, 0f));
 		// Runs once, 0.2 s after Start. It recolours the locked and unlocked icons.
 		StartCoroutine(UpdateIconColors());
 	}
@@ -311,22 +311,22 @@ public class RadialSkill : MonoBehaviour
 			if (Skill1 == "AtomSmash")
 			{
 				SkillIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.33f, 0.33f));
-				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.67f, ((float)0)));
+				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.67f, 0f));
 			}
 			else if (Skill1 == "GravityPull")
 			{
 				SkillIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.33f, 0.33f));
-				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.33f, ((float)0)));
+				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.33f, 0f));
 			}
 			else if (Skill1 == "VexelForceField")
 			{
 				SkillIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.33f, 0.33f));
-				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(((float)0), ((float)0)));
+				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0f));
 			}
 			else if (Skill1 == "Thermogenesis")
 			{
 				SkillIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.33f, 0.33f));
-				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(((float)0), 0.67f));
+				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0.67f));
 			}
 			else if (Skill1 == "InfernoPit")
 			{
@@ -341,7 +341,7 @@ public class RadialSkill : MonoBehaviour
 			else if (Skill1 == "ImperialCry")
 			{
 				SkillIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.33f, 0.33f));
-				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(((float)0), 0.33f));
+				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0.33f));
 			}
 			else if (Skill1 == "Glaciate")
 			{
@@ -378,7 +378,7 @@ public class RadialSkill : MonoBehaviour
 				Vector3 _Vector85;
 				SkillIcon.transform.localPosition = _Vector85 = _Vector75;
 			}
-			if (SkillGlow.renderer.material.color.a > ((float)0))
+			if (SkillGlow.renderer.material.color.a > 0f)
 			{
 				// Aiming below zero lets the glow alpha actually reach 0 and stop fading.
 				float _AddX3 = Mathf.Lerp(SkillGlow.renderer.material.color.a, (-0.01f), Time.deltaTime * 6);
@@ -415,7 +415,7 @@ public class RadialSkill : MonoBehaviour
 				Vector3 _Vector87;
 				BulletIcon.transform.localPosition = _Vector87 = _Vector77;
 			}
-			if (BulletGlow.renderer.material.color.a > ((float)0))
+			if (BulletGlow.renderer.material.color.a > 0f)
 			{
 				float _AddX13 = Mathf.Lerp(BulletGlow.renderer.material.color.a, (-0.01f), Time.deltaTime * 6);
 				Color _Color25 = BulletGlow.renderer.material.color;
@@ -455,7 +455,7 @@ public class RadialSkill : MonoBehaviour
 				isRadialSkill = true;
 				// Tilts the menu with the mouse. Each fraction from 0 to 1 maps to -20 to +20
 				// degrees, so the screen centre (0.5) gives no tilt.
-				Graphic.transform.localEulerAngles = new Vector3(AddX * 40 - 20, AddY * 40 - 20, ((float)0));
+				Graphic.transform.localEulerAngles = new Vector3(AddX * 40 - 20, AddY * 40 - 20, 0f);
 				float _AddX21 = Mathf.Lerp(Border.renderer.material.color.a, 0.7f, Time.deltaTime * 10);
 				Color _Color111 = Border.renderer.material.color;
 				_Color111.a = _AddX21;
@@ -464,21 +464,21 @@ public class RadialSkill : MonoBehaviour
 				// The rings slide in one after another. Bullets waits until Elements has risen
 				// above -0.5, and Defense waits for Bullets. From -1 at 30 x deltaTime per step,
 				// this takes a few frames at 60 fps.
-				float _AddX31 = Mathf.Lerp(Elements.transform.localPosition.y, ((float)0), Time.deltaTime * 30);
+				float _AddX31 = Mathf.Lerp(Elements.transform.localPosition.y, 0f, Time.deltaTime * 30);
 				Vector3 _Vector91 = Elements.transform.localPosition;
 				_Vector91.y = _AddX31;
 				Vector3 _Vector101;
 				Elements.transform.localPosition = _Vector101 = _Vector91;
 				if (!(Elements.transform.localPosition.y < (-0.5f)))
 				{
-					float _AddX32 = Mathf.Lerp(Bullets.transform.localPosition.y, ((float)0), Time.deltaTime * 30);
+					float _AddX32 = Mathf.Lerp(Bullets.transform.localPosition.y, 0f, Time.deltaTime * 30);
 					Vector3 _Vector92 = Bullets.transform.localPosition;
 					_Vector92.y = _AddX32;
 					Vector3 _Vector102;
 					Bullets.transform.localPosition = _Vector102 = _Vector92;
 					if (!(Bullets.transform.localPosition.y < (-0.5f)))
 					{
-						float _AddX33 = Mathf.Lerp(Defense.transform.localPosition.y, ((float)0), Time.deltaTime * 30);
+						float _AddX33 = Mathf.Lerp(Defense.transform.localPosition.y, 0f, Time.deltaTime * 30);
 						Vector3 _Vector93 = Defense.transform.localPosition;
 						_Vector93.y = _AddX33;
 						Vector3 _Vector103;
@@ -492,7 +492,7 @@ public class RadialSkill : MonoBehaviour
 				isRadialSkill = false;
 				Color _Color112 = Border.renderer.material.color;
 				//Turn off border GUI
-				_Color112.a = ((float)0);
+				_Color112.a = 0f;
 				Color _Color14;
 				Border.renderer.material.color = _Color14 = _Color112;
 				//Turn off Graphic
@@ -534,7 +534,7 @@ public class RadialSkill : MonoBehaviour
 				HUDSkillEffect();
 				audio.PlayOneShot(SelectSkillSound);
 				SkillIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.33f, 0.33f));
-				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.67f, ((float)0)));
+				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.67f, 0f));
 			}
 			else if (_Hit.collider.gameObject.name == "B" && !GravityPull)
 			{
@@ -546,7 +546,7 @@ public class RadialSkill : MonoBehaviour
 				HUDSkillEffect();
 				audio.PlayOneShot(SelectSkillSound);
 				SkillIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.33f, 0.33f));
-				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.33f, ((float)0)));
+				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.33f, 0f));
 			}
 			else if (_Hit.collider.gameObject.name == "C" && !VexelForceField)
 			{
@@ -558,7 +558,7 @@ public class RadialSkill : MonoBehaviour
 				HUDSkillEffect();
 				audio.PlayOneShot(SelectSkillSound);
 				SkillIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.33f, 0.33f));
-				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(((float)0), ((float)0)));
+				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0f));
 			}
 			else if (_Hit.collider.gameObject.name == "D" && !Thermogenesis && StoreManager.Thermogenesis)
 			{
@@ -570,7 +570,7 @@ public class RadialSkill : MonoBehaviour
 				HUDSkillEffect();
 				audio.PlayOneShot(SelectSkillSound);
 				SkillIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.33f, 0.33f));
-				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(((float)0), 0.67f));
+				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0.67f));
 			}
 			else if (_Hit.collider.gameObject.name == "E" && !InfernoPit && StoreManager.InfernoPit)
 			{
@@ -606,7 +606,7 @@ public class RadialSkill : MonoBehaviour
 				HUDSkillEffect();
 				audio.PlayOneShot(SelectSkillSound);
 				SkillIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.33f, 0.33f));
-				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(((float)0), 0.33f));
+				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0.33f));
 			}
 			else if (_Hit.collider.gameObject.name == "H" && !Glaciate && StoreManager.Glaciate)
 			{
@@ -640,7 +640,7 @@ public class RadialSkill : MonoBehaviour
 				HUDBulletEffect();
 				audio.PlayOneShot(SelectSkillSound);
 				BulletIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.5f, 0.5f));
-				BulletIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(((float)0), 0.5f));
+				BulletIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0.5f));
 			}
 			else if (_Hit.collider.gameObject.name == "K" && !LandmineShot && StoreManager.LandmineShot)
 			{
@@ -656,7 +656,7 @@ public class RadialSkill : MonoBehaviour
 				HUDBulletEffect();
 				audio.PlayOneShot(SelectSkillSound);
 				BulletIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.5f, 0.5f));
-				BulletIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(((float)0), ((float)0)));
+				BulletIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0f));
 			}
 		}
 		// Rebuilds the one-hot skill flags from Skill1 after any swap or click this frame. Other
@@ -970,12 +970,12 @@ public class RadialSkill : MonoBehaviour
 		_Color26.a = _AddX5;
 		Color _Color196;
 		SkillGlow.renderer.material.color = _Color196 = _Color26;
-		float _AddX6 = ((float)0);
+		float _AddX6 = 0f;
 		Vector3 _Vector79 = SkillGlow.transform.localScale;
 		_Vector79.y = _AddX6;
 		Vector3 _Vector89;
 		SkillGlow.transform.localScale = _Vector89 = _Vector79;
-		float _AddX7 = ((float)0);
+		float _AddX7 = 0f;
 		Color _Color27 = SkillIcon.renderer.material.color;
 		_Color27.a = _AddX7;
 		Color _Color197;
@@ -997,12 +997,12 @@ public class RadialSkill : MonoBehaviour
 		_Color28.a = _AddX9;
 		Color _Color198;
 		BulletGlow.renderer.material.color = _Color198 = _Color28;
-		float _AddX10 = ((float)0);
+		float _AddX10 = 0f;
 		Vector3 _Vector711 = BulletGlow.transform.localScale;
 		_Vector711.y = _AddX10;
 		Vector3 _Vector811;
 		BulletGlow.transform.localScale = _Vector811 = _Vector711;
-		float _AddX15 = ((float)0);
+		float _AddX15 = 0f;
 		Color _Color29 = BulletIcon.renderer.material.color;
 		_Color29.a = _AddX15;
 		Color _Color199;

@@ -15,7 +15,7 @@ public class Ragdoll : MonoBehaviour {
 	}
 	
 	public void HeadShot() {
-		var force  =  (AddForce)GetComponentInChildren(typeof(AddForce));
+		var force  =  GetComponentInChildren<AddForce>();
 		// Changes the child AddForce's Power and adds no force here.
 		force.Power=4000;
 	}

@@ -10,7 +10,7 @@ public class RandomRotate : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		((Component)this).rigidbody.AddForce(new Vector3(((float)UnityEngine.Random.Range(-15, 15)), ((float)UnityEngine.Random.Range(-15, 15)), ((float)UnityEngine.Random.Range(-15, 15))));
+		rigidbody.AddForce(new Vector3(((float)UnityEngine.Random.Range(-15, 15)), ((float)UnityEngine.Random.Range(-15, 15)), ((float)UnityEngine.Random.Range(-15, 15))));
 	}
 
 	/// <summary>
@@ -18,11 +18,11 @@ public class RandomRotate : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		((Component)this).transform.Rotate(new Vector3(30 * Time.deltaTime, 15 * Time.deltaTime, 5 * Time.deltaTime));
+		transform.Rotate(new Vector3(30 * Time.deltaTime, 15 * Time.deltaTime, 5 * Time.deltaTime));
 	}
 
 	public virtual void OnCollisionEnter()
 	{
-		((Component)this).rigidbody.AddForce(new Vector3(((float)UnityEngine.Random.Range(-15, 15)), ((float)UnityEngine.Random.Range(-15, 15)), ((float)UnityEngine.Random.Range(-15, 15))));
+		rigidbody.AddForce(new Vector3(((float)UnityEngine.Random.Range(-15, 15)), ((float)UnityEngine.Random.Range(-15, 15)), ((float)UnityEngine.Random.Range(-15, 15))));
 	}
 }

@@ -36,8 +36,8 @@ public class SharpshooterAnimation : MonoBehaviour {
 	}
 	
 	public void Update() {
-		var Sharp  =  (SharpshooterController)transform.parent.GetComponent(typeof(SharpshooterController));
-		var Health  =  (EnemyHealth)transform.parent.GetComponent(typeof(EnemyHealth));
+		var Sharp  =  transform.parent.GetComponent<SharpshooterController>();
+		var Health  =  transform.parent.GetComponent<EnemyHealth>();
 		if (Sharp.isAiming) animation.CrossFade("aim");
 		else if (Sharp.isRunning) {
 			// The aim clip is rewound while running, so after stopping the soldier must aim for a

@@ -70,7 +70,7 @@ using System.Collections;
         Player = UnityEngine.GameObject.FindWithTag("Player").transform;
         muzzleFlash.enabled = false;
         muzzleGlow.enabled = false;
-        shootLight.intensity = ((float) 0);
+        shootLight.intensity = 0f;
         float randomWait = ((float) UnityEngine.Random.Range(0, 4f));
         yield return new UnityEngine.WaitForSeconds(randomWait);
         FindCheckpoint();
@@ -172,12 +172,12 @@ using System.Collections;
     
     public virtual void Update()
     {
-        SharpshooterAnimation SharpAnim = ((SharpshooterAnimation) GetComponentInChildren(typeof(SharpshooterAnimation)));
-        ForceField Force = ((ForceField) GetComponent(typeof(ForceField)));
-        EnemyHealth Enemy = ((EnemyHealth) GetComponent(typeof(EnemyHealth)));
+        SharpshooterAnimation SharpAnim = GetComponentInChildren<SharpshooterAnimation>();
+        ForceField Force = GetComponent<ForceField>();
+        EnemyHealth Enemy = GetComponent<EnemyHealth>();
         // Components are looked up again every frame rather than cached, so swapping them at
         // runtime takes effect at once.
-        NavComponent = ((UnityEngine.NavMeshAgent) ((UnityEngine.Component) (transform)).GetComponent(typeof(UnityEngine.NavMeshAgent)));
+        NavComponent = transform.GetComponent<UnityEngine.NavMeshAgent>();
 
         Distance = UnityEngine.Vector3.Distance(transform.position, PlayerHead.position);
 
@@ -193,18 +193,18 @@ using System.Collections;
         // Speed 0 while an animation plays stops the agent without clearing its path. Freezing
         // halves the speed.
         if(SharpAnim.animationBusy)
-            NavComponent.speed = ((float) 0);
+            NavComponent.speed = 0f;
         else if (Enemy.isFreezing)
-            NavComponent.speed = ((float) 4);
+            NavComponent.speed = 4f;
         else
-            NavComponent.speed = ((float) 8);
+            NavComponent.speed = 8f;
 
         if (!(Enemy.onFire) && !(Enemy.isElectrocuted))
         {
             // Zero stopping distance is needed to land within the 0.5 unit arrival checks.
             // Otherwise the agent halts closestDistance short of its destination.
             if(isCovering || GoToCheckpoint)
-                NavComponent.stoppingDistance = ((float) 0);
+                NavComponent.stoppingDistance = 0f;
             else
                 NavComponent.stoppingDistance = closestDistance;
 
@@ -237,7 +237,7 @@ using System.Collections;
                 }
                 else
                 {
-                    blindTimer = ((float) 0);
+                    blindTimer = 0f;
                     seekPlayer = false;
                 }
 
@@ -252,15 +252,15 @@ using System.Collections;
                 {
                     // Pushes the player along the enemy's forward direction times -25, that is
                     // back toward the enemy. The 1s meleeTimer limits hits to one per second.
-                    PlayerController PlayerScript = ((PlayerController) ((UnityEngine.Component) (Player)).GetComponent(typeof(PlayerController)));
-                    PlayerHealth health = ((PlayerHealth) ((UnityEngine.Component) (Player)).GetComponent(typeof(PlayerHealth)));
+                    PlayerController PlayerScript = Player.GetComponent<PlayerController>();
+                    PlayerHealth health = Player.GetComponent<PlayerHealth>();
                     StartCoroutine(PlayerScript.PushBack(transform.forward * -25));
                     health.DamagePlayer(20);
                     audio.PlayOneShot(meleeSound);
                     // isMeleeing is never cleared in this class, so after the first melee the move
                     // and fire blocks below stay off unless another script resets it.
                     isMeleeing = true;
-                    meleeTimer = ((float) 0);
+                    meleeTimer = 0f;
                 }
 
                 // Handle sharpshooter cover logic; a missing or destroyed cover gives way to the
@@ -281,7 +281,7 @@ using System.Collections;
                     // Seek new cover after 8s or if closest cover is missing
                     if(findCoverTimer >= 8 || closestCover == null)
                     {
-                        findCoverTimer = ((float) 0);
+                        findCoverTimer = 0f;
                         FindClosestCover();
                         isCovering = true;
                     }
@@ -303,13 +303,13 @@ using System.Collections;
                             {
                                 FindClosestCover();
                                 isCovering = true;
-                                blockTimer = ((float) 0);
+                                blockTimer = 0f;
                             }
                             else if(Distance <= 15)
                             {
                                 FindCover();
                                 isCovering = true;
-                                blockTimer = ((float) 0);
+                                blockTimer = 0f;
                             }
                         }
                     }
@@ -318,11 +318,11 @@ using System.Collections;
                         // A clear line ends covering at once, even before the cover point is
                         // reached.
                         isCovering = false;
-                        blockTimer = ((float) 0);
+                        blockTimer = 0f;
                     }
                 }
                 else
-                    blockTimer = ((float) 0);
+                    blockTimer = 0f;
 
                 // Move toward the player or stop where they are
                 if(!(isCovering || isMeleeing))
@@ -338,7 +338,7 @@ using System.Collections;
                 {
                     UnityEngine.Vector3 positionComparison = ((PlayerHead.position - transform.position));
                     // Flattened so the enemy turns only around Y toward the player.
-                    positionComparison.y = ((float) 0);
+                    positionComparison.y = 0f;
                     UnityEngine.Quaternion rotation = UnityEngine.Quaternion.LookRotation(positionComparison);
                     // Slerp by deltaTime*10 eases the turn. At 60fps each frame closes about 1/6
                     // of the remaining angle.
@@ -375,11 +375,11 @@ using System.Collections;
                         isShooting = true;
                         muzzleFlash.enabled = true;
                         muzzleGlow.enabled = true;
-                        shootLight.intensity = ((float) 4);
-                        shootTimer = ((float) 0);
+                        shootLight.intensity = 4f;
+                        shootTimer = 0f;
                         // Starts the flash timing below. The light drops 20 per second from 4, so
                         // it fades in 0.2s.
-                        effectTimer = ((float) 0);
+                        effectTimer = 0f;
                     }
                 }
                 else
@@ -393,7 +393,7 @@ using System.Collections;
                 // "CheckpointMaster" keeps its tag and can be shared.
                 if(closestCheckpoint && (closestCheckpoint.gameObject.name != "CheckpointMaster"))
                     closestCheckpoint.gameObject.tag = "Untagged";
-                NavComponent.stoppingDistance = ((float) 0);
+                NavComponent.stoppingDistance = 0f;
                 NavComponent.destination = closestCheckpoint.transform.position;
 
                 float dist = UnityEngine.Vector3.Distance(transform.position, closestCheckpoint.transform.position);
@@ -418,7 +418,7 @@ using System.Collections;
             isAiming = false;
 
         // No Accuracy by default
-        Accuracy = ((float) 0);
+        Accuracy = 0f;
 
         // Six seconds of accumulated BlindShoot calls force the enemy to pick random cover. The
         // timer is never decayed otherwise.
@@ -426,7 +426,7 @@ using System.Collections;
         {
             FindCover();
             isCovering = true;
-            BlindShootTimer = ((float) 0);
+            BlindShootTimer = 0f;
         }
 
         UnityEngine.Vector3 heightCheck = transform.TransformDirection(UnityEngine.Vector3.down);

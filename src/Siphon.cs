@@ -33,7 +33,7 @@ public class Siphon : MonoBehaviour
 		CameraShake.shakeTime = 1;
 		initateDamage = true;
 		// The replacement is spawned whether or not anything is hit.
-		UnityEngine.Object.Instantiate(Replacement, ((Component)this).transform.position, Quaternion.identity);
+		UnityEngine.Object.Instantiate(Replacement, transform.position, Quaternion.identity);
 	}
 
 	public virtual void Update()
@@ -53,9 +53,9 @@ public class Siphon : MonoBehaviour
 	{
 		if (initateDamage)
 		{
-			if (((Component)Touched).gameObject.layer == 14)
+			if (Touched.gameObject.layer == 14)
 			{
-				EnemyHealth enemyHealth = (EnemyHealth)((Component)((Component)Touched).transform.root).GetComponent(typeof(EnemyHealth));
+				EnemyHealth enemyHealth = Touched.transform.root.GetComponent<EnemyHealth>();
 				enemyHealth.Freeze();
 				enemyHealth.DamageEnemy(damage);
 				enemyHealth.TypeOfDeath("Ice");
@@ -63,15 +63,15 @@ public class Siphon : MonoBehaviour
 				// before the Destroy below takes effect.
 				initateDamage = false;
 			}
-			if ((((Component)Touched).gameObject.layer == 17 || ((Component)Touched).gameObject.layer == 19) && ((Component)Touched).gameObject.tag == "DynamicProp")
+			if ((Touched.gameObject.layer == 17 || Touched.gameObject.layer == 19) && Touched.gameObject.tag == "DynamicProp")
 			{
-				ExplosiveProp explosiveProp = (ExplosiveProp)((Component)Touched).GetComponent(typeof(ExplosiveProp));
+				ExplosiveProp explosiveProp = Touched.GetComponent<ExplosiveProp>();
 				explosiveProp.DamageProp(damage);
 				initateDamage = false;
 			}
 			// Destroyed after the first stay callback once armed, even if the touched object was
 			// neither enemy nor prop.
-			UnityEngine.Object.Destroy(((Component)this).gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 }

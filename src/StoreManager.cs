@@ -320,7 +320,7 @@ public class StoreManager : MonoBehaviour
                     UpdateSkills();
                     // This requires exactly one active object tagged SavingManager that carries a
                     // SavingManager component. Otherwise the cast or the following call fails.
-                    var script = (SavingManager)GameObject.FindWithTag("SavingManager").GetComponent(typeof(SavingManager));
+                    var script = GameObject.FindWithTag("SavingManager").GetComponent<SavingManager>();
                     script.SaveLevel();
                     script.SavePlayerSkills();
                 }
@@ -1154,7 +1154,7 @@ public class StoreManager : MonoBehaviour
             SavingManager.tempBatteryStimPacks = BatteryStimPacks;
             // This makes the same FindWithTag lookup as the return handler, so the same tagged
             // object is required.
-            var script = (SavingManager)GameObject.FindWithTag("SavingManager").GetComponent(typeof(SavingManager));
+            var script = GameObject.FindWithTag("SavingManager").GetComponent<SavingManager>();
             script.SavePlayerSkills();
         }
     }
@@ -1486,7 +1486,7 @@ public class StoreManager : MonoBehaviour
         // The RadialSkill is looked up from this object's parent, so the store must have a parent
         // with a RadialSkill somewhere below it. BroadcastMessage then calls UpdateIconColors on
         // that object and all its children.
-        var radialScript = (RadialSkill)gameObject.transform.parent.GetComponentInChildren(typeof(RadialSkill));
+        var radialScript = gameObject.transform.parent.GetComponentInChildren<RadialSkill>();
         radialScript.BroadcastMessage("UpdateIconColors");
     }
 

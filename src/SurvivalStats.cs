@@ -186,7 +186,7 @@ public class SurvivalStats : MonoBehaviour
                             }
                         }
 
-                        StoreManager storeManager = (StoreManager)GetComponent(typeof(StoreManager));
+                        StoreManager storeManager = GetComponent<StoreManager>();
                         // Replay resets purchased skills and sets Synthetics to 3000 before
                         // loading, so the new run starts with fresh upgrades and that fixed
                         // amount.

@@ -12,6 +12,6 @@ public class TextColor : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		((Component)this).gameObject.renderer.material.color = Colour;
+		gameObject.renderer.material.color = Colour;
 	}
 }

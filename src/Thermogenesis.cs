@@ -15,8 +15,8 @@ public class Thermogenesis : MonoBehaviour
 		if ((bool)ThermogenesisBall)
 		{
 			// Sinks the ball 25 units per second while it still exists.
-			float droppedY = ((Component)ThermogenesisBall).transform.localPosition.y - Time.deltaTime * 25;
-			((Component)ThermogenesisBall).transform.localPosition = new Vector3(((Component)ThermogenesisBall).transform.localPosition.x, droppedY, ((Component)ThermogenesisBall).transform.localPosition.z);
+			float droppedY = ThermogenesisBall.transform.localPosition.y - Time.deltaTime * 25;
+			ThermogenesisBall.transform.localPosition = new Vector3(ThermogenesisBall.transform.localPosition.x, droppedY, ThermogenesisBall.transform.localPosition.z);
 		}
 		if ((bool)SL)
 		{

@@ -29,7 +29,7 @@ public class VexelForceField : ForceField
 	{
 		Player = GameObject.FindWithTag("Player").transform;
 		Cam = GameObject.FindWithTag("MainCamera").transform;
-		((Component)this).transform.LookAt(Player);
+		transform.LookAt(Player);
 	}
 
 	public virtual void Update()
@@ -42,8 +42,8 @@ public class VexelForceField : ForceField
 		// Label refresh is throttled to every 0.2 s.
 		if (!(UpdateTimer <= 0.2f))
 		{
-			((Component)Text).transform.rotation = Quaternion.LookRotation(((Component)Text).transform.position - Cam.position);
-			((Component)Text).renderer.material.color = new Color(1, 1, 1, 0.25f);
+			Text.transform.rotation = Quaternion.LookRotation(Text.transform.position - Cam.position);
+			Text.renderer.material.color = new Color(1, 1, 1, 0.25f);
 			Text.text = "[" + Percent.ToString("f0") + "%]";
 			UpdateTimer = 0;
 		}
@@ -59,7 +59,7 @@ public class VexelForceField : ForceField
 		else if (!(Counter < 10))
 		{
 			// Removal happens on the first frame at or past 10 s.
-			UnityEngine.Object.Destroy(((Component)this).gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 }

@@ -85,6 +85,7 @@ namespace UnityEngine
         public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public Component GetComponentInChildren(Type type) { return owner.GetComponentsInChildren(type).FirstOrDefault(); }
+        public T GetComponentInChildren<T>() where T : Component { return (T)GetComponentInChildren(typeof(T)); }
         public Component[] GetComponentsInChildren(Type type) { return owner.GetComponentsInChildren(type); }
 
         public void BroadcastMessage(string methodName) { owner.BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
