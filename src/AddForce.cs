@@ -17,8 +17,4 @@ public class AddForce : MonoBehaviour
         // Force is applied once at start, in local space: Direction scaled by Power, default 10.
         GetComponent<Rigidbody>().AddRelativeForce(Direction*Power);
     }
-
-    public virtual void Main()
-    {
-    }
 }

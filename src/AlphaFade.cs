@@ -27,8 +27,4 @@ public class AlphaFade : MonoBehaviour
             Alpha = Mathf.Lerp(Alpha, 0, Time.deltaTime*2);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -175,8 +175,4 @@ public class Bullet : MonoBehaviour
             Destroy(gameObject);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

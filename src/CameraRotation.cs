@@ -22,8 +22,4 @@ public class CameraRotation : MonoBehaviour
         // Pitch ranges about 15 to 25 degrees and yaw about 0 to 10.
         transform.localEulerAngles = new Vector3(15f + AddX * 10f, AddY * 10f, 0f);
     }
-
-    public void Main()
-    {
-    }
 }

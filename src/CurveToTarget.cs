@@ -87,8 +87,4 @@ public class CurveToTarget : MonoBehaviour
         // if called before Start.
         randomAdd = new Vector3(Random.Range(-5, 5), 0, Random.Range(-5, 5));
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -54,8 +54,4 @@ public class CurveToTargetSmokeBullet : MonoBehaviour
         Touched = true;
         GetComponent<Rigidbody>().useGravity = true;
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -26,8 +26,4 @@ public class Destroy : MonoBehaviour
             Destroy(gameObject);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

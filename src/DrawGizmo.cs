@@ -11,8 +11,4 @@ public class DrawGizmo : MonoBehaviour
         // GizmoName is looked up as an icon file name.
         Gizmos.DrawIcon(transform.position, GizmoName);
     }
-
-    public void Main()
-    {
-    }
 }

@@ -324,8 +324,4 @@ public class ElementalistController : MonoBehaviour
         Accuracy = 4f;
         BlindShootTimer += Time.deltaTime;
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -43,8 +43,4 @@ public class ElementalistShield : MonoBehaviour
     {
         Destroy(gameObject, 3f);
     }
-
-    public virtual void Main()
-    {
-    }
 }

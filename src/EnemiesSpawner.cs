@@ -91,8 +91,4 @@ public class EnemiesSpawner : MonoBehaviour
             }
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

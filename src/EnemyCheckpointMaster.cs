@@ -19,8 +19,4 @@ public class EnemyCheckpointMaster : MonoBehaviour
         // The 20-unit sphere is an editor guide only.
         Gizmos.DrawSphere(transform.position, 20f);
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -45,8 +45,4 @@ public class EnemyCover : MonoBehaviour
             UpdateTimer = 0;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

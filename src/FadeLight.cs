@@ -30,8 +30,4 @@ public class FadeLight : MonoBehaviour
             GetComponent<Light>().intensity = Mathf.Lerp(GetComponent<Light>().intensity, 0, Time.deltaTime*fadeSpeed);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -13,8 +13,4 @@ public class FadeParticles : MonoBehaviour
             Destroy(gameObject, 0.5f);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

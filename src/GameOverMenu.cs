@@ -161,8 +161,4 @@ public class GameOverMenu : MonoBehaviour
 		audio.clip = ClickingSounds[UnityEngine.Random.Range(0, ClickingSounds.Length)];
 		audio.Play();
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -195,8 +195,4 @@ public class PlayerHealth : MonoBehaviour
 
 	}
 
-	public virtual void Main()
-	{
-	}
-
 }

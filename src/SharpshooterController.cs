@@ -450,6 +450,4 @@ using System.Collections;
         Accuracy = 2.5f;
         BlindShootTimer += UnityEngine.Time.deltaTime;
     }
-
-    public virtual void Main() {}
     }

@@ -385,8 +385,4 @@ public class SurvivalStats : MonoBehaviour
         StoreManager.CatalystStimPacks = 0;
         StoreManager.BatteryStimPacks = 0;
     }
-
-    public virtual void Main()
-    {
-    }
 }

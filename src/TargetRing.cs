@@ -40,8 +40,4 @@ public class TargetRing : MonoBehaviour
             Mesh.enabled = false;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -79,8 +79,4 @@ public class TermsOfUse : MonoBehaviour
 
         Screen.SetResolution(((Resolution[])Res)[currentResolution].width, ((Resolution[])Res)[currentResolution].height, true);
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -31,6 +31,4 @@
     UnityEngine.GameObject ExplosionFX = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Explosion, transform.position, transform.rotation);
     Destroy(gameObject);
   }
-  
-  public virtual void Main() {}
   }

@@ -1666,9 +1666,4 @@ public class WaveManager : MonoBehaviour
             savingManager.SavePlayerSkills();
         }
     }
-
-    public virtual void Main ()
-    {
-    }
-
 }
