@@ -17,10 +17,6 @@ public class DrawBox : MonoBehaviour
         // Channels are 0 to 1 floats; with A left at 0 the cube is invisible.
         Gizmos.color = new Color(R, G, B, A);
         // The cube is sized by local scale only, ignoring parent scale.
-        Gizmos.DrawCube(transform.position, new Vector3(transform.localScale.x, transform.localScale.y, transform.localScale.z));
-    }
-
-    public void Main()
-    {
+        Gizmos.DrawCube(transform.position, transform.localScale);
     }
 }

@@ -4,8 +4,6 @@ using UnityEngine;
 [Serializable]
 public class Jitter : MonoBehaviour
 {
-	public Jitter() {}
-
 	private float Timer;
 
 	private Vector3 InitialPosition;
@@ -17,22 +15,17 @@ public class Jitter : MonoBehaviour
 
 	public virtual void Update()
 	{
-		Timer = Timer + Time.deltaTime;
+		Timer += Time.deltaTime;
 		// Stays zero except on the tick frame, so every other frame snaps back to the start
 		// position.
-		float num = default(float);
+		float offset = 0f;
 		if (Timer >= 0.1f)
 		{
 			// One offset is shared by all three axes, so the shake runs along the diagonal.
-			num = UnityEngine.Random.Range(-0.03f, 0.03f);
+			offset = UnityEngine.Random.Range(-0.03f, 0.03f);
 			Timer = 0;
 		}
 
-		transform.localPosition = new Vector3(InitialPosition.x + num, InitialPosition.y + num, InitialPosition.z + num);
-	}
-
-	public virtual void Main()
-	{
-
+		transform.localPosition = new Vector3(InitialPosition.x + offset, InitialPosition.y + offset, InitialPosition.z + offset);
 	}
 }

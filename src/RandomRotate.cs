@@ -10,7 +10,7 @@ public class RandomRotate : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		rigidbody.AddForce(new Vector3(((float)UnityEngine.Random.Range(-15, 15)), ((float)UnityEngine.Random.Range(-15, 15)), ((float)UnityEngine.Random.Range(-15, 15))));
+		rigidbody.AddForce(new Vector3(UnityEngine.Random.Range(-15, 15), UnityEngine.Random.Range(-15, 15), UnityEngine.Random.Range(-15, 15)));
 	}
 
 	/// <summary>
@@ -23,6 +23,6 @@ public class RandomRotate : MonoBehaviour
 
 	public virtual void OnCollisionEnter()
 	{
-		rigidbody.AddForce(new Vector3(((float)UnityEngine.Random.Range(-15, 15)), ((float)UnityEngine.Random.Range(-15, 15)), ((float)UnityEngine.Random.Range(-15, 15))));
+		rigidbody.AddForce(new Vector3(UnityEngine.Random.Range(-15, 15), UnityEngine.Random.Range(-15, 15), UnityEngine.Random.Range(-15, 15)));
 	}
 }
