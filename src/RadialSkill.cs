@@ -94,72 +94,59 @@ public class RadialSkill : MonoBehaviour
 	public virtual void Start()
 	{
 		ResetCursor = true;
-		Color _Color1 = Border.renderer.material.color;
+		Color color = Border.renderer.material.color;
 		//Turn off border GUI
-		_Color1.a = 0f;
-		Color _Color1b;
-		Border.renderer.material.color = _Color1b = _Color1;
-		Color _Color2 = SkillGlow.renderer.material.color;
+		color.a = 0f;
+		Border.renderer.material.color = color;
+		color = SkillGlow.renderer.material.color;
 		//Turn off skill symbol GUI
-		_Color2.a = 0f;
-		Color _Color22;
-		SkillGlow.renderer.material.color = _Color22 = _Color2;
-		Color _Color3 = BulletGlow.renderer.material.color;
+		color.a = 0f;
+		SkillGlow.renderer.material.color = color;
+		color = BulletGlow.renderer.material.color;
 		//Turn off bullet symbol GUI
-		_Color3.a = 0f;
-		Color _Color32;
-		BulletGlow.renderer.material.color = _Color32 = _Color3;
+		color.a = 0f;
+		BulletGlow.renderer.material.color = color;
 		//Turn off Graphic
 		Graphic.SetActive(false);
 		// The y = -1 start matters: Update slides each ring up only after the ring before it has
 		// passed -0.5.
-		Vector3 _Vector31 = Elements.transform.localPosition;
-		_Vector31.y = (-1);
-		Vector3 _Vector32;
-		Elements.transform.localPosition = _Vector32 = _Vector31;
-		Vector3 _Vector33 = Bullets.transform.localPosition;
-		_Vector33.y = (-1);
-		Vector3 _Vector34;
-		Bullets.transform.localPosition = _Vector34 = _Vector33;
-		Vector3 _Vector35 = Defense.transform.localPosition;
+		Vector3 position = Elements.transform.localPosition;
+		position.y = (-1);
+		Elements.transform.localPosition = position;
+		position = Bullets.transform.localPosition;
+		position.y = (-1);
+		Bullets.transform.localPosition = position;
+		position = Defense.transform.localPosition;
 		//Reset GUI positions so they can lerp
-		_Vector35.y = (-1);
-		Vector3 _Vector36;
-		Defense.transform.localPosition = _Vector36 = _Vector35;
+		position.y = (-1);
+		Defense.transform.localPosition = position;
 		//Select default skills
 		BulletShot = true;
 		LandmineShot = false;
 		SmokeShot = false;
-		Color _Color4 = J.renderer.material.color;
+		color = J.renderer.material.color;
 		//Set all bullet icons to be inactive
-		_Color4.a = 0.35f;
-		Color _Color42;
-		J.renderer.material.color = _Color42 = _Color4;
-		Color _Color5 = K.renderer.material.color;
-		_Color5.a = 0.35f;
-		Color _Color52;
-		K.renderer.material.color = _Color52 = _Color5;
-		Color _Color6 = L.renderer.material.color;
+		color.a = 0.35f;
+		J.renderer.material.color = color;
+		color = K.renderer.material.color;
+		color.a = 0.35f;
+		K.renderer.material.color = color;
+		color = L.renderer.material.color;
 		//Set shooting bullet as default bullet
-		_Color6.a = 1;
-		Color _Color62;
-		L.renderer.material.color = _Color62 = _Color6;
-		Color _Color7 = BulletGlow.renderer.material.color;
-		_Color7.a = 0.5f;
-		Color _Color72;
-		BulletGlow.renderer.material.color = _Color72 = _Color7;
-		Vector3 _Vector71 = BulletGlow.transform.localScale;
-		_Vector71.y = 0f;
-		Vector3 _Vector72;
-		BulletGlow.transform.localScale = _Vector72 = _Vector71;
-		Color _Color8 = BulletIcon.renderer.material.color;
-		_Color8.a = 0f;
-		Color _Color82;
-		BulletIcon.renderer.material.color = _Color82 = _Color8;
-		Vector3 _Vector81 = BulletIcon.transform.localPosition;
-		_Vector81.x = 0.42f;
-		Vector3 _Vector82;
-		BulletIcon.transform.localPosition = _Vector82 = _Vector81;
+		color.a = 1;
+		L.renderer.material.color = color;
+		color = BulletGlow.renderer.material.color;
+		color.a = 0.5f;
+		BulletGlow.renderer.material.color = color;
+		Vector3 scale = BulletGlow.transform.localScale;
+		scale.y = 0f;
+		BulletGlow.transform.localScale = scale;
+		color = BulletIcon.renderer.material.color;
+		color.a = 0f;
+		BulletIcon.renderer.material.color = color;
+		position = BulletIcon.transform.localPosition;
+		position.x = 0.42f;
+		BulletIcon.transform.localPosition = position;
 		//Set proper bullet icon
 		BulletIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.5f, 0.5f));
 		BulletIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0.5f));
@@ -173,60 +160,47 @@ public class RadialSkill : MonoBehaviour
 		ImperialCry = false;
 		Glaciate = false;
 		Siphon = false;
-		Color _Color9 = A.renderer.material.color;
+		color = A.renderer.material.color;
 		//Set the default skill icon active and all others inactive
-		_Color9.a = 1;
-		Color _Color92;
-		A.renderer.material.color = _Color92 = _Color9;
-		Color _Color10 = B.renderer.material.color;
-		_Color10.a = 0.35f;
-		Color _Color102;
-		B.renderer.material.color = _Color102 = _Color10;
-		Color _Color11 = C.renderer.material.color;
-		_Color11.a = 0.35f;
-		Color _Color112;
-		C.renderer.material.color = _Color112 = _Color11;
-		Color _Color12 = D.renderer.material.color;
-		_Color12.a = 0.35f;
-		Color _Color122;
-		D.renderer.material.color = _Color122 = _Color12;
-		Color _Color13 = E.renderer.material.color;
-		_Color13.a = 0.35f;
-		Color _Color132;
-		E.renderer.material.color = _Color132 = _Color13;
-		Color _Color14 = F.renderer.material.color;
-		_Color14.a = 0.35f;
-		Color _Color142;
-		F.renderer.material.color = _Color142 = _Color14;
-		Color _Color15 = G.renderer.material.color;
-		_Color15.a = 0.35f;
-		Color _Color152;
-		G.renderer.material.color = _Color152 = _Color15;
-		Color _Color16 = H.renderer.material.color;
-		_Color16.a = 0.35f;
-		Color _Color162;
-		H.renderer.material.color = _Color162 = _Color16;
-		Color _Color17 = I.renderer.material.color;
-		_Color17.a = 0.35f;
-		Color _Color172;
-		I.renderer.material.color = _Color172 = _Color17;
-		Color _Color18 = SkillGlow.renderer.material.color;
+		color.a = 1;
+		A.renderer.material.color = color;
+		color = B.renderer.material.color;
+		color.a = 0.35f;
+		B.renderer.material.color = color;
+		color = C.renderer.material.color;
+		color.a = 0.35f;
+		C.renderer.material.color = color;
+		color = D.renderer.material.color;
+		color.a = 0.35f;
+		D.renderer.material.color = color;
+		color = E.renderer.material.color;
+		color.a = 0.35f;
+		E.renderer.material.color = color;
+		color = F.renderer.material.color;
+		color.a = 0.35f;
+		F.renderer.material.color = color;
+		color = G.renderer.material.color;
+		color.a = 0.35f;
+		G.renderer.material.color = color;
+		color = H.renderer.material.color;
+		color.a = 0.35f;
+		H.renderer.material.color = color;
+		color = I.renderer.material.color;
+		color.a = 0.35f;
+		I.renderer.material.color = color;
+		color = SkillGlow.renderer.material.color;
 		//Set skill glow and position
-		_Color18.a = 0.5f;
-		Color _Color182;
-		SkillGlow.renderer.material.color = _Color182 = _Color18;
-		Vector3 _Vector73 = SkillGlow.transform.localScale;
-		_Vector73.y = 0f;
-		Vector3 _Vector74;
-		SkillGlow.transform.localScale = _Vector74 = _Vector73;
-		Color _Color19 = SkillIcon.renderer.material.color;
-		_Color19.a = 0f;
-		Color _Color192;
-		SkillIcon.renderer.material.color = _Color192 = _Color19;
-		Vector3 _Vector83 = SkillIcon.transform.localPosition;
-		_Vector83.x = 0.42f;
-		Vector3 _Vector84;
-		SkillIcon.transform.localPosition = _Vector84 = _Vector83;
+		color.a = 0.5f;
+		SkillGlow.renderer.material.color = color;
+		scale = SkillGlow.transform.localScale;
+		scale.y = 0f;
+		SkillGlow.transform.localScale = scale;
+		color = SkillIcon.renderer.material.color;
+		color.a = 0f;
+		SkillIcon.renderer.material.color = color;
+		position = SkillIcon.transform.localPosition;
+		position.x = 0.42f;
+		SkillIcon.transform.localPosition = position;
 		//Set proper skill icon
 		SkillIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.33f, 0.33f));
 		SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.67f, 0f));
@@ -240,9 +214,9 @@ public class RadialSkill : MonoBehaviour
 	/// </summary>
 	public virtual void OnGUI()
 	{
-		Event _Event = Event.current;
-		AddX = _Event.mousePosition.y / Screen.height;
-		AddY = _Event.mousePosition.x / Screen.width;
+		Event current = Event.current;
+		AddX = current.mousePosition.y / Screen.height;
+		AddY = current.mousePosition.x / Screen.width;
 	}
 	
 	public virtual void Update()
@@ -302,12 +276,9 @@ public class RadialSkill : MonoBehaviour
 		// is dead.
 		if (Input.GetButtonDown("SkillSwitcher"))
 		{
-			String _Skill11 = Skill1;
-			String _Skill22 = Skill2;
-			String _Skill12;
-			Skill1 = _Skill12 = _Skill22;
-			String _Skill21;
-			Skill2 = _Skill21 = _Skill11;
+			String previousSkill1 = Skill1;
+			Skill1 = Skill2;
+			Skill2 = previousSkill1;
 			if (Skill1 == "AtomSmash")
 			{
 				SkillIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.33f, 0.33f));
@@ -364,36 +335,28 @@ public class RadialSkill : MonoBehaviour
 			// way.
 			if (SkillIcon.renderer.material.color.a < 0.8f)
 			{
-				float _AddX1 = Mathf.Lerp(SkillIcon.renderer.material.color.a, 0.81f, Time.deltaTime * 6);
-				Color _Color21 = SkillIcon.renderer.material.color;
-				_Color21.a = _AddX1;
-				Color _Color193;
-				SkillIcon.renderer.material.color = _Color193 = _Color21;
+				Color color = SkillIcon.renderer.material.color;
+				color.a = Mathf.Lerp(SkillIcon.renderer.material.color.a, 0.81f, Time.deltaTime * 6);
+				SkillIcon.renderer.material.color = color;
 			}
 			if (SkillIcon.transform.localPosition.x > 0.3f)
 			{
-				float _AddX2 = Mathf.Lerp(SkillIcon.transform.localPosition.x, 0.29f, Time.deltaTime * 12);
-				Vector3 _Vector75 = SkillIcon.transform.localPosition;
-				_Vector75.x = _AddX2;
-				Vector3 _Vector85;
-				SkillIcon.transform.localPosition = _Vector85 = _Vector75;
+				Vector3 position = SkillIcon.transform.localPosition;
+				position.x = Mathf.Lerp(SkillIcon.transform.localPosition.x, 0.29f, Time.deltaTime * 12);
+				SkillIcon.transform.localPosition = position;
 			}
 			if (SkillGlow.renderer.material.color.a > 0f)
 			{
 				// Aiming below zero lets the glow alpha actually reach 0 and stop fading.
-				float _AddX3 = Mathf.Lerp(SkillGlow.renderer.material.color.a, (-0.01f), Time.deltaTime * 6);
-				Color _Color23 = SkillGlow.renderer.material.color;
-				_Color23.a = _AddX3;
-				Color _Color183;
-				SkillGlow.renderer.material.color = _Color183 = _Color23;
+				Color color = SkillGlow.renderer.material.color;
+				color.a = Mathf.Lerp(SkillGlow.renderer.material.color.a, (-0.01f), Time.deltaTime * 6);
+				SkillGlow.renderer.material.color = color;
 			}
 			if (SkillGlow.transform.localScale.y < 1.4f)
 			{
-				float _AddX4 = Mathf.Lerp(SkillGlow.transform.localScale.y, 1.41f, Time.deltaTime * 12);
-				Vector3 _Vector76 = SkillGlow.transform.localScale;
-				_Vector76.y = _AddX4;
-				Vector3 _Vector86;
-				SkillGlow.transform.localScale = _Vector86 = _Vector76;
+				Vector3 scale = SkillGlow.transform.localScale;
+				scale.y = Mathf.Lerp(SkillGlow.transform.localScale.y, 1.41f, Time.deltaTime * 12);
+				SkillGlow.transform.localScale = scale;
 			}
 		}
 		//Visual effect to show that a new skill or bullet type has been selected
@@ -401,35 +364,27 @@ public class RadialSkill : MonoBehaviour
 		{
 			if (BulletIcon.renderer.material.color.a < 0.8f)
 			{
-				float _AddX11 = Mathf.Lerp(BulletIcon.renderer.material.color.a, 0.81f, Time.deltaTime * 6);
-				Color _Color24 = BulletIcon.renderer.material.color;
-				_Color24.a = _AddX11;
-				Color _Color194;
-				BulletIcon.renderer.material.color = _Color194 = _Color24;
+				Color color = BulletIcon.renderer.material.color;
+				color.a = Mathf.Lerp(BulletIcon.renderer.material.color.a, 0.81f, Time.deltaTime * 6);
+				BulletIcon.renderer.material.color = color;
 			}
 			if (BulletIcon.transform.localPosition.x > 0.3f)
 			{
-				float _AddX12 = Mathf.Lerp(BulletIcon.transform.localPosition.x, 0.29f, Time.deltaTime * 12);
-				Vector3 _Vector77 = BulletIcon.transform.localPosition;
-				_Vector77.x = _AddX12;
-				Vector3 _Vector87;
-				BulletIcon.transform.localPosition = _Vector87 = _Vector77;
+				Vector3 position = BulletIcon.transform.localPosition;
+				position.x = Mathf.Lerp(BulletIcon.transform.localPosition.x, 0.29f, Time.deltaTime * 12);
+				BulletIcon.transform.localPosition = position;
 			}
 			if (BulletGlow.renderer.material.color.a > 0f)
 			{
-				float _AddX13 = Mathf.Lerp(BulletGlow.renderer.material.color.a, (-0.01f), Time.deltaTime * 6);
-				Color _Color25 = BulletGlow.renderer.material.color;
-				_Color25.a = _AddX13;
-				Color _Color195;
-				BulletGlow.renderer.material.color = _Color195 = _Color25;
+				Color color = BulletGlow.renderer.material.color;
+				color.a = Mathf.Lerp(BulletGlow.renderer.material.color.a, (-0.01f), Time.deltaTime * 6);
+				BulletGlow.renderer.material.color = color;
 			}
 			if (BulletGlow.transform.localScale.y < 1.4f)
 			{
-				float _AddX14 = Mathf.Lerp(BulletGlow.transform.localScale.y, 1.41f, Time.deltaTime * 12);
-				Vector3 _Vector78 = BulletGlow.transform.localScale;
-				_Vector78.y = _AddX14;
-				Vector3 _Vector88;
-				BulletGlow.transform.localScale = _Vector88 = _Vector78;
+				Vector3 scale = BulletGlow.transform.localScale;
+				scale.y = Mathf.Lerp(BulletGlow.transform.localScale.y, 1.41f, Time.deltaTime * 12);
+				BulletGlow.transform.localScale = scale;
 			}
 		}
 		// Opening needs 0.5 s to pass since the last close, no pause, and the epilogue off.
@@ -456,33 +411,25 @@ public class RadialSkill : MonoBehaviour
 				// Tilts the menu with the mouse. Each fraction from 0 to 1 maps to -20 to +20
 				// degrees, so the screen centre (0.5) gives no tilt.
 				Graphic.transform.localEulerAngles = new Vector3(AddX * 40 - 20, AddY * 40 - 20, 0f);
-				float _AddX21 = Mathf.Lerp(Border.renderer.material.color.a, 0.7f, Time.deltaTime * 10);
-				Color _Color111 = Border.renderer.material.color;
-				_Color111.a = _AddX21;
-				Color _Color13;
-				Border.renderer.material.color = _Color13 = _Color111;
+				Color color = Border.renderer.material.color;
+				color.a = Mathf.Lerp(Border.renderer.material.color.a, 0.7f, Time.deltaTime * 10);
+				Border.renderer.material.color = color;
 				// The rings slide in one after another. Bullets waits until Elements has risen
 				// above -0.5, and Defense waits for Bullets. From -1 at 30 x deltaTime per step,
 				// this takes a few frames at 60 fps.
-				float _AddX31 = Mathf.Lerp(Elements.transform.localPosition.y, 0f, Time.deltaTime * 30);
-				Vector3 _Vector91 = Elements.transform.localPosition;
-				_Vector91.y = _AddX31;
-				Vector3 _Vector101;
-				Elements.transform.localPosition = _Vector101 = _Vector91;
+				Vector3 position = Elements.transform.localPosition;
+				position.y = Mathf.Lerp(Elements.transform.localPosition.y, 0f, Time.deltaTime * 30);
+				Elements.transform.localPosition = position;
 				if (!(Elements.transform.localPosition.y < (-0.5f)))
 				{
-					float _AddX32 = Mathf.Lerp(Bullets.transform.localPosition.y, 0f, Time.deltaTime * 30);
-					Vector3 _Vector92 = Bullets.transform.localPosition;
-					_Vector92.y = _AddX32;
-					Vector3 _Vector102;
-					Bullets.transform.localPosition = _Vector102 = _Vector92;
+					position = Bullets.transform.localPosition;
+					position.y = Mathf.Lerp(Bullets.transform.localPosition.y, 0f, Time.deltaTime * 30);
+					Bullets.transform.localPosition = position;
 					if (!(Bullets.transform.localPosition.y < (-0.5f)))
 					{
-						float _AddX33 = Mathf.Lerp(Defense.transform.localPosition.y, 0f, Time.deltaTime * 30);
-						Vector3 _Vector93 = Defense.transform.localPosition;
-						_Vector93.y = _AddX33;
-						Vector3 _Vector103;
-						Defense.transform.localPosition = _Vector103 = _Vector93;
+						position = Defense.transform.localPosition;
+						position.y = Mathf.Lerp(Defense.transform.localPosition.y, 0f, Time.deltaTime * 30);
+						Defense.transform.localPosition = position;
 					}
 				}
 			}
@@ -490,26 +437,22 @@ public class RadialSkill : MonoBehaviour
 			{
 				//Makes the guns unable to fire as long as this is true
 				isRadialSkill = false;
-				Color _Color112 = Border.renderer.material.color;
+				Color color = Border.renderer.material.color;
 				//Turn off border GUI
-				_Color112.a = 0f;
-				Color _Color14;
-				Border.renderer.material.color = _Color14 = _Color112;
+				color.a = 0f;
+				Border.renderer.material.color = color;
 				//Turn off Graphic
 				Graphic.SetActive(false);
-				Vector3 _Vector94 = Elements.transform.localPosition;
-				_Vector94.y = (-1);
-				Vector3 _Vector104;
-				Elements.transform.localPosition = _Vector104 = _Vector94;
-				Vector3 _Vector95 = Bullets.transform.localPosition;
-				_Vector95.y = (-1);
-				Vector3 _Vector105;
-				Bullets.transform.localPosition = _Vector105 = _Vector95;
-				Vector3 _Vector96 = Defense.transform.localPosition;
+				Vector3 position = Elements.transform.localPosition;
+				position.y = (-1);
+				Elements.transform.localPosition = position;
+				position = Bullets.transform.localPosition;
+				position.y = (-1);
+				Bullets.transform.localPosition = position;
+				position = Defense.transform.localPosition;
 				//Reset GUI positions so they can lerp
-				_Vector96.y = (-1);
-				Vector3 _Vector106;
-				Defense.transform.localPosition = _Vector106 = _Vector96;
+				position.y = (-1);
+				Defense.transform.localPosition = position;
 				reuseTimer = 0;
 				ResetCursor = true;
 			}
@@ -517,11 +460,11 @@ public class RadialSkill : MonoBehaviour
 		// Icons are picked by the name of the collider hit within 100 units. The A to L objects
 		// must keep these exact names. This test runs every frame the Shoot button goes down, open
 		// menu or not.
-		Ray _Ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-		RaycastHit _Hit = new RaycastHit();
-		if (Input.GetButtonDown("Shoot") && Physics.Raycast(_Ray, out _Hit, 100))
+		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+		RaycastHit hit = new RaycastHit();
+		if (Input.GetButtonDown("Shoot") && Physics.Raycast(ray, out hit, 100))
 		{
-			if (_Hit.collider.gameObject.name == "A" && !AtomSmash)
+			if (hit.collider.gameObject.name == "A" && !AtomSmash)
 			{
 				//Unless its already selected, change the second skill index to equal what the first was
 				if (Skill1 != "AtomSmash")
@@ -536,7 +479,7 @@ public class RadialSkill : MonoBehaviour
 				SkillIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.33f, 0.33f));
 				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.67f, 0f));
 			}
-			else if (_Hit.collider.gameObject.name == "B" && !GravityPull)
+			else if (hit.collider.gameObject.name == "B" && !GravityPull)
 			{
 				if (Skill1 != "GravityPull")
 				{
@@ -548,7 +491,7 @@ public class RadialSkill : MonoBehaviour
 				SkillIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.33f, 0.33f));
 				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.33f, 0f));
 			}
-			else if (_Hit.collider.gameObject.name == "C" && !VexelForceField)
+			else if (hit.collider.gameObject.name == "C" && !VexelForceField)
 			{
 				if (Skill1 != "VexelForceField")
 				{
@@ -560,7 +503,7 @@ public class RadialSkill : MonoBehaviour
 				SkillIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.33f, 0.33f));
 				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0f));
 			}
-			else if (_Hit.collider.gameObject.name == "D" && !Thermogenesis && StoreManager.Thermogenesis)
+			else if (hit.collider.gameObject.name == "D" && !Thermogenesis && StoreManager.Thermogenesis)
 			{
 				if (Skill1 != "Thermogenesis")
 				{
@@ -572,7 +515,7 @@ public class RadialSkill : MonoBehaviour
 				SkillIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.33f, 0.33f));
 				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0.67f));
 			}
-			else if (_Hit.collider.gameObject.name == "E" && !InfernoPit && StoreManager.InfernoPit)
+			else if (hit.collider.gameObject.name == "E" && !InfernoPit && StoreManager.InfernoPit)
 			{
 				if (Skill1 != "InfernoPit")
 				{
@@ -584,7 +527,7 @@ public class RadialSkill : MonoBehaviour
 				SkillIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.33f, 0.33f));
 				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.33f, 0.67f));
 			}
-			else if (_Hit.collider.gameObject.name == "F" && !Electrolysis && StoreManager.Electrolysis)
+			else if (hit.collider.gameObject.name == "F" && !Electrolysis && StoreManager.Electrolysis)
 			{
 				if (Skill1 != "Electrolysis")
 				{
@@ -596,7 +539,7 @@ public class RadialSkill : MonoBehaviour
 				SkillIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.33f, 0.33f));
 				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.67f, 0.67f));
 			}
-			else if (_Hit.collider.gameObject.name == "G" && !ImperialCry && StoreManager.ImperialCry)
+			else if (hit.collider.gameObject.name == "G" && !ImperialCry && StoreManager.ImperialCry)
 			{
 				if (Skill1 != "ImperialCry")
 				{
@@ -608,7 +551,7 @@ public class RadialSkill : MonoBehaviour
 				SkillIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.33f, 0.33f));
 				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0.33f));
 			}
-			else if (_Hit.collider.gameObject.name == "H" && !Glaciate && StoreManager.Glaciate)
+			else if (hit.collider.gameObject.name == "H" && !Glaciate && StoreManager.Glaciate)
 			{
 				if (Skill1 != "Glaciate")
 				{
@@ -620,7 +563,7 @@ public class RadialSkill : MonoBehaviour
 				SkillIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.33f, 0.33f));
 				SkillIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.33f, 0.33f));
 			}
-			else if (_Hit.collider.gameObject.name == "I" && !Siphon && StoreManager.Siphon)
+			else if (hit.collider.gameObject.name == "I" && !Siphon && StoreManager.Siphon)
 			{
 				if (Skill1 != "Siphon")
 				{
@@ -634,7 +577,7 @@ public class RadialSkill : MonoBehaviour
 			}
 			// Ammo is chosen separately from skills, so one click could match both chains. Ammo
 			// choices do not touch Skill2. K and J need purchase; L is always available.
-			if (_Hit.collider.gameObject.name == "L" && (!BulletShot))
+			if (hit.collider.gameObject.name == "L" && (!BulletShot))
 			{
 				Bullet = "BulletShot";
 				HUDBulletEffect();
@@ -642,7 +585,7 @@ public class RadialSkill : MonoBehaviour
 				BulletIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.5f, 0.5f));
 				BulletIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, 0.5f));
 			}
-			else if (_Hit.collider.gameObject.name == "K" && !LandmineShot && StoreManager.LandmineShot)
+			else if (hit.collider.gameObject.name == "K" && !LandmineShot && StoreManager.LandmineShot)
 			{
 				Bullet = "LandmineShot";
 				HUDBulletEffect();
@@ -650,7 +593,7 @@ public class RadialSkill : MonoBehaviour
 				BulletIcon.renderer.material.SetTextureScale("_MainTex", new Vector2(0.5f, 0.5f));
 				BulletIcon.renderer.material.SetTextureOffset("_MainTex", new Vector2(0.5f, 0.5f));
 			}
-			else if (_Hit.collider.gameObject.name == "J" && !SmokeShot && StoreManager.SmokeShot)
+			else if (hit.collider.gameObject.name == "J" && !SmokeShot && StoreManager.SmokeShot)
 			{
 				Bullet = "SmokeShot";
 				HUDBulletEffect();
@@ -791,171 +734,147 @@ public class RadialSkill : MonoBehaviour
 		// the RGB set by UpdateIconColors stays.
 		if (AtomSmash)
 		{
-			Color _Color113 = A.renderer.material.color;
-			_Color113.a = 1;
-			Color _Color15;
-			A.renderer.material.color = _Color15 = _Color113;
+			Color color = A.renderer.material.color;
+			color.a = 1;
+			A.renderer.material.color = color;
 		}
 		else
 		{
-			Color _Color114 = A.renderer.material.color;
-			_Color114.a = 0.35f;
-			Color _Color16;
-			A.renderer.material.color = _Color16 = _Color114;
+			Color color = A.renderer.material.color;
+			color.a = 0.35f;
+			A.renderer.material.color = color;
 		}
 		if (GravityPull)
 		{
-			Color _Color115 = B.renderer.material.color;
-			_Color115.a = 1;
-			Color _Color17;
-			B.renderer.material.color = _Color17 = _Color115;
+			Color color = B.renderer.material.color;
+			color.a = 1;
+			B.renderer.material.color = color;
 		}
 		else
 		{
-			Color _Color116 = B.renderer.material.color;
-			_Color116.a = 0.35f;
-			Color _Color18;
-			B.renderer.material.color = _Color18 = _Color116;
+			Color color = B.renderer.material.color;
+			color.a = 0.35f;
+			B.renderer.material.color = color;
 		}
 		if (VexelForceField)
 		{
-			Color _Color117 = C.renderer.material.color;
-			_Color117.a = 1;
-			Color _Color19;
-			C.renderer.material.color = _Color19 = _Color117;
+			Color color = C.renderer.material.color;
+			color.a = 1;
+			C.renderer.material.color = color;
 		}
 		else
 		{
-			Color _Color118 = C.renderer.material.color;
-			_Color118.a = 0.35f;
-			Color _Color110;
-			C.renderer.material.color = _Color110 = _Color118;
+			Color color = C.renderer.material.color;
+			color.a = 0.35f;
+			C.renderer.material.color = color;
 		}
 		if (Thermogenesis)
 		{
-			Color _Color119 = D.renderer.material.color;
-			_Color119.a = 1;
-			Color _Color111;
-			D.renderer.material.color = _Color111 = _Color119;
+			Color color = D.renderer.material.color;
+			color.a = 1;
+			D.renderer.material.color = color;
 		}
 		else
 		{
-			Color _Color120 = D.renderer.material.color;
-			_Color120.a = 0.35f;
-			Color _Color130;
-			D.renderer.material.color = _Color130 = _Color120;
+			Color color = D.renderer.material.color;
+			color.a = 0.35f;
+			D.renderer.material.color = color;
 		}
 		if (InfernoPit)
 		{
-			Color _Color121 = E.renderer.material.color;
-			_Color121.a = 1;
-			Color _Color131;
-			E.renderer.material.color = _Color131 = _Color121;
+			Color color = E.renderer.material.color;
+			color.a = 1;
+			E.renderer.material.color = color;
 		}
 		else
 		{
-			Color _Color122 = E.renderer.material.color;
-			_Color122.a = 0.35f;
-			Color _Color132;
-			E.renderer.material.color = _Color132 = _Color122;
+			Color color = E.renderer.material.color;
+			color.a = 0.35f;
+			E.renderer.material.color = color;
 		}
 		if (Electrolysis)
 		{
-			Color _Color123 = F.renderer.material.color;
-			_Color123.a = 1;
-			Color _Color133;
-			F.renderer.material.color = _Color133 = _Color123;
+			Color color = F.renderer.material.color;
+			color.a = 1;
+			F.renderer.material.color = color;
 		}
 		else
 		{
-			Color _Color124 = F.renderer.material.color;
-			_Color124.a = 0.35f;
-			Color _Color134;
-			F.renderer.material.color = _Color134 = _Color124;
+			Color color = F.renderer.material.color;
+			color.a = 0.35f;
+			F.renderer.material.color = color;
 		}
 		if (ImperialCry)
 		{
-			Color _Color125 = G.renderer.material.color;
-			_Color125.a = 1;
-			Color _Color135;
-			G.renderer.material.color = _Color135 = _Color125;
+			Color color = G.renderer.material.color;
+			color.a = 1;
+			G.renderer.material.color = color;
 		}
 		else
 		{
-			Color _Color126 = G.renderer.material.color;
-			_Color126.a = 0.35f;
-			Color _Color136;
-			G.renderer.material.color = _Color136 = _Color126;
+			Color color = G.renderer.material.color;
+			color.a = 0.35f;
+			G.renderer.material.color = color;
 		}
 		if (Glaciate)
 		{
-			Color _Color127 = H.renderer.material.color;
-			_Color127.a = 1;
-			Color _Color137;
-			H.renderer.material.color = _Color137 = _Color127;
+			Color color = H.renderer.material.color;
+			color.a = 1;
+			H.renderer.material.color = color;
 		}
 		else
 		{
-			Color _Color128 = H.renderer.material.color;
-			_Color128.a = 0.35f;
-			Color _Color138;
-			H.renderer.material.color = _Color138 = _Color128;
+			Color color = H.renderer.material.color;
+			color.a = 0.35f;
+			H.renderer.material.color = color;
 		}
 		if (Siphon)
 		{
-			Color _Color129 = I.renderer.material.color;
-			_Color129.a = 1;
-			Color _Color139;
-			I.renderer.material.color = _Color139 = _Color129;
+			Color color = I.renderer.material.color;
+			color.a = 1;
+			I.renderer.material.color = color;
 		}
 		else
 		{
-			Color _Color130 = I.renderer.material.color;
-			_Color130.a = 0.35f;
-			Color _Color140;
-			I.renderer.material.color = _Color140 = _Color130;
+			Color color = I.renderer.material.color;
+			color.a = 0.35f;
+			I.renderer.material.color = color;
 		}
 		if (BulletShot)
 		{
-			Color _Color131 = L.renderer.material.color;
-			_Color131.a = 1;
-			Color _Color141;
-			L.renderer.material.color = _Color141 = _Color131;
+			Color color = L.renderer.material.color;
+			color.a = 1;
+			L.renderer.material.color = color;
 		}
 		else
 		{
-			Color _Color132 = L.renderer.material.color;
-			_Color132.a = 0.35f;
-			Color _Color142;
-			L.renderer.material.color = _Color142 = _Color132;
+			Color color = L.renderer.material.color;
+			color.a = 0.35f;
+			L.renderer.material.color = color;
 		}
 		if (LandmineShot)
 		{
-			Color _Color133 = K.renderer.material.color;
-			_Color133.a = 1;
-			Color _Color143;
-			K.renderer.material.color = _Color143 = _Color133;
+			Color color = K.renderer.material.color;
+			color.a = 1;
+			K.renderer.material.color = color;
 		}
 		else
 		{
-			Color _Color134 = K.renderer.material.color;
-			_Color134.a = 0.35f;
-			Color _Color144;
-			K.renderer.material.color = _Color144 = _Color134;
+			Color color = K.renderer.material.color;
+			color.a = 0.35f;
+			K.renderer.material.color = color;
 		}
 		if (SmokeShot)
 		{
-			Color _Color135 = J.renderer.material.color;
-			_Color135.a = 1;
-			Color _Color145;
-			J.renderer.material.color = _Color145 = _Color135;
+			Color color = J.renderer.material.color;
+			color.a = 1;
+			J.renderer.material.color = color;
 		}
 		else
 		{
-			Color _Color136 = J.renderer.material.color;
-			_Color136.a = 0.35f;
-			Color _Color146;
-			J.renderer.material.color = _Color146 = _Color136;
+			Color color = J.renderer.material.color;
+			color.a = 0.35f;
+			J.renderer.material.color = color;
 		}
 	}
 	
@@ -965,26 +884,18 @@ public class RadialSkill : MonoBehaviour
 	/// </summary>
 	public virtual void HUDSkillEffect()
 	{
-		float _AddX5 = 0.75f;
-		Color _Color26 = SkillGlow.renderer.material.color;
-		_Color26.a = _AddX5;
-		Color _Color196;
-		SkillGlow.renderer.material.color = _Color196 = _Color26;
-		float _AddX6 = 0f;
-		Vector3 _Vector79 = SkillGlow.transform.localScale;
-		_Vector79.y = _AddX6;
-		Vector3 _Vector89;
-		SkillGlow.transform.localScale = _Vector89 = _Vector79;
-		float _AddX7 = 0f;
-		Color _Color27 = SkillIcon.renderer.material.color;
-		_Color27.a = _AddX7;
-		Color _Color197;
-		SkillIcon.renderer.material.color = _Color197 = _Color27;
-		float _AddX8 = 0.42f;
-		Vector3 _Vector710 = SkillIcon.transform.localPosition;
-		_Vector710.x = _AddX8;
-		Vector3 _Vector810;
-		SkillIcon.transform.localPosition = _Vector810 = _Vector710;
+		Color color = SkillGlow.renderer.material.color;
+		color.a = 0.75f;
+		SkillGlow.renderer.material.color = color;
+		Vector3 scale = SkillGlow.transform.localScale;
+		scale.y = 0f;
+		SkillGlow.transform.localScale = scale;
+		color = SkillIcon.renderer.material.color;
+		color.a = 0f;
+		SkillIcon.renderer.material.color = color;
+		Vector3 position = SkillIcon.transform.localPosition;
+		position.x = 0.42f;
+		SkillIcon.transform.localPosition = position;
 	}
 	
 	/// <summary>
@@ -992,26 +903,18 @@ public class RadialSkill : MonoBehaviour
 	/// </summary>
 	public virtual void HUDBulletEffect()
 	{
-		float _AddX9 = 0.75f;
-		Color _Color28 = BulletGlow.renderer.material.color;
-		_Color28.a = _AddX9;
-		Color _Color198;
-		BulletGlow.renderer.material.color = _Color198 = _Color28;
-		float _AddX10 = 0f;
-		Vector3 _Vector711 = BulletGlow.transform.localScale;
-		_Vector711.y = _AddX10;
-		Vector3 _Vector811;
-		BulletGlow.transform.localScale = _Vector811 = _Vector711;
-		float _AddX15 = 0f;
-		Color _Color29 = BulletIcon.renderer.material.color;
-		_Color29.a = _AddX15;
-		Color _Color199;
-		BulletIcon.renderer.material.color = _Color199 = _Color29;
-		float _AddX16 = 0.42f;
-		Vector3 _Vector712 = BulletIcon.transform.localPosition;
-		_Vector712.x = _AddX16;
-		Vector3 _Vector812;
-		BulletIcon.transform.localPosition = _Vector812 = _Vector712;
+		Color color = BulletGlow.renderer.material.color;
+		color.a = 0.75f;
+		BulletGlow.renderer.material.color = color;
+		Vector3 scale = BulletGlow.transform.localScale;
+		scale.y = 0f;
+		BulletGlow.transform.localScale = scale;
+		color = BulletIcon.renderer.material.color;
+		color.a = 0f;
+		BulletIcon.renderer.material.color = color;
+		Vector3 position = BulletIcon.transform.localPosition;
+		position.x = 0.42f;
+		BulletIcon.transform.localPosition = position;
 	}
 	
 	/// <summary>
