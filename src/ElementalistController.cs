@@ -1,7 +1,6 @@
 using System.Collections;
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class ElementalistController : MonoBehaviour
@@ -73,14 +72,13 @@ public class ElementalistController : MonoBehaviour
         Vector3 diff = default(Vector3);
         float distanceSqr;
         int i = 0;
-        GameObject[] gosArray = (GameObject[])gos;
-        for (int goLength = ((System.Array)gosArray).Length; i < goLength; i++)
+        for (int goLength = gos.Length; i < goLength; i++)
         {
-            diff = gosArray[i].transform.position - currentPosition;
+            diff = gos[i].transform.position - currentPosition;
             distanceSqr = diff.sqrMagnitude;
             if (distanceSqr < closestDistanceSqr)
             {
-                closestCheckpoint = gosArray[i];
+                closestCheckpoint = gos[i];
                 closestDistanceSqr = distanceSqr;
             }
         }
@@ -96,14 +94,13 @@ public class ElementalistController : MonoBehaviour
         Vector3 diff = default(Vector3);
         float distanceSqr;
         int i = 0;
-        GameObject[] gosArray = (GameObject[])gos;
-        for (int goLength = ((System.Array)gosArray).Length; i < goLength; i++)
+        for (int goLength = gos.Length; i < goLength; i++)
         {
-            diff = gosArray[i].transform.position - currentPosition;
+            diff = gos[i].transform.position - currentPosition;
             distanceSqr = diff.sqrMagnitude;
             if (distanceSqr < closestDistanceSqr)
             {
-                closestCover = gosArray[i];
+                closestCover = gos[i];
                 closestDistanceSqr = distanceSqr;
             }
         }
@@ -116,7 +113,7 @@ public class ElementalistController : MonoBehaviour
         gos = GameObject.FindGameObjectsWithTag("Checkpoint");
         // With no checkpoint the enemy stays where it is.
         if (gos.Length == 0) return;
-        int checkpointRandom = Extensions.get_length((System.Array)gos);
+        int checkpointRandom = gos.Length;
         checkpointRandom = UnityEngine.Random.Range(0, checkpointRandom);
         closestCheckpoint = gos[checkpointRandom];
         float distance = Vector3.Distance(transform.position, closestCheckpoint.transform.position);
@@ -131,7 +128,7 @@ public class ElementalistController : MonoBehaviour
         GameObject[] gos = null;
         gos = GameObject.FindGameObjectsWithTag("Cover");
         if (gos.Length == 0) { closestCover = null; return; }
-        int coverRandom = Extensions.get_length((System.Array)gos);
+        int coverRandom = gos.Length;
         coverRandom = UnityEngine.Random.Range(0, coverRandom);
         closestCover = gos[coverRandom];
         float coverDistance = Vector3.Distance(transform.position, closestCover.transform.position);

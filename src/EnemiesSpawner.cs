@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class EnemiesSpawner : MonoBehaviour
@@ -61,8 +60,8 @@ public class EnemiesSpawner : MonoBehaviour
             // Spawned enemies are counted by a tag equal to EnemyName, so the prefab's tag must
             // match it.
             Enemies = GameObject.FindGameObjectsWithTag(EnemyName);
-            CurrentOnScreen = Extensions.get_length((System.Array)Enemies);
-            if (WaveManager.CurrentWave < Extensions.get_length((System.Array)MaxSpawnPerWave) && WaveManager.CurrentWave >= SpawnAtWave)
+            CurrentOnScreen = Enemies.Length;
+            if (WaveManager.CurrentWave < MaxSpawnPerWave.Length && WaveManager.CurrentWave >= SpawnAtWave)
             {
                 if (TotalSpawned >= MaxSpawnPerWave[WaveManager.CurrentWave] && !EndWave) EndWave = true;
                 if (!EndWave)
@@ -75,7 +74,7 @@ public class EnemiesSpawner : MonoBehaviour
                     {
                         for (int i = 0; i < SpawnCount; i++)
                         {
-                            int SpawnRandomizer = Extensions.get_length((System.Array)SpawnSpot);
+                            int SpawnRandomizer = SpawnSpot.Length;
                             SpawnRandomizer = UnityEngine.Random.Range(0, SpawnRandomizer);
                             Transform SpawnPos = SpawnSpot[SpawnRandomizer];
                             Transform Spawned;

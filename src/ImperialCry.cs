@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Lightning burst effect: on its first armed frame it arcs bolts to up to 6 enemies and 2 barrels
@@ -60,8 +59,7 @@ public class ImperialCry : MonoBehaviour
 			CameraShake.shakeTime = 1;
 			PL.intensity = 4;
 			Particles.SetActive(true);
-			Collider[] hits = Physics.OverlapSphere(transform.position, 16);
-			Collider[] targets = hits;
+			Collider[] targets = Physics.OverlapSphere(transform.position, 16);
 			for (int i = 0; i < targets.Length; i++)
 			{
 				// The cap is checked per collider, so once 6 enemies are hit further enemy
@@ -78,12 +76,9 @@ public class ImperialCry : MonoBehaviour
 						Transform enemyBolt = (Transform)UnityEngine.Object.Instantiate(ElectrolysisPrefab, transform.position, transform.rotation);
 						// Each child of the bolt is walked and told where to end; every child must
 						// carry Electrolysis or the call fails.
-						IEnumerator enemyParts = UnityRuntimeServices.GetEnumerator(enemyBolt);
-						while (enemyParts.MoveNext())
+						foreach (Transform enemyPart in enemyBolt)
 						{
-							object enemyPart = enemyParts.Current;
-							electrolysis = (Electrolysis)UnityRuntimeServices.Invoke(enemyPart, "GetComponent", new object[1] { typeof(Electrolysis) }, typeof(MonoBehaviour));
-							UnityRuntimeServices.Update(enemyParts, enemyPart);
+							electrolysis = enemyPart.GetComponent<Electrolysis>();
 							electrolysis.GetTarget(enemyEnd);
 						}
 					}
@@ -94,12 +89,9 @@ public class ImperialCry : MonoBehaviour
 						// origin is at the base.
 						Transform spiderEnd = (Transform)UnityEngine.Object.Instantiate(ElectrolysisPrefabEnd, new Vector3(targets[i].transform.position.x, targets[i].transform.position.y + 0.5f, targets[i].transform.position.z), Quaternion.identity);
 						Transform spiderBolt = (Transform)UnityEngine.Object.Instantiate(ElectrolysisPrefab, transform.position, transform.rotation);
-						IEnumerator spiderParts = UnityRuntimeServices.GetEnumerator(spiderBolt);
-						while (spiderParts.MoveNext())
+						foreach (Transform spiderPart in spiderBolt)
 						{
-							object spiderPart = spiderParts.Current;
-							electrolysis = (Electrolysis)UnityRuntimeServices.Invoke(spiderPart, "GetComponent", new object[1] { typeof(Electrolysis) }, typeof(MonoBehaviour));
-							UnityRuntimeServices.Update(spiderParts, spiderPart);
+							electrolysis = spiderPart.GetComponent<Electrolysis>();
 							electrolysis.GetTarget(spiderEnd);
 						}
 					}
@@ -115,12 +107,9 @@ public class ImperialCry : MonoBehaviour
 					BarrelLimitation++;
 					Transform barrelEnd = (Transform)UnityEngine.Object.Instantiate(ElectrolysisPrefabEnd, targets[i].transform.position, Quaternion.identity);
 					Transform barrelBolt = (Transform)UnityEngine.Object.Instantiate(ElectrolysisPrefab, transform.position, transform.rotation);
-					IEnumerator barrelParts = UnityRuntimeServices.GetEnumerator(barrelBolt);
-					while (barrelParts.MoveNext())
+					foreach (Transform barrelPart in barrelBolt)
 					{
-						object barrelPart = barrelParts.Current;
-						electrolysis = (Electrolysis)UnityRuntimeServices.Invoke(barrelPart, "GetComponent", new object[1] { typeof(Electrolysis) }, typeof(MonoBehaviour));
-						UnityRuntimeServices.Update(barrelParts, barrelPart);
+						electrolysis = barrelPart.GetComponent<Electrolysis>();
 						electrolysis.GetTarget(barrelEnd);
 					}
 				}
@@ -134,12 +123,9 @@ public class ImperialCry : MonoBehaviour
 				float sparkZ = UnityEngine.Random.Range(transform.position.z - 15, transform.position.z + 15);
 				Transform sparkEnd = (Transform)UnityEngine.Object.Instantiate(ImperialCryEnd, new Vector3(sparkX, sparkY, sparkZ), Quaternion.identity);
 				Transform spark = (Transform)UnityEngine.Object.Instantiate(ImperialCryElectricity, transform.position, transform.rotation);
-				IEnumerator sparkParts = UnityRuntimeServices.GetEnumerator(spark);
-				while (sparkParts.MoveNext())
+				foreach (Transform sparkPart in spark)
 				{
-					object sparkPart = sparkParts.Current;
-					electrolysis = (Electrolysis)UnityRuntimeServices.Invoke(sparkPart, "GetComponent", new object[1] { typeof(Electrolysis) }, typeof(MonoBehaviour));
-					UnityRuntimeServices.Update(sparkParts, sparkPart);
+					electrolysis = sparkPart.GetComponent<Electrolysis>();
 					electrolysis.GetTarget(sparkEnd);
 				}
 			}

@@ -1,9 +1,6 @@
 // Controls the Mech Bot, this script does everything except play animations and sounds
 using System;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// The battery drains 4 units per second, so the default 100 lasts 25 s. The bot dies once the
@@ -152,7 +149,7 @@ public class MechBotController : MonoBehaviour
 				// nothing on ViewMask.
 				if (shootTimer >= .2f)
 				{
-					audio.clip = shootSounds[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(shootSounds))];
+					audio.clip = shootSounds[UnityEngine.Random.Range(0, shootSounds.Length)];
 					audio.Play();
 
 					// The bullet leaves at 60 units per second. With integer Range(2, 4) the shell
@@ -196,7 +193,7 @@ public class MechBotController : MonoBehaviour
 		TextPercent.transform.LookAt((2f * transform.position) - Cam.position);
 
 		// Set the text to the number percent of the health - e.g. [99%]
-		TextPercent.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("[", percent.ToString("f0")), "%]");
+		TextPercent.text = "[" + percent.ToString("f0") + "%]";
 
 
 		// If the MechBot health is less than zero then the robot will die

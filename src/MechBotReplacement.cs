@@ -19,7 +19,7 @@ public class MechBotReplacement : MonoBehaviour
 		{
 			use++;
 			int i;
-			for (i = 0; i <= UnityScript.Lang.Extensions.get_length(Pieces) - 1; i++)
+			for (i = 0; i <= Pieces.Length - 1; i++)
 			{
 
 				// Unparenting keeps the pieces alive after this object is destroyed, and enables

@@ -1,9 +1,7 @@
 // The initial settings of the game and options menu
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Keeps the pause and store states in static flags so other scripts can read them. Update sets

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 using System.Collections;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class PlayerHealth : MonoBehaviour
@@ -158,7 +156,7 @@ public class PlayerHealth : MonoBehaviour
 		currentHealth -= damage;
 		totalBloodEffects = GameObject.FindGameObjectsWithTag ("BloodEffect");
 		// A new effect spawns only while three or fewer exist, so at most four are alive at once.
-		if(Extensions.get_length (totalBloodEffects) <= 3)
+		if(totalBloodEffects.Length <= 3)
 		{
 			GameObject bloodInstance = (GameObject)(UnityEngine.Object.Instantiate (bloodEffect, Vector3.zero, Quaternion.identity));
 		}

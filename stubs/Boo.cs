@@ -49,7 +49,5 @@ namespace Boo.Lang.Runtime
         static bool IsNumber(object o) { return o is int || o is long || o is short || o is byte || o is float || o is double; }
 
         static object Number(double v, bool ints) { return ints ? (object)(int)v : (object)(float)v; }
-
-        public static string op_Addition(string lhs, string rhs) { return lhs + rhs; }
     }
 }
