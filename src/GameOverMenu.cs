@@ -37,22 +37,21 @@ public class GameOverMenu : MonoBehaviour
 	public virtual IEnumerator Resize()
 	{
 		// Truncated by the int casts below: 17.5 gives font size 17 and 12.5 gives 12.
-		float width = 17.5f;
-		float minWidth = 12.5f;
+		float minHeight768Font = 17.5f;
+		float minHeight480Font = 12.5f;
 		// Runs a quarter second after Awake, so the sizes set here override whatever the child
 		// labels held at start.
 		yield return new WaitForSeconds(0.25f);
-		Component[] FontSizes = (Component[])null;
-		FontSizes = (Component[])GetComponentsInChildren(typeof(GUIText));
+		Component[] texts = GetComponentsInChildren(typeof(GUIText));
 		// Heights under 480 match no branch and keep their existing font sizes and a zero
 		// TextOffset, though labels are still recoloured and the heading still enlarged.
 		if (Screen.height >= 1080)
 		{
 			TextOffset = 60f;
 			Skin.button.fontSize = 20;
-			for (int i = 0; i < FontSizes.Length; i++)
+			for (int i = 0; i < texts.Length; i++)
 			{
-				((GUIText)FontSizes[i]).fontSize = 20;
+				((GUIText)texts[i]).fontSize = 20;
 			}
 		}
 		else
@@ -60,10 +59,10 @@ public class GameOverMenu : MonoBehaviour
 			if (Screen.height >= 768)
 			{
 				TextOffset = 45f;
-				Skin.button.fontSize = (int)width;
-				for (int i = 0; i < FontSizes.Length; i++)
+				Skin.button.fontSize = (int)minHeight768Font;
+				for (int i = 0; i < texts.Length; i++)
 				{
-					((GUIText)FontSizes[i]).fontSize = (int)width;
+					((GUIText)texts[i]).fontSize = (int)minHeight768Font;
 				}
 			}
 			else
@@ -72,9 +71,9 @@ public class GameOverMenu : MonoBehaviour
 				{
 					TextOffset = 35f;
 					Skin.button.fontSize = 15;
-					for (int i = 0; i < FontSizes.Length; i++)
+					for (int i = 0; i < texts.Length; i++)
 					{
-						((GUIText)FontSizes[i]).fontSize = 15;
+						((GUIText)texts[i]).fontSize = 15;
 					}
 				}
 				else
@@ -82,18 +81,18 @@ public class GameOverMenu : MonoBehaviour
 					if (Screen.height >= 480)
 					{
 						TextOffset = 25f;
-						Skin.button.fontSize = (int)minWidth;
-						for (int i = 0; i < FontSizes.Length; i++)
+						Skin.button.fontSize = (int)minHeight480Font;
+						for (int i = 0; i < texts.Length; i++)
 						{
-							((GUIText)FontSizes[i]).fontSize = (int)minWidth;
+							((GUIText)texts[i]).fontSize = (int)minHeight480Font;
 						}
 					}
 				}
 			}
 		}
-		for (int i = 0; i < FontSizes.Length; i++)
+		for (int i = 0; i < texts.Length; i++)
 		{
-			((GUIText)FontSizes[i]).material.color = TextColor;
+			((GUIText)texts[i]).material.color = TextColor;
 		}
 		// Applied after the loop, so the heading ends at 1.5 times its tier size, e.g. 20 becomes
 		// 30 at 1080 or more.

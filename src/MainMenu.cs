@@ -84,12 +84,11 @@ public class MainMenu : UnityEngine.MonoBehaviour
     public virtual System.Collections.IEnumerator Resize()
     {
         // Cast to int where it is used, so the 768 band gets font size 17 rather than 17.5.
-        float kk = 17.5f;
+        float minHeight768Font = 17.5f;
         // Waits a quarter second before reading the screen size and child GUITexts.
         yield return new UnityEngine.WaitForSeconds(0.25f);
-        UnityEngine.Component[] FontSizes = null;
         // Only GUIText components on this object and its children are resized and recoloured.
-        FontSizes = this.GetComponentsInChildren(typeof(UnityEngine.GUIText));
+        UnityEngine.Component[] texts = this.GetComponentsInChildren(typeof(UnityEngine.GUIText));
         if (UnityEngine.Screen.height >= 1080) {
             this.TextOffset = 60;
             this.Skin.button.fontSize = 20;
@@ -103,14 +102,14 @@ public class MainMenu : UnityEngine.MonoBehaviour
             {
                 int i;
                 i = 0;
-                for (; i < FontSizes.Length; ++i) {
-                    ((UnityEngine.GUIText)FontSizes[i]).fontSize = 20;
+                for (; i < texts.Length; ++i) {
+                    ((UnityEngine.GUIText)texts[i]).fontSize = 20;
                 }
             }
         } else {
             if (UnityEngine.Screen.height >= 768) {
                 this.TextOffset = 45;
-                this.Skin.button.fontSize = (int)kk;
+                this.Skin.button.fontSize = (int)minHeight768Font;
                 this.Skin.horizontalScrollbar.fixedHeight = 12.5f;
                 this.Skin.horizontalScrollbarThumb.fixedHeight = 12.5f;
                 this.Skin.toggle.fixedHeight = 20;
@@ -120,8 +119,8 @@ public class MainMenu : UnityEngine.MonoBehaviour
                 {
                     int i;
                     i = 0;
-                    for (; i < FontSizes.Length; ++i) {
-                        ((UnityEngine.GUIText)FontSizes[i]).fontSize = (int)kk;
+                    for (; i < texts.Length; ++i) {
+                        ((UnityEngine.GUIText)texts[i]).fontSize = (int)minHeight768Font;
                     }
                 }
             } else {
@@ -137,8 +136,8 @@ public class MainMenu : UnityEngine.MonoBehaviour
                     {
                         int i;
                         i = 0;
-                        for (; i < FontSizes.Length; ++i) {
-                            ((UnityEngine.GUIText)FontSizes[i]).fontSize = 15;
+                        for (; i < texts.Length; ++i) {
+                            ((UnityEngine.GUIText)texts[i]).fontSize = 15;
                         }
                     }
                 } else {
@@ -154,8 +153,8 @@ public class MainMenu : UnityEngine.MonoBehaviour
                         {
                             int i;
                             i = 0;
-                            for (; i < FontSizes.Length; ++i) {
-                                ((UnityEngine.GUIText)FontSizes[i]).fontSize = 10;
+                            for (; i < texts.Length; ++i) {
+                                ((UnityEngine.GUIText)texts[i]).fontSize = 10;
                             }
                         }
                     }
@@ -165,8 +164,8 @@ public class MainMenu : UnityEngine.MonoBehaviour
         // Runs in every band, including below 480, so text colour is always applied.
         int j;
         j = 0;
-        for (; j < FontSizes.Length; ++j) {
-            ((UnityEngine.GUIText)FontSizes[j]).material.color = this.TextColor;
+        for (; j < texts.Length; ++j) {
+            ((UnityEngine.GUIText)texts[j]).material.color = this.TextColor;
         }
     }
     /// <summary>
@@ -177,10 +176,8 @@ public class MainMenu : UnityEngine.MonoBehaviour
     {
         UnityEngine.Resolution[] Resolutions;
         Resolutions = UnityEngine.Screen.resolutions;
-        UnityEngine.Resolution resolution;
         {
             foreach (UnityEngine.Resolution item in Resolutions) {
-                resolution = item;
                 // Counting only. The loop variable is otherwise unused.
                 ++this.numOfResolutions;
             }
@@ -198,17 +195,17 @@ public class MainMenu : UnityEngine.MonoBehaviour
         // Must be set before any GUI call in this pass so the resized skin takes effect.
         UnityEngine.GUI.skin = this.Skin;
         CameraFader Fader;
-        ((UnityEngine.GUITexture)this.Title.guiTexture).pixelInset = new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4) - (float)this.TextOffset), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 4), this.TitleSize.x, this.TitleSize.y);
-        ((UnityEngine.GUIText)this.QuitText.guiText).pixelOffset = new UnityEngine.Vector2((((float)(UnityEngine.Screen.width / 4))), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 2));
-        ((UnityEngine.GUIText)this.VolumeText.guiText).pixelOffset = new UnityEngine.Vector2((((float)(UnityEngine.Screen.width / 4))), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 2));
-        ((UnityEngine.GUIText)this.MuteVolumeText.guiText).pixelOffset = new UnityEngine.Vector2((((float)(UnityEngine.Screen.width / 4))), (((float)(UnityEngine.Screen.height / 2))));
-        ((UnityEngine.GUIText)this.ResolutionText.guiText).pixelOffset = new UnityEngine.Vector2((((float)(UnityEngine.Screen.width / 4))), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 2));
-        ((UnityEngine.GUIText)this.BrightnessText.guiText).pixelOffset = new UnityEngine.Vector2((((float)(UnityEngine.Screen.width / 4))), (float)(((float)(UnityEngine.Screen.height / 2))));
-        ((UnityEngine.GUIText)this.AAText.guiText).pixelOffset = new UnityEngine.Vector2((((float)(UnityEngine.Screen.width / 4))), ((float)(UnityEngine.Screen.height / 2) - (float)this.TextOffset * 2));
-        ((UnityEngine.GUIText)this.PPEffectText.guiText).pixelOffset = new UnityEngine.Vector2((((float)(UnityEngine.Screen.width / 4))), ((float)(UnityEngine.Screen.height / 2) - (float)this.TextOffset * 3));
-        ((UnityEngine.GUIText)this.FullScreenText.guiText).pixelOffset = new UnityEngine.Vector2((((float)(UnityEngine.Screen.width / 4))), ((float)(UnityEngine.Screen.height / 2) - (float)this.TextOffset * 4));
-        ((UnityEngine.GUIText)this.ControlsText.guiText).pixelOffset = new UnityEngine.Vector2((((float)(UnityEngine.Screen.width / 4))), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 3));
-        ((UnityEngine.GUIText)this.TipsText.guiText).pixelOffset = new UnityEngine.Vector2((((float)(UnityEngine.Screen.width / 4))), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 3));
+        this.Title.guiTexture.pixelInset = new UnityEngine.Rect(UnityEngine.Screen.width / 4 - this.TextOffset, UnityEngine.Screen.height / 2 + this.TextOffset * 4, this.TitleSize.x, this.TitleSize.y);
+        this.QuitText.guiText.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset * 2);
+        this.VolumeText.guiText.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset * 2);
+        this.MuteVolumeText.guiText.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2);
+        this.ResolutionText.guiText.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset * 2);
+        this.BrightnessText.guiText.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2);
+        this.AAText.guiText.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 - this.TextOffset * 2);
+        this.PPEffectText.guiText.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 - this.TextOffset * 3);
+        this.FullScreenText.guiText.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 - this.TextOffset * 4);
+        this.ControlsText.guiText.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset * 3);
+        this.TipsText.guiText.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset * 3);
         // Looked up again on every GUI event. The tagged CameraFader and SavingManager objects
         // must exist, or the casts and GetComponent calls fail.
         Fader = UnityEngine.GameObject.FindWithTag("CameraFader").GetComponent<CameraFader>();
@@ -218,27 +215,27 @@ public class MainMenu : UnityEngine.MonoBehaviour
         if (this.Panel == "Main") {
             // Main panel. Buttons stack downward from TextOffset*2 above mid-screen, one
             // TextOffset apart. Screen.width/4 is integer division, so 1366 gives 341.
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) - (float)this.TextOffset * 2), this.TextOffset * 4f, this.TextOffset), "[Campaign]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 - this.TextOffset * 2, this.TextOffset * 4f, this.TextOffset), "[Campaign]")) {
                 this.Panel = "Campaign";
                 this.PlayClickSound();
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) - (float)this.TextOffset), this.TextOffset * 4f, this.TextOffset), "[Survival]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 - this.TextOffset, this.TextOffset * 4f, this.TextOffset), "[Survival]")) {
                 this.Panel = "Survival";
                 this.PlayClickSound();
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2)), this.TextOffset * 4f, this.TextOffset), "[Options]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2, this.TextOffset * 4f, this.TextOffset), "[Options]")) {
                 this.Panel = "Options";
                 this.PlayClickSound();
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset), this.TextOffset * 5f, this.TextOffset), "[High Scores]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset, this.TextOffset * 5f, this.TextOffset), "[High Scores]")) {
                 this.Panel = "Leaderboards";
                 this.PlayClickSound();
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 2), this.TextOffset * 5f, this.TextOffset), "[Tips]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset * 2, this.TextOffset * 5f, this.TextOffset), "[Tips]")) {
                 this.Panel = "Tips";
                 this.PlayClickSound();
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 3), this.TextOffset * 4f, this.TextOffset), "[Credits]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset * 3, this.TextOffset * 4f, this.TextOffset), "[Credits]")) {
                 // Set before CallLoadLevel. The NewGame buttons check this flag to ignore further
                 // clicks once a load has started.
                 CameraFader.loadNextLevel = true;
@@ -246,7 +243,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
                 this.Panel = "Loading";
                 this.PlayClickSound();
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 4), this.TextOffset * 3f, this.TextOffset), "[Quit]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset * 4, this.TextOffset * 3f, this.TextOffset), "[Quit]")) {
                 this.Panel = "Quit";
                 this.PlayClickSound();
             }
@@ -254,7 +251,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
         // Campaign panel. Continue needs an existing save, and Begin moves on to difficulty
         // selection.
         if (this.Panel == "Campaign") {
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) - (float)this.TextOffset * 2), this.TextOffset * 7f, this.TextOffset), "[Continue The Escape]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 - this.TextOffset * 2, this.TextOffset * 7f, this.TextOffset), "[Continue The Escape]")) {
                 SavingManager.survivalMode = false;
                 // The saved level must be loaded before tempLogNumber is tested below. Skills are
                 // read at the same time so the cutscene scene sees the saved state.
@@ -271,29 +268,29 @@ public class MainMenu : UnityEngine.MonoBehaviour
                     this.audio.PlayOneShot(this.LockSound);
                 }
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) - (float)this.TextOffset), this.TextOffset * 7f, this.TextOffset), "[Begin The Escape]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 - this.TextOffset, this.TextOffset * 7f, this.TextOffset), "[Begin The Escape]")) {
                 this.Panel = "NewGame";
                 this.PlayClickSound();
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2)), this.TextOffset * 2f, this.TextOffset), "[<]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2, this.TextOffset * 2f, this.TextOffset), "[<]")) {
                 this.Panel = "Main";
                 this.PlayClickSound();
             }
         }
         if (this.Panel == "Options") {
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) - (float)this.TextOffset * 2), this.TextOffset * 4f, this.TextOffset), "[Video]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 - this.TextOffset * 2, this.TextOffset * 4f, this.TextOffset), "[Video]")) {
                 this.Panel = "Video";
                 this.PlayClickSound();
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) - (float)this.TextOffset), this.TextOffset * 4f, this.TextOffset), "[Audio]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 - this.TextOffset, this.TextOffset * 4f, this.TextOffset), "[Audio]")) {
                 this.Panel = "Audio";
                 this.PlayClickSound();
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2)), this.TextOffset * 5f, this.TextOffset), "[Controls]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2, this.TextOffset * 5f, this.TextOffset), "[Controls]")) {
                 this.Panel = "Controls";
                 this.PlayClickSound();
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset), this.TextOffset * 2f, this.TextOffset), "[<]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset, this.TextOffset * 2f, this.TextOffset), "[<]")) {
                 this.Panel = "Main";
                 this.PlayClickSound();
             }
@@ -305,38 +302,37 @@ public class MainMenu : UnityEngine.MonoBehaviour
                 int i;
                 i = 0;
                 for (; i < 10; ++i) {
-                    ((UnityEngine.GUIText)this.LeaderboardsText[i]).enabled = true;
-                    int Temp1;
-                    Temp1 = new int();
-                    string Temp2 = null;
-                    string Temp3 = null;
+                    this.LeaderboardsText[i].enabled = true;
+                    int highestWave = 0;
+                    string waveName = null;
+                    string difficulty = null;
                     // Prefs keys are the row index followed by a suffix, for example 0HighestWave,
                     // 0HighestWaveName and 0HighestWaveDifficulty for the top row.
                     if (UnityEngine.PlayerPrefs.HasKey((i + "HighestWave"))) {
-                        Temp1 = UnityEngine.PlayerPrefs.GetInt((i + "HighestWave"));
-                        Temp2 = UnityEngine.PlayerPrefs.GetString((i + "HighestWaveName"));
-                        Temp3 = UnityEngine.PlayerPrefs.GetString((i + "HighestWaveDifficulty"));
+                        highestWave = UnityEngine.PlayerPrefs.GetInt((i + "HighestWave"));
+                        waveName = UnityEngine.PlayerPrefs.GetString((i + "HighestWaveName"));
+                        difficulty = UnityEngine.PlayerPrefs.GetString((i + "HighestWaveDifficulty"));
                         // A row with a zero wave, an empty name or an empty difficulty keeps
                         // whatever text it already had. Row i shows as rank i+1, for example "1.
                         // Wave 12 - Name[Hard]".
-                        if (Temp1 != 0 && !string.IsNullOrEmpty(Temp2) && !string.IsNullOrEmpty(Temp3)) {
-                            this.LeaderboardsText[i].text = (System.Convert.ToString(i + 1) + ".  Wave " + System.Convert.ToString(Temp1) + " - " + Temp2 + "[" + Temp3 + "]");
+                        if (highestWave != 0 && !string.IsNullOrEmpty(waveName) && !string.IsNullOrEmpty(difficulty)) {
+                            this.LeaderboardsText[i].text = (System.Convert.ToString(i + 1) + ".  Wave " + System.Convert.ToString(highestWave) + " - " + waveName + "[" + difficulty + "]");
                         }
                     }
                 }
             }
-            ((UnityEngine.GUIText)this.LeaderboardsText[0].guiText).pixelOffset = new UnityEngine.Vector2((((float)(UnityEngine.Screen.width / 4))), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 3));
-            ((UnityEngine.GUIText)this.LeaderboardsText[1].guiText).pixelOffset = new UnityEngine.Vector2((float)(((float)(UnityEngine.Screen.width / 4))), (float)(((float)(UnityEngine.Screen.height / 2)) + ((float)this.TextOffset * 2.25f)));
-            ((UnityEngine.GUIText)this.LeaderboardsText[2].guiText).pixelOffset = new UnityEngine.Vector2((float)(((float)(UnityEngine.Screen.width / 4))), (float)(((float)(UnityEngine.Screen.height / 2)) + ((float)this.TextOffset * 1.5f)));
-            ((UnityEngine.GUIText)this.LeaderboardsText[3].guiText).pixelOffset = new UnityEngine.Vector2((float)(((float)(UnityEngine.Screen.width / 4))), (float)(((float)(UnityEngine.Screen.height / 2)) + ((float)this.TextOffset * 0.75f)));
-            ((UnityEngine.GUIText)this.LeaderboardsText[4].guiText).pixelOffset = new UnityEngine.Vector2((((float)(UnityEngine.Screen.width / 4))), (float)(((float)(UnityEngine.Screen.height / 2))));
-            ((UnityEngine.GUIText)this.LeaderboardsText[5].guiText).pixelOffset = new UnityEngine.Vector2((float)(((float)(UnityEngine.Screen.width / 4))), (float)(((float)(UnityEngine.Screen.height / 2)) - ((float)this.TextOffset * 0.75f)));
-            ((UnityEngine.GUIText)this.LeaderboardsText[6].guiText).pixelOffset = new UnityEngine.Vector2((float)(((float)(UnityEngine.Screen.width / 4))), (float)(((float)(UnityEngine.Screen.height / 2)) - ((float)this.TextOffset * 1.5f)));
-            ((UnityEngine.GUIText)this.LeaderboardsText[7].guiText).pixelOffset = new UnityEngine.Vector2((float)(((float)(UnityEngine.Screen.width / 4))), (float)(((float)(UnityEngine.Screen.height / 2)) - ((float)this.TextOffset * 2.25f)));
-            ((UnityEngine.GUIText)this.LeaderboardsText[8].guiText).pixelOffset = new UnityEngine.Vector2((((float)(UnityEngine.Screen.width / 4))), ((float)(UnityEngine.Screen.height / 2) - (float)this.TextOffset * 3));
-            ((UnityEngine.GUIText)this.LeaderboardsText[9].guiText).pixelOffset = new UnityEngine.Vector2((float)(((float)(UnityEngine.Screen.width / 4))), (float)(((float)(UnityEngine.Screen.height / 2)) - ((float)this.TextOffset * 3.75f)));
+            this.LeaderboardsText[0].guiText.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset * 3);
+            this.LeaderboardsText[1].guiText.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width / 4, (UnityEngine.Screen.height / 2) + (this.TextOffset * 2.25f));
+            this.LeaderboardsText[2].guiText.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width / 4, (UnityEngine.Screen.height / 2) + (this.TextOffset * 1.5f));
+            this.LeaderboardsText[3].guiText.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width / 4, (UnityEngine.Screen.height / 2) + (this.TextOffset * 0.75f));
+            this.LeaderboardsText[4].guiText.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2);
+            this.LeaderboardsText[5].guiText.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width / 4, (UnityEngine.Screen.height / 2) - (this.TextOffset * 0.75f));
+            this.LeaderboardsText[6].guiText.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width / 4, (UnityEngine.Screen.height / 2) - (this.TextOffset * 1.5f));
+            this.LeaderboardsText[7].guiText.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width / 4, (UnityEngine.Screen.height / 2) - (this.TextOffset * 2.25f));
+            this.LeaderboardsText[8].guiText.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 - this.TextOffset * 3);
+            this.LeaderboardsText[9].guiText.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width / 4, (UnityEngine.Screen.height / 2) - (this.TextOffset * 3.75f));
             // Placed at +4.5 TextOffset so it clears the top row at +3.
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 4.5f), this.TextOffset * 2f, this.TextOffset), "[<]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset * 4.5f, this.TextOffset * 2f, this.TextOffset), "[<]")) {
                 this.Panel = "Main";
                 this.PlayClickSound();
             }
@@ -345,7 +341,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
                 int i;
                 i = 0;
                 for (; i < 10; ++i) {
-                    ((UnityEngine.GUIText)this.LeaderboardsText[i]).enabled = false;
+                    this.LeaderboardsText[i].enabled = false;
                 }
             }
         }
@@ -353,11 +349,11 @@ public class MainMenu : UnityEngine.MonoBehaviour
         // prompt into it.
         if (this.Panel == "Quit") {
             this.QuitText.text = "Are you sure you want to quit?";
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) - (float)this.TextOffset), this.TextOffset * 2f, this.TextOffset), "[ + ]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 - this.TextOffset, this.TextOffset * 2f, this.TextOffset), "[ + ]")) {
                 UnityEngine.Application.Quit();
                 this.PlayClickSound();
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2)), this.TextOffset * 2f, this.TextOffset), "[ - ]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2, this.TextOffset * 2f, this.TextOffset), "[ - ]")) {
                 this.Panel = "Main";
                 this.PlayClickSound();
             }
@@ -372,7 +368,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
             this.QuitText.text = "You wish to start a new game, please choose a difficulty [Difficulty can be changed in game]";
             // The CameraFader.loadNextLevel check stops a second click from starting another load
             // or overwriting the save after the first click.
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) - (float)this.TextOffset), this.TextOffset * 6f, this.TextOffset), "[Easy]") && !CameraFader.loadNextLevel) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 - this.TextOffset, this.TextOffset * 6f, this.TextOffset), "[Easy]") && !CameraFader.loadNextLevel) {
                 SavingManager.survivalMode = false;
                 SavingManager.tempDifficulty = 1;
                 CameraFader.loadNextLevel = true;
@@ -390,7 +386,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
                 // slot.
                 this.savingManager.SaveOptions();
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2)), this.TextOffset * 6f, this.TextOffset), "[Normal]") && !CameraFader.loadNextLevel) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2, this.TextOffset * 6f, this.TextOffset), "[Normal]") && !CameraFader.loadNextLevel) {
                 SavingManager.survivalMode = false;
                 SavingManager.tempDifficulty = 2;
                 CameraFader.loadNextLevel = true;
@@ -403,7 +399,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
                 this.savingManager.SavePlayerSkills();
                 this.savingManager.SaveOptions();
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset), this.TextOffset * 6f, this.TextOffset), "[Hard]") && !CameraFader.loadNextLevel) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset, this.TextOffset * 6f, this.TextOffset), "[Hard]") && !CameraFader.loadNextLevel) {
                 SavingManager.survivalMode = false;
                 SavingManager.tempDifficulty = 3;
                 CameraFader.loadNextLevel = true;
@@ -416,7 +412,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
                 this.savingManager.SavePlayerSkills();
                 this.savingManager.SaveOptions();
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 2), this.TextOffset * 2f, this.TextOffset), "[<]") && !CameraFader.loadNextLevel) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset * 2, this.TextOffset * 2f, this.TextOffset), "[<]") && !CameraFader.loadNextLevel) {
                 this.Panel = "Campaign";
                 this.PlayClickSound();
             }
@@ -428,50 +424,50 @@ public class MainMenu : UnityEngine.MonoBehaviour
             // stored save.
             this.savingManager.LoadLevel();
             if (SavingManager.tempVTC_SurvivalUnlocked) {
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) - (float)this.TextOffset * 2), this.TextOffset * 10f, this.TextOffset), "[VT Cells]")) {
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 - this.TextOffset * 2, this.TextOffset * 10f, this.TextOffset), "[VT Cells]")) {
                     this.Panel = "SurvivalDifficulty";
                     this.survivalLevel = "VTC";
                     this.PlayClickSound();
                 }
             } else {
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) - (float)this.TextOffset * 2), this.TextOffset * 10f, this.TextOffset), "[VT Cells - LOCKED]")) {
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 - this.TextOffset * 2, this.TextOffset * 10f, this.TextOffset), "[VT Cells - LOCKED]")) {
                     this.audio.PlayOneShot(this.LockSound);
                 }
             }
             if (SavingManager.tempVTL_SurvivalUnlocked) {
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) - (float)this.TextOffset), this.TextOffset * 10f, this.TextOffset), "[VT Labs]")) {
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 - this.TextOffset, this.TextOffset * 10f, this.TextOffset), "[VT Labs]")) {
                     this.Panel = "SurvivalDifficulty";
                     this.survivalLevel = "VTL";
                     this.PlayClickSound();
                 }
             } else {
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) - (float)this.TextOffset), this.TextOffset * 10f, this.TextOffset), "[VT Labs - LOCKED]")) {
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 - this.TextOffset, this.TextOffset * 10f, this.TextOffset), "[VT Labs - LOCKED]")) {
                     this.audio.PlayOneShot(this.LockSound);
                 }
             }
             if (SavingManager.tempVTCS_SurvivalUnlocked) {
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2)), this.TextOffset * 10f, this.TextOffset), "[VT Central Servers]")) {
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2, this.TextOffset * 10f, this.TextOffset), "[VT Central Servers]")) {
                     this.Panel = "SurvivalDifficulty";
                     this.survivalLevel = "VTCS";
                     this.PlayClickSound();
                 }
             } else {
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2)), this.TextOffset * 10f, this.TextOffset), "[VT Central Servers - LOCKED]")) {
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2, this.TextOffset * 10f, this.TextOffset), "[VT Central Servers - LOCKED]")) {
                     this.audio.PlayOneShot(this.LockSound);
                 }
             }
             if (SavingManager.tempVTR_SurvivalUnlocked) {
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset), this.TextOffset * 10f, this.TextOffset), "[VT Rooftops]")) {
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset, this.TextOffset * 10f, this.TextOffset), "[VT Rooftops]")) {
                     this.Panel = "SurvivalDifficulty";
                     this.survivalLevel = "VTR";
                     this.PlayClickSound();
                 }
             } else {
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset), this.TextOffset * 10f, this.TextOffset), "[VT Rooftops - LOCKED]")) {
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset, this.TextOffset * 10f, this.TextOffset), "[VT Rooftops - LOCKED]")) {
                     this.audio.PlayOneShot(this.LockSound);
                 }
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 2), this.TextOffset * 2f, this.TextOffset), "[<]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset * 2, this.TextOffset * 2f, this.TextOffset), "[<]")) {
                 this.Panel = "Main";
                 this.PlayClickSound();
             }
@@ -483,7 +479,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
             // Fetched on each pass while this panel is open. The value is not used further in this
             // block.
             StoreManager storeManager = GetComponent<StoreManager>();
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) - (float)this.TextOffset), this.TextOffset * 5f, this.TextOffset), "[Easy]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 - this.TextOffset, this.TextOffset * 5f, this.TextOffset), "[Easy]")) {
                 CameraFader.loadNextLevel = true;
                 // The map code is matched by exact string. A code outside VTC, VTL, VTCS and VTR
                 // loads no scene.
@@ -511,7 +507,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
                 HUD.Synthetics = 3000;
                 this.ResetSkills();
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2)), this.TextOffset * 5f, this.TextOffset), "[Normal]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2, this.TextOffset * 5f, this.TextOffset), "[Normal]")) {
                 CameraFader.loadNextLevel = true;
                 if (this.survivalLevel == "VTC") {
                     Fader.CallLoadLevel("2. VT_Cells_A_Survival");
@@ -535,7 +531,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
                 HUD.Synthetics = 3000;
                 this.ResetSkills();
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset), this.TextOffset * 4f, this.TextOffset), "[Hard]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset, this.TextOffset * 4f, this.TextOffset), "[Hard]")) {
                 CameraFader.loadNextLevel = true;
                 if (this.survivalLevel == "VTC") {
                     Fader.CallLoadLevel("2. VT_Cells_A_Survival");
@@ -559,7 +555,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
                 HUD.Synthetics = 3000;
                 this.ResetSkills();
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 2), this.TextOffset * 2f, this.TextOffset), "[<]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset * 2, this.TextOffset * 2f, this.TextOffset), "[<]")) {
                 this.Panel = "Survival";
                 this.PlayClickSound();
             }
@@ -586,15 +582,15 @@ public class MainMenu : UnityEngine.MonoBehaviour
             }
             // Thumb size 1.5 with max n-1+1.5 limits the value to 0..n-1, and the int cast
             // truncates it to an index. With 5 resolutions the max is 5.5 and the index runs 0..4.
-            this.currentResolution = (int)UnityEngine.GUI.HorizontalScrollbar(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) - (float)this.TextOffset), this.TextOffset * 8f, this.Skin.horizontalScrollbar.fixedHeight), (float)this.currentResolution, 1.5f, 0, (this.numOfResolutions - 1 + 1.5f));
+            this.currentResolution = (int)UnityEngine.GUI.HorizontalScrollbar(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 - this.TextOffset, this.TextOffset * 8f, this.Skin.horizontalScrollbar.fixedHeight), this.currentResolution, 1.5f, 0, this.numOfResolutions - 1 + 1.5f);
             // Thumb size 0.05 with max 1.3 keeps brightness between 0.75 and 1.25.
-            SavingManager.tempBrightness = UnityEngine.GUI.HorizontalScrollbar(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset), this.TextOffset * 8f, this.Skin.horizontalScrollbar.fixedHeight), SavingManager.tempBrightness, 0.05f, 0.75f, 1.3f);
+            SavingManager.tempBrightness = UnityEngine.GUI.HorizontalScrollbar(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset, this.TextOffset * 8f, this.Skin.horizontalScrollbar.fixedHeight), SavingManager.tempBrightness, 0.05f, 0.75f, 1.3f);
             // Toggles sit at mid-width beside their labels. Their rows line up with the AA,
             // post-processing and full-screen label offsets set earlier in OnGUI.
-            SavingManager.tempAA = UnityEngine.GUI.Toggle(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 2)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 2), 25, 25), SavingManager.tempAA, string.Empty);
-            SavingManager.tempPPEffect = UnityEngine.GUI.Toggle(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 2)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 3), 25, 25), SavingManager.tempPPEffect, string.Empty);
-            SavingManager.tempFullScreen = UnityEngine.GUI.Toggle(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 2)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 4), 25, 25), SavingManager.tempFullScreen, string.Empty);
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 5), this.TextOffset * 2f, this.TextOffset), "[<]")) {
+            SavingManager.tempAA = UnityEngine.GUI.Toggle(new UnityEngine.Rect(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2 + this.TextOffset * 2, 25, 25), SavingManager.tempAA, string.Empty);
+            SavingManager.tempPPEffect = UnityEngine.GUI.Toggle(new UnityEngine.Rect(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2 + this.TextOffset * 3, 25, 25), SavingManager.tempPPEffect, string.Empty);
+            SavingManager.tempFullScreen = UnityEngine.GUI.Toggle(new UnityEngine.Rect(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2 + this.TextOffset * 4, 25, 25), SavingManager.tempFullScreen, string.Empty);
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset * 5, this.TextOffset * 2f, this.TextOffset), "[<]")) {
                 this.Panel = "Options";
                 // The resolution is applied only when leaving the Video panel, full screen as the
                 // tempFullScreen toggle shows, and saved with the options below.
@@ -616,8 +612,8 @@ public class MainMenu : UnityEngine.MonoBehaviour
             SavingManager.tempVolumePercent = (int)(SavingManager.tempVolume * 100);
             this.VolumeText.text = ("[Background Volume] : " + SavingManager.tempVolumePercent.ToString("f0") + "%");
             // Thumb size 0.1 with max 1.1 keeps the volume between 0 and 1.
-            SavingManager.tempVolume = UnityEngine.GUI.HorizontalScrollbar(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) - (float)this.TextOffset), this.TextOffset * 8f, this.Skin.horizontalScrollbar.fixedHeight), SavingManager.tempVolume, 0.1f, 0, 1.1f);
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2)), this.TextOffset * 2f, this.TextOffset), "[<]")) {
+            SavingManager.tempVolume = UnityEngine.GUI.HorizontalScrollbar(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 - this.TextOffset, this.TextOffset * 8f, this.Skin.horizontalScrollbar.fixedHeight), SavingManager.tempVolume, 0.1f, 0, 1.1f);
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2, this.TextOffset * 2f, this.TextOffset), "[<]")) {
                 this.Panel = "Options";
                 this.PlayClickSound();
                 this.savingManager.SaveOptions();
@@ -629,7 +625,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
         if (this.Panel == "Controls") {
             this.ControlsText.text = "[The following are default controls, they are changable in the Configuration Input]: \n\n[WASD] - Move\n\n[Left Mouse Button] - Cast Element\n\n[Right + Left Mouse Button] -  Aim & Shoot\n\n[Shift] - Dash\n\n[Spacebar] - Skill Swapper\n\n[Q] - Skill Switcher\n\n[E] - Hack/Use\n\n[1] - Health Stim Pack\n\n[2] - Catalyst Stim Pack\n\n[3] - Battery Stim Pack";
             // Placed at +7 TextOffset, below the multi-line controls text.
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 7), this.TextOffset * 2f, this.TextOffset), "[<]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset * 7, this.TextOffset * 2f, this.TextOffset), "[<]")) {
                 this.Panel = "Options";
                 this.PlayClickSound();
             }
@@ -638,7 +634,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
         }
         if (this.Panel == "Tips") {
             this.TipsText.text = "[The following is a compilation of data to assist the User]: \n\n\n1. Always keep moving; a stationary Subject, is a dead Subject.\n\n2. Be Efficient as possible; head shots call for much more damage.\n\n3. Fall back when ones on low resources; don't be a hero.\n\n4. Always look at your point of interest; and always your Heads up Display.\n\n5. Barrels cause massive Area of Effect damage; utilize Gravity Pull with them.\n\n6. Don't think too little of Stim Packs; they will save your life. \n\n7. Hack early; before its too late to. \n\n8. Use the right element for the right job.  ";
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 4)), ((float)(UnityEngine.Screen.height / 2) + (float)this.TextOffset * 6), this.TextOffset * 2f, this.TextOffset), "[<]")) {
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset * 6, this.TextOffset * 2f, this.TextOffset), "[<]")) {
                 this.Panel = "Main";
                 this.PlayClickSound();
             }
@@ -647,9 +643,9 @@ public class MainMenu : UnityEngine.MonoBehaviour
         }
         // The title is hidden only while a level is loading.
         if (this.Panel == "Loading") {
-            ((UnityEngine.GUITexture)this.Title).enabled = false;
+            this.Title.enabled = false;
         } else {
-            ((UnityEngine.GUITexture)this.Title).enabled = true;
+            this.Title.enabled = true;
         }
     }
     /// <summary>
