@@ -157,7 +157,7 @@ public class PauseMenu : MonoBehaviour
 		var minHeight1080Font = 20;
 
 		// Get all text components inside this gameObject and all it's children
-		var texts = ((Component[])((GameObject)gameObject).GetComponentsInChildren(typeof(GUIText)));
+		var texts = GetComponentsInChildren(typeof(GUIText));
 
 		// If the screen is more that 1080p quality font will be 20
 		if (Screen.height >= 1080)
@@ -230,7 +230,7 @@ public class PauseMenu : MonoBehaviour
 		}
 
 		// Make PausedText text 50% bigger
-		((GUIText)this.PausedText.guiText).fontSize = ((int)(((GUIText)this.PausedText.guiText).fontSize * 1.5f));
+		this.PausedText.guiText.fontSize = (int)(this.PausedText.guiText.fontSize * 1.5f);
 	}
 
 	/// <summary>
