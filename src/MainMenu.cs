@@ -43,9 +43,9 @@ public class MainMenu : UnityEngine.MonoBehaviour
     private int numOfResolutions;
     private int currentResolution;
     /// <summary>
-    /// Holds the Screen.resolutions array and is cast back to Resolution[] wherever it is read.
+    /// Holds the Screen.resolutions array.
     /// </summary>
-    private object Res;
+    private UnityEngine.Resolution[] Res;
     private SavingManager savingManager;
     /// <summary>
     /// Survival map code chosen on the Survival panel: VTC, VTL, VTCS or VTR. It picks the scene to
@@ -207,7 +207,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
         this.ControlsText.guiText.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset * 3);
         this.TipsText.guiText.pixelOffset = new UnityEngine.Vector2(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 + this.TextOffset * 3);
         // Looked up again on every GUI event. The tagged CameraFader and SavingManager objects
-        // must exist, or the casts and GetComponent calls fail.
+        // must exist, or the GetComponent calls fail.
         Fader = UnityEngine.GameObject.FindWithTag("CameraFader").GetComponent<CameraFader>();
         this.savingManager = UnityEngine.GameObject.FindWithTag("SavingManager").GetComponent<SavingManager>();
         // Starts another Resize on each GUI event, so sizes follow later changes in screen height.
@@ -563,7 +563,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
         // Labels are rebuilt on every pass from the temp option values, so they show slider
         // changes at once.
         if (this.Panel == "Video") {
-            this.ResolutionText.text = ("[Resolution] : " + ((UnityEngine.Resolution[])this.Res)[this.currentResolution].width.ToString("f0") + " x " + ((UnityEngine.Resolution[])this.Res)[this.currentResolution].height.ToString("f0"));
+            this.ResolutionText.text = ("[Resolution] : " + this.Res[this.currentResolution].width.ToString("f0") + " x " + this.Res[this.currentResolution].height.ToString("f0"));
             this.BrightnessText.text = ("[Screen Brightness] : " + SavingManager.tempBrightness.ToString("f2"));
             if (SavingManager.tempAA) {
                 this.AAText.text = "[Anti Aliasing] : On";
@@ -595,7 +595,7 @@ public class MainMenu : UnityEngine.MonoBehaviour
                 // The resolution is applied only when leaving the Video panel, full screen as the
                 // tempFullScreen toggle shows, and saved with the options below.
                 SavingManager.tempCurrentResolution = this.currentResolution;
-                UnityEngine.Screen.SetResolution(((UnityEngine.Resolution[])this.Res)[this.currentResolution].width, ((UnityEngine.Resolution[])this.Res)[this.currentResolution].height, SavingManager.tempFullScreen);
+                UnityEngine.Screen.SetResolution(this.Res[this.currentResolution].width, this.Res[this.currentResolution].height, SavingManager.tempFullScreen);
                 this.PlayClickSound();
                 this.savingManager.SaveOptions();
             }

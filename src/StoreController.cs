@@ -21,10 +21,10 @@ public class StoreController : MonoBehaviour
 
     void Update()
     {
-        float T = Timer / 5;
+        float width = Timer / 5;
         // Scales the bar from the previous frame's timer; for example, 4 seconds left gives a
         // width of 0.8.
-        Vector3 V = Bar.transform.localScale; V.x = T; Bar.transform.localScale = V;
+        Vector3 scale = Bar.transform.localScale; scale.x = width; Bar.transform.localScale = scale;
 
         if (ControllerOn)
         {

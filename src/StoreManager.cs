@@ -319,10 +319,10 @@ public class StoreManager : MonoBehaviour
                     // SavePlayerSkills, so the skills are saved twice on return.
                     UpdateSkills();
                     // This requires exactly one active object tagged SavingManager that carries a
-                    // SavingManager component. Otherwise the cast or the following call fails.
-                    var script = GameObject.FindWithTag("SavingManager").GetComponent<SavingManager>();
-                    script.SaveLevel();
-                    script.SavePlayerSkills();
+                    // SavingManager component. Otherwise the lookup or the following call fails.
+                    var savingManager = GameObject.FindWithTag("SavingManager").GetComponent<SavingManager>();
+                    savingManager.SaveLevel();
+                    savingManager.SavePlayerSkills();
                 }
                 PauseMenu.StoreOn = false;
             }
@@ -1154,8 +1154,8 @@ public class StoreManager : MonoBehaviour
             SavingManager.tempBatteryStimPacks = BatteryStimPacks;
             // This makes the same FindWithTag lookup as the return handler, so the same tagged
             // object is required.
-            var script = GameObject.FindWithTag("SavingManager").GetComponent<SavingManager>();
-            script.SavePlayerSkills();
+            var savingManager = GameObject.FindWithTag("SavingManager").GetComponent<SavingManager>();
+            savingManager.SavePlayerSkills();
         }
     }
 

@@ -152,8 +152,7 @@ public class WaveManager : MonoBehaviour
             // to and including TotalWaves. With TotalWaves = 20 there are 21 entries, indices 0 to
             // 20. Each spawner's MaxSpawnPerWave must therefore hold at least TotalWaves + 1
             // values.
-            var _33 = TotalWaves + 1;
-            for (int element = 0; element < _33; element++)
+            for (int element = 0; element < TotalWaves + 1; element++)
             {
                 // The wave total is the sum of all seven spawners' quotas for that wave. Every
                 // spawner is summed, even one this stage never configures, so a type that does not
