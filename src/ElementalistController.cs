@@ -222,8 +222,8 @@ public class ElementalistController : MonoBehaviour
                             {
                                 BroadcastMessage("Ice");
                                 audio.PlayOneShot(GlaciateAudio);
-                                GameObject handEffect1 = (GameObject)(GameObject)Instantiate(HandEffectIce, Hand1.transform.position, transform.rotation);
-                                GameObject handEffect2 = (GameObject)(GameObject)Instantiate(HandEffectIce, Hand2.transform.position, transform.rotation);
+                                GameObject handEffect1 = (GameObject)Instantiate(HandEffectIce, Hand1.transform.position, transform.rotation);
+                                GameObject handEffect2 = (GameObject)Instantiate(HandEffectIce, Hand2.transform.position, transform.rotation);
                                 handEffect1.transform.parent = Hand1.transform;
                                 handEffect2.transform.parent = Hand2.transform;
                                 StartCoroutine(glaciate());
@@ -235,13 +235,13 @@ public class ElementalistController : MonoBehaviour
                         {
                             BroadcastMessage("Fire");
                             audio.PlayOneShot(ThermogenesisAudio);
-                            GameObject handEffect1 = (GameObject)(GameObject)Instantiate(HandEffectFire, Hand1.transform.position, transform.rotation);
-                            GameObject handEffect2 = (GameObject)(GameObject)Instantiate(HandEffectFire, Hand2.transform.position, transform.rotation);
+                            GameObject handEffect1 = (GameObject)Instantiate(HandEffectFire, Hand1.transform.position, transform.rotation);
+                            GameObject handEffect2 = (GameObject)Instantiate(HandEffectFire, Hand2.transform.position, transform.rotation);
                             handEffect1.transform.parent = Hand1.transform;
                             handEffect2.transform.parent = Hand2.transform;
                             // Fire is spawned directly at the player's chest plus offset, so
                             // unlike ice it needs no line of sight.
-                            Transform thermogenesis = (Transform)(Transform)Instantiate(Thermogenesis, PlayerChest.transform.position + OffsetAccuracy, Quaternion.identity);
+                            Transform thermogenesis = (Transform)Instantiate(Thermogenesis, PlayerChest.transform.position + OffsetAccuracy, Quaternion.identity);
                             shootTimer = 0;
                         }
                     }
@@ -263,13 +263,13 @@ public class ElementalistController : MonoBehaviour
                     if (!(enemyHealthScript.currentHealth <= 150))
                     {
                         BroadcastMessage("Vexel");
-                        GameObject handEffect1 = (GameObject)(GameObject)Instantiate(HandEffectVexel, Hand1.transform.position, transform.rotation);
-                        GameObject handEffect2 = (GameObject)(GameObject)Instantiate(HandEffectVexel, Hand2.transform.position, transform.rotation);
+                        GameObject handEffect1 = (GameObject)Instantiate(HandEffectVexel, Hand1.transform.position, transform.rotation);
+                        GameObject handEffect2 = (GameObject)Instantiate(HandEffectVexel, Hand2.transform.position, transform.rotation);
                         handEffect1.transform.parent = Hand1.transform;
                         handEffect2.transform.parent = Hand2.transform;
                         Transform shieldParent = null;
                         // Spawned 1.75 units above the feet and parented so it follows the enemy.
-                        shieldParent = (Transform)(Transform)Instantiate(Shield, new Vector3(transform.position.x, transform.position.y + 1.75f, transform.position.z), Quaternion.identity);
+                        shieldParent = (Transform)Instantiate(Shield, new Vector3(transform.position.x, transform.position.y + 1.75f, transform.position.z), Quaternion.identity);
                         shieldParent.parent = transform;
                     }
                 }
@@ -288,15 +288,12 @@ public class ElementalistController : MonoBehaviour
         }
         Vector3 direction = transform.TransformDirection(Vector3.down);
         RaycastHit hit;
-        hit = default(RaycastHit);
-        float x;
-        Vector3 position;
         // If no ground lies within 0.5 units under the enemy, it is nudged along world x by
         // deltaTime each frame until ground is found again.
         if (!Physics.Raycast(new Vector3(transform.position.x, transform.position.y + 0.25f, transform.position.z), direction, out hit, 0.5f))
         {
-            x = transform.position.x + Time.deltaTime;
-            position = transform.position;
+            float x = transform.position.x + Time.deltaTime;
+            Vector3 position = transform.position;
             position.x = x;
             transform.position = position;
         }
@@ -309,7 +306,7 @@ public class ElementalistController : MonoBehaviour
     public virtual IEnumerator glaciate()
     {
         yield return new WaitForSeconds(0.25f);
-        Transform Glaciate1 = (Transform)(Transform)Instantiate(Glaciate, GlaciateLocation.transform.position, GlaciateLocation.transform.rotation);
+        Transform Glaciate1 = (Transform)Instantiate(Glaciate, GlaciateLocation.transform.position, GlaciateLocation.transform.rotation);
         Glaciate1.rigidbody.velocity = GlaciateLocation.transform.forward * 60;
     }
 

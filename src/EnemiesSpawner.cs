@@ -78,7 +78,7 @@ public class EnemiesSpawner : MonoBehaviour
                             SpawnRandomizer = UnityEngine.Random.Range(0, SpawnRandomizer);
                             Transform SpawnPos = SpawnSpot[SpawnRandomizer];
                             Transform Spawned;
-                            Spawned = (Transform)(Transform)Instantiate(Enemy, SpawnPos.transform.position, transform.rotation);
+                            Spawned = (Transform)Instantiate(Enemy, SpawnPos.transform.position, transform.rotation);
                             TotalSpawned++;
                             WaveManager.AllSpawned++;
                             WaveManager.TotalOnScreen++;

@@ -169,11 +169,11 @@ public class ExplosivesTechnicianController : MonoBehaviour {
 	// Update is called once every frame
 	public virtual void Update () {
 		// Get the animation componenet, the ForceField component, the health component
-		ExplosivesTechnicianAnimation Animation = (ExplosivesTechnicianAnimation)GetComponentInChildren (typeof(ExplosivesTechnicianAnimation));
-		ForceField Force = (ForceField)GetComponent (typeof(ForceField));
-		EnemyHealth Health = (EnemyHealth)GetComponent (typeof(EnemyHealth));
+		ExplosivesTechnicianAnimation Animation = GetComponentInChildren<ExplosivesTechnicianAnimation>();
+		ForceField Force = GetComponent<ForceField>();
+		EnemyHealth Health = GetComponent<EnemyHealth>();
 		// Get the Nav Component attached to this.
-		NavComponent = (NavMeshAgent)(transform.GetComponent (typeof(NavMeshAgent)));
+		NavComponent = transform.GetComponent<NavMeshAgent>();
 		// Find the distance between the player and this enemy.
 		Distance = Vector3.Distance (transform.position, PlayerChest.position);
 		// Starts at 3, so the first throw can happen as soon as the enemy holds position.
@@ -377,7 +377,7 @@ public class ExplosivesTechnicianController : MonoBehaviour {
 		Transform Explosive1 = Instantiate(Explosive,explosiveLocation.transform.position, explosiveLocation.transform.rotation) as Transform;
 		// The explosive has killing accuracy
 		if (KillAccuracy) {
-			CurveToTarget explosive = (CurveToTarget)Explosive1.GetComponent (typeof(CurveToTarget));
+			CurveToTarget explosive = Explosive1.GetComponent<CurveToTarget>();
 			// Kill the player
 		    explosive.killAccuracy();
 		}
@@ -394,7 +394,7 @@ public class ExplosivesTechnicianController : MonoBehaviour {
 		Transform Explosive1 = Instantiate(TimedExplosive,explosiveLocation.transform.position, explosiveLocation.transform.rotation) as Transform;
 		// The explosive has killing accuracy
 		if (KillAccuracy) {
-			CurveToTarget explosive = (CurveToTarget)Explosive1.GetComponent (typeof(CurveToTarget));
+			CurveToTarget explosive = Explosive1.GetComponent<CurveToTarget>();
 			// Kill the player
 		    explosive.killAccuracy();
 		}

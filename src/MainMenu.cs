@@ -476,9 +476,6 @@ public class MainMenu : UnityEngine.MonoBehaviour
         // CameraFader.loadNextLevel the way the NewGame buttons do.
         if (this.Panel == "SurvivalDifficulty") {
             this.QuitText.text = "Select a difficulty [this may not be changed in game]:";
-            // Fetched on each pass while this panel is open. The value is not used further in this
-            // block.
-            StoreManager storeManager = GetComponent<StoreManager>();
             if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 4, UnityEngine.Screen.height / 2 - this.TextOffset, this.TextOffset * 5f, this.TextOffset), "[Easy]")) {
                 CameraFader.loadNextLevel = true;
                 // The map code is matched by exact string. A code outside VTC, VTL, VTCS and VTR

@@ -64,11 +64,11 @@ public class MechSpiderController : MonoBehaviour {
 	// Update is called once every frame
 	public virtual void Update () {
 		// Get the animation componenet
-		MechSpiderAnimation Animation = (MechSpiderAnimation)GetComponentInChildren (typeof(MechSpiderAnimation));
+		MechSpiderAnimation Animation = GetComponentInChildren<MechSpiderAnimation>();
 		// Get the health component
-		EnemyHealth Health = (EnemyHealth)GetComponent (typeof(EnemyHealth));
+		EnemyHealth Health = GetComponent<EnemyHealth>();
 		// Get the Nav Component attached to this.
-		NavComponent = (NavMeshAgent)transform.GetComponent (typeof(NavMeshAgent));
+		NavComponent = transform.GetComponent<NavMeshAgent>();
 		// Find the distance between the player and this enemy.
 		Distance = Vector3.Distance (transform.position, PlayerChest.position);
 		// The destination is reset every frame, so the spider never idles while a path exists.

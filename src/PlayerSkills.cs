@@ -122,8 +122,8 @@ public class PlayerSkills : MonoBehaviour {
 
 	// Update is called once per frame
 	public void Update () {
-		PlayerController controller = GetComponent (typeof(PlayerController)) as PlayerController;
-		PlayerAnimation animControl = GetComponent (typeof(PlayerAnimation)) as PlayerAnimation;
+		PlayerController controller = GetComponent<PlayerController>();
+		PlayerAnimation animControl = GetComponent<PlayerAnimation>();
 
 		//The catalyst variable should never exceed 100 and never go below 0
 		catalyst = Mathf.Clamp (catalyst, 0, 100);
@@ -292,7 +292,7 @@ public class PlayerSkills : MonoBehaviour {
 
 						//Trail located on the legs of player
 						GameObject electrolysisTrail1 = Instantiate (electrolysisTrail, ElectrolysisLocation.transform.position, Quaternion.identity) as GameObject;
-						ElectrolysisTrail ET = electrolysisTrail1.GetComponent (typeof(ElectrolysisTrail)) as ElectrolysisTrail;
+						ElectrolysisTrail ET = electrolysisTrail1.GetComponent<ElectrolysisTrail>();
 						ET.GetHitPosition ((Vector3)point);
 
 						//Shake effect for when casted
@@ -486,7 +486,7 @@ public class PlayerSkills : MonoBehaviour {
 	/// </summary>
 	public void GravityPull()
 	{
-		PlayerController controller = GetComponent (typeof(PlayerController)) as PlayerController;
+		PlayerController controller = GetComponent<PlayerController>();
 		controller.FaceTarget ();
 		HEVexel ();
 		audio.PlayOneShot (GravityPullAudio);
