@@ -51,13 +51,13 @@ public class CurveToTarget : MonoBehaviour
         {
             firingAngle = 45;
         }
-        // Solves launch speed for range R = v²·sin(2θ)/g; Vz holds v². Example: distance 20, angle
-        // 45°, gravity 40 gives v² = 800, v ≈ 28.3, and Vx = Vy ≈ 20.
+        // Solves launch speed for range R = v²·sin(2θ)/g; speedSquared holds v². Example: distance
+        // 20, angle 45°, gravity 40 gives v² = 800, v ≈ 28.3, and Vx = Vy ≈ 20.
         float target_Distance = Vector3.Distance(transform.position, Target.position + randomAdd);
         // Angles of 0 or 90 degrees make the sine zero and the speed infinite.
-        float Vz = target_Distance / (Mathf.Sin(2*(firingAngle* 0.017453292f))/gravity);
-        Vx = Mathf.Sqrt(Vz)*Mathf.Cos(firingAngle*0.017453292f);
-        Vy = Mathf.Sqrt(Vz)*Mathf.Sin(firingAngle*0.017453292f);
+        float speedSquared = target_Distance / (Mathf.Sin(2*(firingAngle * Mathf.Deg2Rad))/gravity);
+        Vx = Mathf.Sqrt(speedSquared)*Mathf.Cos(firingAngle * Mathf.Deg2Rad);
+        Vy = Mathf.Sqrt(speedSquared)*Mathf.Sin(firingAngle * Mathf.Deg2Rad);
         transform.rotation = Quaternion.LookRotation(Target.position + randomAdd - transform.position);
         elapse_time = 0;
     }
@@ -68,7 +68,7 @@ public class CurveToTarget : MonoBehaviour
         if (!Touched)
         {
             // Moves in local space after facing the target, so z is forward and y is vertical.
-            transform.Translate(0, (float)((Vy - gravity*elapse_time)*Time.deltaTime), (float)(Vx*Time.deltaTime));
+            transform.Translate(0, (Vy - gravity*elapse_time)*Time.deltaTime, Vx*Time.deltaTime);
         }
     }
 

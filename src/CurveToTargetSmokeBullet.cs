@@ -32,9 +32,9 @@ public class CurveToTargetSmokeBullet : MonoBehaviour
     {
         // Same ballistic solve as CurveToTarget, without spread.
         float target_Distance = Vector3.Distance(transform.position, Target.position);
-        float Vz = target_Distance / (Mathf.Sin(2*(firingAngle* 0.017453292f))/gravity);
-        Vx = Mathf.Sqrt(Vz)*Mathf.Cos(firingAngle*0.017453292f);
-        Vy = Mathf.Sqrt(Vz)*Mathf.Sin(firingAngle*0.017453292f);
+        float speedSquared = target_Distance / (Mathf.Sin(2*(firingAngle * Mathf.Deg2Rad))/gravity);
+        Vx = Mathf.Sqrt(speedSquared)*Mathf.Cos(firingAngle * Mathf.Deg2Rad);
+        Vy = Mathf.Sqrt(speedSquared)*Mathf.Sin(firingAngle * Mathf.Deg2Rad);
         transform.rotation = Quaternion.LookRotation(Target.position - transform.position);
         elapse_time = 0;
     }
@@ -44,7 +44,7 @@ public class CurveToTargetSmokeBullet : MonoBehaviour
         elapse_time += Time.deltaTime;
         if (!Touched)
         {
-            transform.Translate(0, (float)((Vy - gravity*elapse_time)*Time.deltaTime), (float)(Vx*Time.deltaTime));
+            transform.Translate(0, (Vy - gravity*elapse_time)*Time.deltaTime, Vx*Time.deltaTime);
         }
     }
 

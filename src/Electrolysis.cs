@@ -27,9 +27,8 @@ public class Electrolysis : MonoBehaviour
     /// </summary>
     public virtual void GetTarget(Transform end)
     {
-        var yes = true;
         endPoint = end;
-        if (oneShot == yes)
+        if (oneShot)
         {
             startDestroy = true;
         }
@@ -37,7 +36,6 @@ public class Electrolysis : MonoBehaviour
 
     public virtual void Update()
     {
-        var yes = true;
         Timer += Time.deltaTime;
         RaycastHit hit;
         // The raycast steering only runs during the first 0.05 seconds of the arc's life. After
@@ -46,7 +44,7 @@ public class Electrolysis : MonoBehaviour
         {
             if (Physics.Raycast(transform.position, transform.forward, out hit))
             {
-                if (rayCastEndPoint == yes)
+                if (rayCastEndPoint)
                 {
                     endPoint.localPosition = hit.point;
                 }
@@ -54,7 +52,7 @@ public class Electrolysis : MonoBehaviour
             }
             else
             {
-                if (rayCastEndPoint == yes)
+                if (rayCastEndPoint)
                 {
                     // When nothing is hit and the end point is ray-driven, the end sits
                     // noHitLightningDistance units along the arc's forward direction.
@@ -93,7 +91,7 @@ public class Electrolysis : MonoBehaviour
                     lightPos.z = z;
                     lightObjects[i].localPosition = lightPos;
                 }
-                if (startDestroy == yes)
+                if (startDestroy)
                 {
                     lightObjects[i].light.intensity -= oneShotLightFadeSpeed;
                 }
@@ -147,9 +145,9 @@ public class Electrolysis : MonoBehaviour
                 }
             }
         }
-        if (oneShot == yes)
+        if (oneShot)
         {
-            if (startDestroy == yes)
+            if (startDestroy)
             {
                 lightningColor.a -= oneShotFadeSpeed;
             }
@@ -159,7 +157,7 @@ public class Electrolysis : MonoBehaviour
         }
         // Static arcs stay fully visible for 3 seconds and then fade at 3 alpha per second. Other
         // arcs start fading after 0.25 seconds at 6 per second.
-        if (staticType == true)
+        if (staticType)
         {
             if (Timer > 3)
             {

@@ -34,9 +34,8 @@ public class ElectrolysisTrail : MonoBehaviour
             if (sparkTimer > 0.02f)
             {
                 var r = Random.Range(0.0f, 1.0f);
-                var f = r;
                 var col1 = Line.renderer.material.color;
-                col1.a = f;
+                col1.a = r;
                 Line.renderer.material.color = col1;
                 thickness = r + 0.5f;
                 sparkTimer = 0;

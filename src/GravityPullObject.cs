@@ -66,9 +66,9 @@ public class GravityPullObject : MonoBehaviour
                                 // This solves the launch speed squared for a projectile range: v²
                                 // = d * g / sin(2θ). For example, d = 20, g = 50 and θ = 50° gives
                                 // about 1015, so v ≈ 31.9.
-                                var oneOverGravity = distance / (Mathf.Sin(2 * firingAngle * 0.017453292f) / gravity);
-                                Vx = Mathf.Sqrt(oneOverGravity) * Mathf.Cos(firingAngle * 0.017453292f);
-                                Vy = Mathf.Sqrt(oneOverGravity) * Mathf.Sin(firingAngle * 0.017453292f);
+                                var speedSquared = distance / (Mathf.Sin(2 * firingAngle * Mathf.Deg2Rad) / gravity);
+                                Vx = Mathf.Sqrt(speedSquared) * Mathf.Cos(firingAngle * Mathf.Deg2Rad);
+                                Vy = Mathf.Sqrt(speedSquared) * Mathf.Sin(firingAngle * Mathf.Deg2Rad);
                                 // Facing the target first makes the local Z translation below head
                                 // toward it.
                                 transform.rotation = Quaternion.LookRotation(Target.position - transform.position);

@@ -91,9 +91,9 @@ public class PlayerGun : MonoBehaviour
 		if ((battery < 100))
 		{
 			var batteryPercent = (battery / 100);
-			var tmp = batteryBar.transform.localScale;
-			tmp.x = batteryPercent;
-			batteryBar.transform.localScale = tmp;
+			var scale = batteryBar.transform.localScale;
+			scale.x = batteryPercent;
+			batteryBar.transform.localScale = scale;
 			// ChargedCore levels 0-3 charge 5, 5.75, 6.5 or 8 per second. At level 0, a refill
 			// from 0 to 100 takes 20 s.
 			if ((StoreManager.ChargedCore == 0))

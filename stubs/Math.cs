@@ -165,7 +165,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float Infinity = float.PositiveInfinity;
-        internal const float Deg2Rad = (float)(Math.PI / 180);
+        public const float Deg2Rad = (float)(Math.PI / 180);
 
         public static float Clamp(float v, float min, float max) { return v < min ? min : (v > max ? max : v); }
         public static float Clamp01(float v) { return Clamp(v, 0, 1); }
