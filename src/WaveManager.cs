@@ -189,11 +189,11 @@ public class WaveManager : MonoBehaviour
             AddedTime = -2;
         // A wave counts as cleared only when three things hold: the wave index is still within
         // TotalWaves, every enemy planned for this wave has spawned, and none is left on screen.
-        // The elements of TotalEnemiesPerWave are untyped objects, so the greater-or-equal test
-        // goes through the Boo runtime operator instead of a plain int comparison.
+        // The elements of TotalEnemiesPerWave are untyped objects holding ints, so the
+        // greater-or-equal test unboxes the wave's total first.
         // ResetWaveSpawners sets AllSpawned and TotalOnScreen back to zero, so this block runs
         // once per cleared wave and not on every frame.
-        if (((CurrentWave <= (TotalWaves))) && Boo.Lang.Runtime.RuntimeServices.ToBool((Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", WaveManager.AllSpawned, TotalEnemiesPerWave[WaveManager.CurrentWave]))) && ((TotalOnScreen) == 0))
+        if (CurrentWave <= TotalWaves && WaveManager.AllSpawned >= (int)TotalEnemiesPerWave[WaveManager.CurrentWave] && TotalOnScreen == 0)
         {
             // Story stages save progress at every wave change. Survival stages only report the
             // wave to SurvivalStats.
