@@ -23,7 +23,7 @@ public class ImperialCry : MonoBehaviour
 
 	public AudioClip ExplosionAudio;
 
-	private bool Initalized;
+	private bool Initialized;
 
 	private int BarrelLimitation;
 
@@ -39,7 +39,7 @@ public class ImperialCry : MonoBehaviour
 		yield return new WaitForSeconds(0.25f);
 		// Arms the burst for exactly one Update; it is cleared again at the end of that same
 		// frame.
-		Initalized = true;
+		Initialized = true;
 	}
 
 	public virtual void OnDrawGizmosSelected()
@@ -51,7 +51,7 @@ public class ImperialCry : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (Initalized)
+		if (Initialized)
 		{
 			audio.PlayOneShot(ExplosionAudio);
 			CameraShake.decrease = 8;
@@ -129,7 +129,7 @@ public class ImperialCry : MonoBehaviour
 					electrolysis.GetTarget(sparkEnd);
 				}
 			}
-			Initalized = false;
+			Initialized = false;
 		}
 		// Runs every frame, so the light set to 4 on the burst frame decays toward zero afterward.
 		PL.intensity = Mathf.Lerp(PL.intensity, 0, Time.deltaTime * 4);

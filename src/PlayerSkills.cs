@@ -133,9 +133,9 @@ public class PlayerSkills : MonoBehaviour {
 			// The bar's x scale is the fraction full, e.g. catalyst 40 gives a scale of 0.4. The
 			// bar is only updated below 100, so the frame it reaches 100 it stays at the last
 			// value set.
-			float catalystTransfom = catalyst / 100;
+			float catalystPercent = catalyst / 100;
 			Vector3 transformScale = CatalystBar.transform.localScale;
-			transformScale.x = catalystTransfom;
+			transformScale.x = catalystPercent;
 			CatalystBar.transform.localScale = transformScale;
 
 			// Base refill is 7 per second; Focus levels 1, 2 and 3 raise it by 15%, 30% and 60%,

@@ -16,7 +16,7 @@ public class Siphon : MonoBehaviour
 
 	public Transform PL;
 
-	private bool initateDamage;
+	private bool initiateDamage;
 
 	public Siphon()
 	{
@@ -31,7 +31,7 @@ public class Siphon : MonoBehaviour
 		CameraShake.decrease = 8;
 		CameraShake.magnitude = 0.25f;
 		CameraShake.shakeTime = 1;
-		initateDamage = true;
+		initiateDamage = true;
 		// The replacement is spawned whether or not anything is hit.
 		UnityEngine.Object.Instantiate(Replacement, transform.position, Quaternion.identity);
 	}
@@ -51,7 +51,7 @@ public class Siphon : MonoBehaviour
 
 	public virtual void OnTriggerStay(Collider Touched)
 	{
-		if (initateDamage)
+		if (initiateDamage)
 		{
 			if (Touched.gameObject.layer == 14)
 			{
@@ -61,13 +61,13 @@ public class Siphon : MonoBehaviour
 				enemyHealth.TypeOfDeath("Ice");
 				// Disarmed at the first target, since the frame's later callbacks still come
 				// before the Destroy below takes effect.
-				initateDamage = false;
+				initiateDamage = false;
 			}
 			if ((Touched.gameObject.layer == 17 || Touched.gameObject.layer == 19) && Touched.gameObject.tag == "DynamicProp")
 			{
 				ExplosiveProp explosiveProp = Touched.GetComponent<ExplosiveProp>();
 				explosiveProp.DamageProp(damage);
-				initateDamage = false;
+				initiateDamage = false;
 			}
 			// Destroyed after the first stay callback once armed, even if the touched object was
 			// neither enemy nor prop.
