@@ -113,8 +113,7 @@ public class ElementalistController : MonoBehaviour
         gos = GameObject.FindGameObjectsWithTag("Checkpoint");
         // With no checkpoint the enemy stays where it is.
         if (gos.Length == 0) return;
-        int checkpointRandom = gos.Length;
-        checkpointRandom = UnityEngine.Random.Range(0, checkpointRandom);
+        int checkpointRandom = UnityEngine.Random.Range(0, gos.Length);
         closestCheckpoint = gos[checkpointRandom];
         float distance = Vector3.Distance(transform.position, closestCheckpoint.transform.position);
         // Retries with a fresh random pick while some Checkpoint lies within 30 units; else the
@@ -128,8 +127,7 @@ public class ElementalistController : MonoBehaviour
         GameObject[] gos = null;
         gos = GameObject.FindGameObjectsWithTag("Cover");
         if (gos.Length == 0) { closestCover = null; return; }
-        int coverRandom = gos.Length;
-        coverRandom = UnityEngine.Random.Range(0, coverRandom);
+        int coverRandom = UnityEngine.Random.Range(0, gos.Length);
         closestCover = gos[coverRandom];
         float coverDistance = Vector3.Distance(transform.position, closestCover.transform.position);
         // Same as FindCheckpoint, with a 20-unit limit.
